@@ -1,0 +1,12 @@
+public enum GP_RTM_ParticipantStatus {
+		/// <summary>
+		/// Zero means not yet invited, so a default status is not-invited.
+		/// </summary>
+		STATUS_NOT_INVITED_YET = 0,
+		STATUS_INVITED  = 1,
+		STATUS_JOINED   = 2,
+		STATUS_DECLINED = 3,
+		STATUS_LEFT     = 4,		
+		STATUS_FINISHED = 5, 	
+		STATUS_UNRESPONSIVE   = 6
+};

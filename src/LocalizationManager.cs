@@ -1,0 +1,9 @@
+using System;
+using UObject = UnityEngine.Object;
+using UnityEngine;
+
+/// <summary>
+/// Has no members, so attaching it adds no behaviour.
+/// </summary>
+public class LocalizationManager : MonoBehaviour {
+}

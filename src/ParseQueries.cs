@@ -1,0 +1,36 @@
+using Parse;
+using System.Threading.Tasks;
+using UnityEngine;
+using System.Collections.Generic;
+using System;
+using System.Collections;
+
+/// <summary>
+/// Holds friends' user records fetched from Parse, kept in static fields that outlive any one
+/// scene.
+/// </summary>
+public class ParseQueries : MonoBehaviour {
+
+    public static Dictionary<string, ParseObject> CachedUsersPOFromParse = new Dictionary<string, ParseObject>();
+    public static float CachedUsersPOAt = 0;
+
+    /// <summary>
+    /// Queries users by object id; the cache is keyed by each user's facebookId, not by object id.
+    /// </summary>
+    public static void GetUsersPOFromParse (List<string> friendsID, Action callback) {
+        ParseQuery<ParseObject> queryUsers = new ParseQuery<ParseObject> ("User");
+        // Runs as a task continuation, so the callback may run off Unity's main thread.
+        Task task = queryUsers.WhereContainedIn ("objectId", friendsID).FindAsync ().ContinueWith (t => {
+            IEnumerable<ParseObject> users = t.Result;
+            
+            foreach (ParseObject user in users) {
+                string fbId = user ["facebookId"].ToString ();
+                CachedUsersPOFromParse [fbId] = user;
+            }
+            
+            // Time at which the cache was last filled, on the realtimeSinceStartup clock.
+            CachedUsersPOAt = Time.realtimeSinceStartup;
+            callback ();
+        });
+    }
+}

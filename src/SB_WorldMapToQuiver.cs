@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SB_WorldMapToQuiver : SimpleButton {
+
+	protected override void Action()
+	{
+		// Moves from the world map to the quiver scene.
+		SceneManager.WorldMapToQuiver();
+	}
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UIScreenSplashScreen : UIScreen
+{
+
+    // Use this for initialization
+	void Start () 
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UserBalanceUpdater : MonoBehaviour
+{
+
+	void Start ()
+	{
+	}
+}

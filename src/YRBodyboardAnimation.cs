@@ -1,0 +1,6 @@
+public enum YRBodyboardAnimation {
+	/// <summary>
+	/// DEPREC is the only member and also the zero default.
+	/// </summary>
+	DEPREC = 0
+};

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class YRGameEngineZones_Surf : YRGameEngine
+{
+
+    public YRGameEngineZones_Surf(float _hollow, float _height, float _pose, GameplayManager gameplayManager, YRKeyMapping keyMapping) : base (gameplayManager, keyMapping)
+    {
+        __waveCtrl = new YRWaveCtrlZones_Surf();
+        __cameraCtrl = new YRCameraCtrl();
+        __riderCtrl = new YRRiderCtrlSurf(__cameraCtrl);
+        __scoreManager = new YRScoreManager(gameplayManager);
+        __riderCtrl.setScoreMgr(__scoreManager);
+        Enable();
+
+        __currentSequence = new UnityEngine.KeyCode[2];
+        ResetKeySequence();
+    }
+
+    public void updateZones(float _dt, float _hollow, float _height, float _pose)
+    {
+		__cameraCtrl.update(__riderCtrl.x, __riderCtrl.getTravelingCoef(), __riderCtrl.isGoingLeft, __riderCtrl.isGoingLeft);
+		int minCol = __cameraCtrl.getMinColomn();
+
+        YRWaveCtrlZones_Surf ctrl = (YRWaveCtrlZones_Surf)__waveCtrl;
+		ctrl.updateZones(minCol, _dt, _hollow, _height, _pose);
+    }
+
+    public void calcZones(int _numCol, float _hollow, float _height, float _pose)
+    {
+        YRWaveCtrlZones_Surf ctrl = (YRWaveCtrlZones_Surf)__waveCtrl;
+        ctrl.calcZones(_numCol, _hollow, _height, _pose);
+    }
+
+    public string getBuffer()
+    {
+        YRWaveCtrlZones_Surf ctrl = (YRWaveCtrlZones_Surf)__waveCtrl;
+        return ctrl.getBuffer();
+    }
+}

@@ -1,0 +1,128 @@
+using UnityEngine;
+
+
+
+/// <summary>
+/// Per-bone lip thickness factors; indices 0 to 49 assume YRWaveData.NB_BONES is at least 50.
+/// </summary>
+public class YRLipThicknessCoef {
+	
+	public static float MAX_X=0.4f;
+	public static float MAX_Y=0.2f;
+	
+	public static float[] THICKNESS_COEFS_Y;
+	public static float[] THICKNESS_COEFS_X;
+	
+	/// <summary>
+	/// Must run before any read of the tables, which stay null until then.
+	/// </summary>
+	public static void Init() {
+		THICKNESS_COEFS_X = new float[YRWaveData.NB_BONES];
+		THICKNESS_COEFS_Y = new float[YRWaveData.NB_BONES];
+		THICKNESS_COEFS_X[0] = 0f;
+		THICKNESS_COEFS_X[1] = 0f;
+		THICKNESS_COEFS_X[2] = 0f;
+		THICKNESS_COEFS_X[3] = 0f;
+		THICKNESS_COEFS_X[4] = 0f;
+		THICKNESS_COEFS_X[5] = 0f;
+		THICKNESS_COEFS_X[6] = 0f;
+		THICKNESS_COEFS_X[7] = 0f;
+		THICKNESS_COEFS_X[8] = 0f;
+		THICKNESS_COEFS_X[9] = 0f;
+		THICKNESS_COEFS_X[10] = 0f;
+		THICKNESS_COEFS_X[11] = 0f;
+		THICKNESS_COEFS_X[12] = 0f;
+		THICKNESS_COEFS_X[13] = 0f;
+		THICKNESS_COEFS_X[14] = 0f;
+		THICKNESS_COEFS_X[15] = 0f;
+		THICKNESS_COEFS_X[16] = 0f;
+		THICKNESS_COEFS_X[17] = 0f;
+		THICKNESS_COEFS_X[18] = 0f;
+		THICKNESS_COEFS_X[19] = 0f;
+		THICKNESS_COEFS_X[20] = 0f;
+		THICKNESS_COEFS_X[21] = 0f;
+		THICKNESS_COEFS_X[22] = 0f;
+		THICKNESS_COEFS_X[23] = 0f;
+		THICKNESS_COEFS_X[24] = 0f;
+		THICKNESS_COEFS_X[25] = 0f;
+		THICKNESS_COEFS_X[26] = 0f;
+		// Bones 27 to 30 use raw factors falling from 1 to 0.5, unscaled by MAX_X.
+		THICKNESS_COEFS_X[27] = 1f;
+		THICKNESS_COEFS_X[28] = 0.83f;
+		THICKNESS_COEFS_X[29] = 0.67f;
+		THICKNESS_COEFS_X[30] = 0.5f;
+		THICKNESS_COEFS_X[31] = 0f;
+		THICKNESS_COEFS_X[32] = 0f;
+		THICKNESS_COEFS_X[33] = 0f;
+		THICKNESS_COEFS_X[34] = 0f;
+		// Bones 35 to 43 ramp up to MAX_X at bone 41, then halve and drop to zero; e.g. bone 38
+		// gives 0.5 × 0.4 = 0.2.
+		THICKNESS_COEFS_X[35] = 0f * MAX_X;
+		THICKNESS_COEFS_X[36] = 0.17f * MAX_X;
+		THICKNESS_COEFS_X[37] = 0.33f * MAX_X;
+		THICKNESS_COEFS_X[38] = 0.5f * MAX_X;
+		THICKNESS_COEFS_X[39] = 0.67f * MAX_X;
+		THICKNESS_COEFS_X[40] = 0.83f * MAX_X;
+		THICKNESS_COEFS_X[41] = 1f * MAX_X;
+		THICKNESS_COEFS_X[42] = 0.5f * MAX_X;
+		THICKNESS_COEFS_X[43] = 0f * MAX_X;
+		THICKNESS_COEFS_X[44] = 0f;
+		THICKNESS_COEFS_X[45] = 0f;
+		THICKNESS_COEFS_X[46] = 0f;
+		THICKNESS_COEFS_X[47] = 0f;
+		THICKNESS_COEFS_X[48] = 0f;
+		THICKNESS_COEFS_X[49] = 0f;
+		THICKNESS_COEFS_Y[0] = 0f;
+		THICKNESS_COEFS_Y[1] = 0f;
+		THICKNESS_COEFS_Y[2] = 0f;
+		THICKNESS_COEFS_Y[3] = 0f;
+		THICKNESS_COEFS_Y[4] = 0f;
+		THICKNESS_COEFS_Y[5] = 0f;
+		THICKNESS_COEFS_Y[6] = 0f;
+		THICKNESS_COEFS_Y[7] = 0f;
+		THICKNESS_COEFS_Y[8] = 0f;
+		THICKNESS_COEFS_Y[9] = 0f;
+		THICKNESS_COEFS_Y[10] = 0f;
+		THICKNESS_COEFS_Y[11] = 0f;
+		THICKNESS_COEFS_Y[12] = 0f;
+		THICKNESS_COEFS_Y[13] = 0f;
+		THICKNESS_COEFS_Y[14] = 0f;
+		THICKNESS_COEFS_Y[15] = 0f;
+		THICKNESS_COEFS_Y[16] = 0f;
+		THICKNESS_COEFS_Y[17] = 0f;
+		THICKNESS_COEFS_Y[18] = 0f;
+		THICKNESS_COEFS_Y[19] = 0f;
+		THICKNESS_COEFS_Y[20] = 0f;
+		THICKNESS_COEFS_Y[21] = 0f;
+		THICKNESS_COEFS_Y[22] = 0f;
+		THICKNESS_COEFS_Y[23] = 0f;
+		THICKNESS_COEFS_Y[24] = 0f;
+		THICKNESS_COEFS_Y[25] = 0f;
+		THICKNESS_COEFS_Y[26] = 0f;
+		THICKNESS_COEFS_Y[27] = 1f;
+		THICKNESS_COEFS_Y[28] = 0.83f;
+		THICKNESS_COEFS_Y[29] = 0.67f;
+		THICKNESS_COEFS_Y[30] = 0.5f;
+		// Y rises in steps of about 1/11 of MAX_Y from bone 31, reaching 0.2 at bone 41, then 0.1
+		// and 0 after.
+		THICKNESS_COEFS_Y[31] = 0.09f * MAX_Y;
+		THICKNESS_COEFS_Y[32] = 0.18f * MAX_Y;
+		THICKNESS_COEFS_Y[33] = 0.27f * MAX_Y;
+		THICKNESS_COEFS_Y[34] = 0.36f * MAX_Y;
+		THICKNESS_COEFS_Y[35] = 0.45f * MAX_Y;
+		THICKNESS_COEFS_Y[36] = 0.55f * MAX_Y;
+		THICKNESS_COEFS_Y[37] = 0.64f * MAX_Y;
+		THICKNESS_COEFS_Y[38] = 0.73f * MAX_Y;
+		THICKNESS_COEFS_Y[39] = 0.82f * MAX_Y;
+		THICKNESS_COEFS_Y[40] = 0.91f * MAX_Y;
+		THICKNESS_COEFS_Y[41] = 1f * MAX_Y;
+		THICKNESS_COEFS_Y[42] = 0.5f * MAX_Y;
+		THICKNESS_COEFS_Y[43] = 0f * MAX_Y;
+		THICKNESS_COEFS_Y[44] = 0f;
+		THICKNESS_COEFS_Y[45] = 0f;
+		THICKNESS_COEFS_Y[46] = 0f;
+		THICKNESS_COEFS_Y[47] = 0f;
+		THICKNESS_COEFS_Y[48] = 0f;
+		THICKNESS_COEFS_Y[49] = 0f;
+	}
+}
