@@ -39,8 +39,8 @@ public class DebugButton : MonoBehaviour
         {
             case DebugFunctions.UnlockRegion:
                 {
-                    // NONE means no region is selected, so there is nothing to unlock.
-                    if (UICameraAnimator.Instance.CurrentRegion.RegionUniqueID != ERegionId.NONE)
+                    // undefined means no region is selected, so there is nothing to unlock.
+                    if (UICameraAnimator.Instance.CurrentRegion.RegionUniqueID != Enumerations.RegionID.undefined)
                         Singleton<GameManager>.Instance.UnlockRegion(UICameraAnimator.Instance.CurrentRegion.RegionUniqueID);
                     break;
                 }

@@ -58,6 +58,12 @@ public class Enumerations : MonoBehaviour
         r26_hawaii,
     }
 
+    // Stored as an int in GameManager.ConnectedProfileType, where -1 means no profile is connected.
+    public enum ProfileType
+    {
+        Facebook = 0,
+    }
+
     public enum AdRewards
     {
         ONE_LIFE = 0,

@@ -136,7 +136,7 @@ public class FacebookConnexionManager : Singleton<FacebookConnexionManager>
     public void OnLoggedIn()
     {
 		Debug.Log("[FacebookManager] OnLogged in. ID: " + FB.UserId);
-		Singleton<GameManager>.Instance.ConnectedProfileType = Enumerations.ProfileType.Facebook;
+		Singleton<GameManager>.Instance.ConnectedProfileType = (int)Enumerations.ProfileType.Facebook;
 		
         Debug.Log("Facebook profile logged token expiring at : " + FB.AccessTokenExpiresAt.ToString());
 

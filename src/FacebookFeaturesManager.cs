@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using MiniJSON;
-using Ixlalio.Analytics;
 
 /// <summary>
 /// Invites, score sharing, and asking for or gifting lives and wave skips through app requests.

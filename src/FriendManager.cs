@@ -217,7 +217,7 @@ public class FriendManager : MonoBehaviour {
 			else
 			{
 				Enumerations.RegionID rid = (Enumerations.RegionID)LastUnlockedRegionID;
-				if(rid!=Enumerations.RegionID.Undefined)
+				if(rid!=Enumerations.RegionID.undefined)
 				{
 					WorldMap.Instance.GetRegionMapFromID(rid).AddMiniature(kvp.Value);
 					if(LastUnlockedSpotID!=-1)

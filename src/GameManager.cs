@@ -820,13 +820,13 @@ public class GameManager : Singleton<GameManager> {
 					CurrentRegionMap = CurrentSpot.Region;
 				}
 			}
-			if (m_LastRegionID != Enumerations.RegionID.NONE && m_InRegionMap) {
+			if (m_LastRegionID != Enumerations.RegionID.undefined && m_InRegionMap) {
 				CurrentRegionMap = WorldMap.Instance.GetRegionMapFromID(m_LastRegionID);
 			}
 			if (CurrentRegionMap != null && m_InRegionMap) {
 				CurrentRegionMap.SelectRegion();
 			}
-			if (m_LastRegionID != Enumerations.RegionID.NONE && m_InRegionMap) { 
+			if (m_LastRegionID != Enumerations.RegionID.undefined && m_InRegionMap) { 
 				WorldMap.GetRegionMapFromID(m_LastRegionID).RegionPin.ClickButton();
 			}
 			

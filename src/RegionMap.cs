@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Enumerations;
+using static Enumerations;
 
 public class RegionMap : MonoBehaviour
 {

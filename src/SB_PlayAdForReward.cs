@@ -1,5 +1,4 @@
 using UnityEngine;
-using Enumerations;
 
 /// <summary>
 /// Reward-video button whose look follows ad availability for its placement.

@@ -17,7 +17,7 @@ public class SB_RegionBackButton : SimpleButton {
 
     protected override void Action()
     {
-        Singleton<UIController>.Instance.TransitionAnimation();
+        Singleton<UIController>.Instance.TransitionAnimation(false);
         // Resets the map halfway through the transition, while the screen is covered.
         float transitionDuration = Singleton<UIController>.Instance.TransitionAnimationDuration * 0.5f;
         Invoke("GoBackFromRegion", transitionDuration);

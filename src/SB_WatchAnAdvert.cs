@@ -1,5 +1,4 @@
 using UnityEngine;
-using Enumerations;
 
 public class SB_WatchAnAdvert : SimpleButton {
 

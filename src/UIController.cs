@@ -515,16 +515,16 @@ public class UIController : Singleton<UIController>
             UIScreenQuiver.Instance.HideLoadingIcon();
         }
 
-        // Pending fade-ins are removed first so a late fade cannot show the icon again after
-        // hiding. This dereferences m_LoadingIcon before the null check below.
-        var fadeInComponents = m_LoadingIcon.gameObject.GetComponents<UIScreenFadeIn>();
-        foreach (var current in fadeInComponents)
-        {
-            Destroy(current);
-        }
-
         if (m_LoadingIcon)
         {
+            // Pending fade-ins are removed first so a late fade cannot show the icon again after
+            // hiding.
+            var fadeInComponents = m_LoadingIcon.gameObject.GetComponents<UIScreenFadeIn>();
+            foreach (var current in fadeInComponents)
+            {
+                Destroy(current);
+            }
+
             m_LoadingIcon.HideScreen();
         }
         else

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UI.Anim;
 
 /// <summary>
 /// Gameplay HUD screen that owns the score, action, tube and restart alerts; the last instance to

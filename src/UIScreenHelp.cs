@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UI.Anim;
 
 /// <summary>
 /// Paged tutorial: page i shows title key i, text key i and image i from the three lists, which

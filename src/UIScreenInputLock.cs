@@ -1,4 +1,3 @@
-using UI.Anim;
 
 public class UIScreenInputLock : UIScreen 
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using UnityEngine;
-using UI.Anim;
 
 /// <summary>
 /// Pull-down ranking of logged-in friends' scores for one spot, following a mark on the screen

@@ -1,4 +1,3 @@
-using UI.Anim;
 
 /// <summary>
 /// Loading icon screen with no behaviour of its own beyond UIScreen.

@@ -55,7 +55,7 @@ public class UIScreenPopup : UIScreen
     /// <summary>
     /// The previous m_Action1 and m_Action3 are kept but unreachable, as their buttons are hidden.
     /// </summary>
-    public static void ShowPopupInformation(string titleKey, string messageKey, string buttonTextKey, System.Action actionButton)
+    public static void ShowPopupInformation(string titleKey, string messageKey, string buttonTextKey, System.Action actionButton = null)
     {
         UIController.Instance.ShowPopUp();
 

@@ -16,7 +16,7 @@ public class YRBodyboardInputMapping : YRKeyMapping {
 	}
 	
 	public override void Update () {
-		if(AppParams.Instance.inputDevice == YRInputDevice.NONE)
+		if(AppParams.Instance.inputDevice == YRInputDevice.Auto)
 		{
 			if(Application.isEditor)
 			{

@@ -46,7 +46,7 @@ public class YRCompetitionLoader : MonoBehaviour {
 	private static XmlReader CreateSafeReader(TextReader textReader){
 		XmlReaderSettings readerSettings = new XmlReaderSettings();
 #pragma warning disable 618
-		readerSettings.ProhibitDtd = false;
+		readerSettings.DtdProcessing = DtdProcessing.Parse;
 #pragma warning restore 618
 		readerSettings.XmlResolver = null;
 		return XmlReader.Create(textReader, readerSettings);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UserProfileEnums;
 
 /// <summary>
 /// Holds one mission's challenges for a single play. Actions are routed to the challenge they count

@@ -26,7 +26,7 @@ public class YRSurfInputMapping : YRKeyMapping
     public override void Update()
     {
         //Set the input device if it's not already set
-        if (AppParams.Instance.inputDevice == YRInputDevice.None)
+        if (AppParams.Instance.inputDevice == YRInputDevice.Auto)
         {
             if(Application.isEditor)
             {

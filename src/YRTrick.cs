@@ -159,7 +159,7 @@ public class YRTrick
         __risk = (hollowRisk + heightRisk)*0.5f;
 
         // Five or more units of state time on the wave in the normal area removes the risk bonus.
-        if (_riderCtrl.GetState()==YRRiderState.ON_WAVE && _riderCtrl.getStateAndTime()>=5 && _riderCtrl.currentArea == YRRider.eArea.NORMAL)
+        if (_riderCtrl.GetState()==YRRiderState.ON_WAVE && _riderCtrl.getStateAndTime()>=5 && _riderCtrl.currentArea == YRWaveArea.FOAM_AREA)
         {
             __risk = 0;
         }        
@@ -721,7 +721,7 @@ public class YRTrick
     
     public bool canFinishInAir()
     {
-        if(!__isAirTrick && __idTrick!=YRTrickName.PG_INDY_ONWAVE)
+        if(!__isAirTrick)
         {
             return false;
         }

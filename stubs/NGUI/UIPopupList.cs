@@ -1,0 +1,10 @@
+// Stand-in for NGUI 2.x's UIPopupList: holds its items and the selected one.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIPopupList : MonoBehaviour
+{
+	public List<string> items = new List<string>();
+
+	public string selection { get; set; }
+}

@@ -1,0 +1,68 @@
+// Stand-in for Stan's Assets Android Native's AndroidInAppPurchaseManager (Google Play billing): a plain
+// service that is never paid. The store sets up, has no product and no purchase; purchase(sku) answers a failed
+// result. Only a test's own SimulatePaidPurchaseForTest call makes a successful purchase. Answers come at once.
+using System;
+
+public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseManager>
+{
+	// Google Play Billing's response codes used here.
+	const int BILLING_RESPONSE_RESULT_OK = 0;
+	const int BILLING_RESPONSE_RESULT_ITEM_UNAVAILABLE = 4;
+	const int BILLING_RESPONSE_RESULT_ITEM_NOT_OWNED = 8;
+
+	public static Action<BillingResult> ActionProductPurchased;
+	public static Action<BillingResult> ActionProductConsumed;
+	public static Action<BillingResult> ActionBillingSetupFinished;
+	public static Action<BillingResult> ActionRetrieveProducsFinished;
+
+	public AndroidInventory inventory = new AndroidInventory();
+
+	public bool IsInventoryLoaded { get; private set; }
+
+	// The license key is ignored: setup always succeeds.
+	public void loadStore(string base64EncodedPublicKey)
+	{
+		Call(ActionBillingSetupFinished, new BillingResult(BILLING_RESPONSE_RESULT_OK, "Setup successful."));
+	}
+
+	public void retrieveProducDetails()
+	{
+		IsInventoryLoaded = true;
+		Call(ActionRetrieveProducsFinished, new BillingResult(BILLING_RESPONSE_RESULT_OK, "Inventory refresh done."));
+	}
+
+	public void purchase(string SKU)
+	{
+		Call(ActionProductPurchased, new BillingResult(BILLING_RESPONSE_RESULT_ITEM_UNAVAILABLE, "Item unavailable: " + SKU));
+	}
+
+	public void consume(string SKU)
+	{
+		GooglePurchaseTemplate owned = inventory.purchases.Find(p => p.SKU == SKU);
+		if (owned == null)
+		{
+			Call(ActionProductConsumed, new BillingResult(BILLING_RESPONSE_RESULT_ITEM_NOT_OWNED, "Item not owned: " + SKU));
+			return;
+		}
+		inventory.purchases.Remove(owned);
+		Call(ActionProductConsumed, new BillingResult(BILLING_RESPONSE_RESULT_OK, "Consumed.", owned));
+	}
+
+	// Test-only (not the plugin's API): the one way to a paid purchase; it is owned until consumed.
+	public static void SimulatePaidPurchaseForTest(string SKU)
+	{
+		GooglePurchaseTemplate bought = new GooglePurchaseTemplate();
+		bought.SKU = SKU;
+		bought.token = "test-token-" + SKU;
+		bought.originalJson = "{\"productId\":\"" + SKU + "\",\"purchaseToken\":\"" + bought.token + "\"}";
+		bought.signature = "test-signature";
+		instance.inventory.purchases.Add(bought);
+		Call(ActionProductPurchased, new BillingResult(BILLING_RESPONSE_RESULT_OK, "Purchase successful.", bought));
+	}
+
+	static void Call(Action<BillingResult> action, BillingResult result)
+	{
+		if (action != null)
+			action(result);
+	}
+}

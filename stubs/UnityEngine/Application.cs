@@ -1,0 +1,130 @@
+// Stand-in for UnityEngine.Application: levels (LoadLevel, LoadLevelAsync with allowSceneActivation), the
+// desktop player's platform, persistentDataPath from the UNITY_PERSISTENT_DATA_PATH setting, OpenURL that logs.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0,
+		OSXPlayer = 1,
+		WindowsPlayer = 2,
+		WindowsEditor = 7,
+		IPhonePlayer = 8,
+		Android = 11,
+		LinuxPlayer = 13
+	}
+
+	public enum NetworkReachability
+	{
+		NotReachable,
+		ReachableViaCarrierDataNetwork,
+		ReachableViaLocalAreaNetwork
+	}
+
+	public class AsyncOperation : YieldInstruction
+	{
+		internal string m_Level;
+		internal float m_Progress;
+		internal bool m_IsDone;
+
+		public bool allowSceneActivation = true;
+		public int priority;
+
+		public bool isDone { get { return m_IsDone; } }
+		public float progress { get { return m_Progress; } }
+	}
+
+	public static class Application
+	{
+		private static readonly List<string> s_Levels = new List<string>();
+		private static string s_LoadedLevelName = "";
+		private static int s_LoadedLevel;
+
+		public static int targetFrameRate = -1;
+		public static bool runInBackground;
+
+		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		public static bool isEditor { get { return false; } }
+		public static bool isWebPlayer { get { return false; } }
+		public static bool isMobilePlatform { get { return false; } }
+		public static bool isPlaying { get { return true; } }
+		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
+		public static string unityVersion { get { return "4.6.0"; } }
+		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+
+		public static string persistentDataPath
+		{
+			get
+			{
+				string path = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
+				if (string.IsNullOrEmpty(path))
+					path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".surf-game");
+				Directory.CreateDirectory(path);
+				return path;
+			}
+		}
+
+		public static string dataPath { get { return AppContext.BaseDirectory; } }
+		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
+
+		public static string loadedLevelName { get { return s_LoadedLevelName; } }
+		public static int loadedLevel { get { return s_LoadedLevel; } }
+		public static bool isLoadingLevel { get { return Runtime.s_PendingLevel != null || Runtime.s_LevelLoads.Count > 0; } }
+
+		public static void LoadLevel(string name)
+		{
+			Runtime.s_PendingLevel = name;
+		}
+
+		public static void LoadLevel(int index)
+		{
+			if (index >= 0 && index < s_Levels.Count) LoadLevel(s_Levels[index]);
+			else Debug.LogError("Level " + index + " couldn't be loaded");
+		}
+
+		public static AsyncOperation LoadLevelAsync(string name)
+		{
+			AsyncOperation op = new AsyncOperation();
+			op.m_Level = name;
+			Runtime.s_LevelLoads.Add(op);
+			return op;
+		}
+
+		public static void OpenURL(string url)
+		{
+			Debug.Log("Application.OpenURL: " + url);
+		}
+
+		public static void Quit()
+		{
+			Debug.Log("Application.Quit");
+		}
+
+		// The level's index: its place among the levels loaded so far, in order of first load.
+		internal static int SetLoadedLevel(string name)
+		{
+			if (!s_Levels.Contains(name)) s_Levels.Add(name);
+			s_LoadedLevelName = name;
+			s_LoadedLevel = s_Levels.IndexOf(name);
+			Time.LevelLoaded();
+			return s_LoadedLevel;
+		}
+
+		internal static void Reset()
+		{
+			s_Levels.Clear();
+			s_LoadedLevelName = "";
+			s_LoadedLevel = 0;
+			targetFrameRate = -1;
+		}
+	}
+
+	public enum SystemLanguage
+	{
+		English = 10,
+		French = 14
+	}
+}

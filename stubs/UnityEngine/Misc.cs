@@ -1,0 +1,172 @@
+// Stand-in for the rest of the engine the game touches: the Inspector attributes, IMGUI (GUI, GUIStyle, GUIText),
+// SystemInfo, CrashReport and the Android Java bridge. Plain holders: nothing is drawn or sent to a device.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class RangeAttribute : Attribute
+	{
+		public readonly float min;
+		public readonly float max;
+		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+	}
+
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+	public class HeaderAttribute : Attribute
+	{
+		public readonly string header;
+		public HeaderAttribute(string header) { this.header = header; }
+	}
+
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+	public class SpaceAttribute : Attribute
+	{
+		public SpaceAttribute() { }
+		public SpaceAttribute(float height) { }
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public class TooltipAttribute : Attribute
+	{
+		public readonly string tooltip;
+		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class SerializeField : Attribute
+	{
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HideInInspector : Attribute
+	{
+	}
+
+	[AttributeUsage(AttributeTargets.Method)]
+	public sealed class ContextMenu : Attribute
+	{
+		public ContextMenu(string name) { }
+	}
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public RequireComponent(Type requiredComponent) { }
+	}
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class AddComponentMenu : Attribute
+	{
+		public AddComponentMenu(string menuName) { }
+	}
+
+	public class GUIStyleState
+	{
+		public Color textColor = Color.black;
+	}
+
+	public class GUIStyle
+	{
+		public int fontSize;
+		public GUIStyleState normal = new GUIStyleState();
+	}
+
+	// Immediate-mode GUI: nothing is drawn and no control is ever pressed.
+	public static class GUI
+	{
+		public static bool Button(Rect position, string text) { return false; }
+		public static bool RepeatButton(Rect position, string text) { return false; }
+		public static void Label(Rect position, string text) { }
+		public static void Label(Rect position, string text, GUIStyle style) { }
+		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
+		public static string TextField(Rect position, string text) { return text; }
+		public static string TextField(Rect position, string text, int maxLength) { return text; }
+	}
+
+	public sealed class GUIText : Behaviour
+	{
+		public string text = "";
+		public Color color = Color.white;
+		public int fontSize;
+	}
+
+	public static class SystemInfo
+	{
+		public static string deviceUniqueIdentifier { get { return Environment.MachineName.ToLowerInvariant() + "-device"; } }
+		public static string deviceModel { get { return "Desktop"; } }
+		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+		public static int graphicsPixelFillrate { get { return -1; } }
+		public static int systemMemorySize { get { return 4096; } }
+	}
+
+	// No crash was ever reported on this player.
+	public sealed class CrashReport
+	{
+		public static CrashReport[] reports { get { return new CrashReport[0]; } }
+		public DateTime time;
+		public string text;
+	}
+
+	// The Android Java bridge: there is no Java side here, so calls are only recorded.
+	public class AndroidJavaObject : IDisposable
+	{
+		public static readonly List<string> s_Calls = new List<string>();
+		private readonly string m_ClassName;
+
+		public AndroidJavaObject(string className, params object[] args)
+		{
+			m_ClassName = className;
+		}
+
+		public void Call(string methodName, params object[] args)
+		{
+			s_Calls.Add(m_ClassName + "." + methodName + "(" + string.Join(", ", Array.ConvertAll(args, a => Convert.ToString(a))) + ")");
+		}
+
+		public T Call<T>(string methodName, params object[] args)
+		{
+			Call(methodName, args);
+			return default(T);
+		}
+
+		public T GetStatic<T>(string fieldName)
+		{
+			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(m_ClassName + "." + fieldName);
+			return default(T);
+		}
+
+		public void CallStatic(string methodName, params object[] args)
+		{
+			Call(methodName, args);
+		}
+
+		public void Dispose()
+		{
+		}
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className)
+		{
+		}
+	}
+}
+
+namespace UnityEngine.UI
+{
+	// Unity's uGUI namespace, imported by one file that uses nothing from it.
+	internal static class Placeholder
+	{
+	}
+}
+
+namespace UnityEngine.SocialPlatforms
+{
+	// Unity's social platforms namespace, imported by one file that uses nothing from it.
+	internal static class Placeholder
+	{
+	}
+}

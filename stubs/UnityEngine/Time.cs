@@ -1,0 +1,53 @@
+// Stand-in for UnityEngine.Time: a fixed step of 1/60 s a frame (times timeScale), so that every run repeats.
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public const float Step = 1f / 60f;
+
+		private static float s_Time;
+		private static float s_UnscaledTime;
+		private static float s_LevelLoadTime;
+		private static int s_FrameCount;
+		private static float s_TimeScale = 1f;
+
+		public static float time { get { return s_Time; } }
+		public static float deltaTime { get { return Step * s_TimeScale; } }
+		public static float smoothDeltaTime { get { return deltaTime; } }
+		public static float unscaledDeltaTime { get { return Step; } }
+		public static float unscaledTime { get { return s_UnscaledTime; } }
+		public static float fixedTime { get { return s_Time; } }
+		public static float fixedDeltaTime { get { return Step * s_TimeScale; } set { } }
+		public static float realtimeSinceStartup { get { return s_UnscaledTime; } }
+		public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
+		public static int frameCount { get { return s_FrameCount; } }
+		public static float maximumDeltaTime { get { return 0.333333343f; } set { } }
+
+		public static float timeScale
+		{
+			get { return s_TimeScale; }
+			set { s_TimeScale = value < 0f ? 0f : value; }
+		}
+
+		internal static void Advance()
+		{
+			s_FrameCount++;
+			s_Time += Step * s_TimeScale;
+			s_UnscaledTime += Step;
+		}
+
+		internal static void LevelLoaded()
+		{
+			s_LevelLoadTime = s_Time;
+		}
+
+		internal static void Reset()
+		{
+			s_Time = 0f;
+			s_UnscaledTime = 0f;
+			s_LevelLoadTime = 0f;
+			s_FrameCount = 0;
+			s_TimeScale = 1f;
+		}
+	}
+}
