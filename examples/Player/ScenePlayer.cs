@@ -75,7 +75,7 @@ namespace Player
 		{
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) return;
-			string[] w = line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			string[] w = Words(line);
 			try
 			{
 				switch (w[0])
@@ -132,16 +132,38 @@ namespace Player
 			}
 		}
 
+		// The end of the word that starts at or after i; a word in double quotes may hold spaces ("A B/C").
+		private static int SkipWord(string line, int i)
+		{
+			while (i < line.Length && char.IsWhiteSpace(line[i])) i++;
+			if (i < line.Length && line[i] == '"')
+			{
+				int end = line.IndexOf('"', i + 1);
+				return end < 0 ? line.Length : end + 1;
+			}
+			while (i < line.Length && !char.IsWhiteSpace(line[i])) i++;
+			return i;
+		}
+
+		private static string[] Words(string line)
+		{
+			List<string> words = new List<string>();
+			for (int i = 0; i < line.Length; )
+			{
+				int end = SkipWord(line, i);
+				string word = line.Substring(i, end - i).Trim();
+				if (word.Length > 0) words.Add(word.Trim('"'));
+				i = end;
+			}
+			return words.ToArray();
+		}
+
 		private static string Rest(string line, int words)
 		{
-			string rest = line;
-			for (int i = 0; i < words; i++)
-			{
-				rest = rest.TrimStart();
-				int space = rest.IndexOfAny(new char[] { ' ', '\t' });
-				rest = space < 0 ? "" : rest.Substring(space);
-			}
-			return rest.Trim();
+			int i = 0;
+			for (int n = 0; n < words; n++)
+				i = SkipWord(line, i);
+			return line.Substring(i).Trim();
 		}
 
 		// The object at path `A/B/C`, inactive ones included; missing ones are created if asked.
@@ -244,7 +266,8 @@ namespace Player
 		}
 
 		// A value as the Inspector gives it: number, true/false, text, enum name, `x,y[,z[,w]]`, `@<path>` for a
-		// GameObject, `@<path> <Type>` for a component; a list is values joined by ` | `.
+		// GameObject, `@<path> <Type>` for a component; a list is values joined by ` | `. A path with spaces is
+		// written in double quotes.
 		public static object Parse(string text, Type type)
 		{
 			if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
@@ -262,7 +285,7 @@ namespace Player
 			}
 			if (text.StartsWith("@"))
 			{
-				string[] parts = text.Substring(1).Split(new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+				string[] parts = Words(text.Substring(1));
 				GameObject go = Find(parts[0], false);
 				if (type == typeof(GameObject)) return go;
 				if (type == typeof(Transform)) return go.transform;
