@@ -301,14 +301,12 @@ public class UIController : Singleton<UIController>
         }
 
         // Screens popped above the target are kept here so only the target leaves the stack.
-        var remainingScreen = new Queue<UIScreen>();
+        var remainingScreen = new Stack<UIScreen>();
 
-        // Unwinds down to the target, then pushes the saved screens back. Walking the queue in
-        // dequeue order reverses them, so screens that were above the removed one come back in
-        // flipped order when more than one is saved.
+        // Unwinds down to the target, then pushes the saved screens back in their order.
         while (m_Screens.Peek() != element)
         {
-            remainingScreen.Enqueue(m_Screens.Pop());
+            remainingScreen.Push(m_Screens.Pop());
         }
         m_Screens.Pop();
 

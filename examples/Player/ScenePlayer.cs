@@ -23,11 +23,14 @@ namespace Player
 			Host.LevelLoader = LayOutLevel;
 		}
 
+		// The level of the first scene, laid out from start.txt, also when the game loads it again.
+		private const string StartLevel = "mainScene_SplashLoading";
+
 		// The first scene: `<folder>/start.txt`, or with no folder the game's own start (the splash level).
 		public void Start()
 		{
 			string start = m_Folder == null ? null : Path.Combine(m_Folder, "start.txt");
-			Host.StartScene("mainScene_SplashLoading", () =>
+			Host.StartScene(StartLevel, () =>
 			{
 				if (start != null) RunFile(start);
 				else LayOutDefaultScene();
@@ -50,6 +53,7 @@ namespace Player
 		{
 			if (m_Folder == null) return;
 			string file = Path.Combine(m_Folder, level + ".txt");
+			if (!File.Exists(file) && level == StartLevel) file = Path.Combine(m_Folder, "start.txt");
 			if (File.Exists(file)) RunFile(file);
 		}
 
