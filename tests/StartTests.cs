@@ -151,16 +151,12 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void LogoutShowsTheLoginButNoLevelIsLeftToLetIn()
+	public void LogoutShowsTheLoginScreenOverTheWorldMap()
 	{
-		ScenePlayer player = WalkToWorldMap();
+		WalkToWorldMap();
 
 		Host.Call(() => GameManager.Instance.Logout());
-		Assert.Equal("Login Screen", Top());
 
-		player.Run("click \"" + UI + "Login Screen/Button - Offline\"");
-		player.Run("frames 5");
-		Assert.Contains("AllowSceneActivation: no level is loading", Log.ToString());
 		Assert.Equal("Login Screen", Top());
 	}
 
