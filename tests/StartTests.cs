@@ -135,6 +135,17 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
+	public void ProfileIsSavedWhenTheWorldMapLosesFocus()
+	{
+		WalkToWorldMap();
+		File.Delete(GameConfig.GetUserXMLPath());
+
+		Host.Call(() => Host.SendApplicationFocus(false));
+
+		Assert.Equal("1", ProfileAttribute("nb_sessions"));
+	}
+
+	[Fact]
 	public void GoingBackToTheSplashShowsTheLoginAndLogsInAgain()
 	{
 		ScenePlayer player = WalkToWorldMap();
