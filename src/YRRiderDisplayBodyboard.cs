@@ -77,7 +77,10 @@ public class YRRiderDisplayBodyboard : YRRiderDisplay
 	}
 	
 	public void UpdateOutfit() {
-		YRRiderConfigs.Instance.outfit.Equip(GameManager.Instance.GetUserCustomization());
+		UserCustomization customization = GameManager.Instance.GetUserCustomization();
+		// With no user (engine-only mode) the rider keeps the outfit of the scene.
+		if (customization != null)
+			YRRiderConfigs.Instance.outfit.Equip(customization);
 	}
 
 	public override void UpdateColor() {

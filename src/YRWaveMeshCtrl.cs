@@ -498,7 +498,7 @@ public class YRWaveMeshCtrl : MonoBehaviour {
 	private int GetClosestProjectedVerticeIndex( Vector3 worldPosition )
 	{
 		Vector3 globalOrigin = new Vector3( -cachedTransform.position.x, 0.0f, __nbColumns * cachedTransform.localScale.z + cachedTransform.position.z );
-		int columnId = Mathf.Clamp(Mathf.FloorToInt( ( -worldPosition.z + globalOrigin.z) * (1.0F/cachedTransform.localScale.z)), 0, __vertices.Length);
+		int columnId = Mathf.Clamp(Mathf.FloorToInt( ( -worldPosition.z + globalOrigin.z) * (1.0F/cachedTransform.localScale.z)), 0, __nbColumns-1);
 		if(columnId < 0)
 			columnId = 0;
 		int lineId = 0;
@@ -514,7 +514,7 @@ public class YRWaveMeshCtrl : MonoBehaviour {
 			float py_vert =  __vertices[__nbLines*columnId].y * cachedTransform.localScale.y;
 			float tmp;
 		
-			while( py_vert < py && lineId <= __nbLines )
+			while( py_vert < py && lineId < __nbLines-1 )
 			{
 				lineId ++;
 				tmp =  __vertices[columnId*__nbLines+lineId].y * cachedTransform.localScale.y;

@@ -1,5 +1,6 @@
 // Stand-in for Unity 4's legacy particles (ParticleEmitter, Particle, ParticleAnimator, ParticleRenderer):
-// plain holders. Nothing is simulated: Emit adds the particle to `particles`, ClearParticles empties it.
+// plain holders. Nothing is simulated but a particle's life: Emit adds the particle to `particles`, whose energy
+// (seconds left) goes down with Time.time, and a particle is gone once it has none; ClearParticles empties them.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -36,15 +37,37 @@ namespace UnityEngine
 
 		public Particle[] particles
 		{
-			get { return m_Particles.ToArray(); }
+			get
+			{
+				Age();
+				return m_Particles.ToArray();
+			}
 			set
 			{
 				m_Particles.Clear();
 				m_Particles.AddRange(value);
+				m_Particles.RemoveAll(p => p.energy <= 0f);
+				m_AgedAt = Time.time;
 			}
 		}
 
-		public int particleCount { get { return m_Particles.Count; } }
+		public int particleCount { get { Age(); return m_Particles.Count; } }
+
+		private float m_AgedAt;
+
+		private void Age()
+		{
+			float elapsed = Time.time - m_AgedAt;
+			m_AgedAt = Time.time;
+			if (elapsed <= 0f) return;
+			for (int i = 0; i < m_Particles.Count; i++)
+			{
+				Particle p = m_Particles[i];
+				p.energy -= elapsed;
+				m_Particles[i] = p;
+			}
+			m_Particles.RemoveAll(p => p.energy <= 0f);
+		}
 
 		public void Emit()
 		{
@@ -64,6 +87,7 @@ namespace UnityEngine
 
 		public void Emit(Vector3 pos, Vector3 velocity, float size, float energy, Color color, float rotation, float angularVelocity)
 		{
+			Age();
 			Particle p = new Particle();
 			p.position = pos;
 			p.velocity = velocity;
