@@ -100,10 +100,10 @@ namespace Player
 						Host.RunFrames(int.Parse(w[1]));
 						break;
 					case "key":
-						KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1]);
-						Host.SetKey(key, true);
+						KeyCode[] keys = Array.ConvertAll(w[1].Split('+'), k => (KeyCode)Enum.Parse(typeof(KeyCode), k));
+						foreach (KeyCode key in keys) Host.SetKey(key, true);
 						Host.RunFrames(w.Length > 2 ? int.Parse(w[2]) : 1);
-						Host.SetKey(key, false);
+						foreach (KeyCode key in keys) Host.SetKey(key, false);
 						break;
 					case "touch":
 						Touch t = new Touch();
