@@ -1,0 +1,67 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class WaveTests : GameplayTest
+{
+	[Fact]
+	public void WaveBreaksAlongItsLineWithItsMeshFoamTubesAndSpits()
+	{
+		StartScene("run");
+		TakeOff();
+		YRWaveCtrl wave = Controller.waveCtrl;
+		YRWaveMeshCtrl mesh = GameObject.Find("WaveMesh").GetComponent<YRWaveMeshCtrl>();
+		ParticleEmitter crests = GameObject.Find("Environment/LightCretes").particleEmitter;
+		ParticleEmitter explosions = GameObject.Find("Environment/WaveParticles/LightExplosions").particleEmitter;
+		ParticleEmitter spit = GameObject.Find("Particules_Spit_1").particleEmitter;
+		float line = wave.getYDeferlement();
+		float top = mesh.__vertices[20 * mesh.__nbLines + 10].y;
+
+		bool tube = false, spitting = false;
+		Assert.True(RunUntil(() =>
+		{
+			tube |= wave.tubeSections.Contains(true);
+			spitting |= spit.emit;
+			return tube && spitting && explosions.particleCount > 0;
+		}, 900));
+
+		Assert.True(wave.getYDeferlement() < line);
+		Assert.NotEqual(top, mesh.__vertices[20 * mesh.__nbLines + 10].y);
+		Assert.True(crests.particleCount > 0);
+	}
+
+	[Fact]
+	public void SameSeedGivesTheSameRun()
+	{
+		float[] first = RideAndReport();
+		Host.Reset();
+		Assert.Equal(first, RideAndReport());
+	}
+
+	float[] RideAndReport()
+	{
+		StartScene("run");
+		TakeOff();
+		Run("key DownArrow 30", "frames 200");
+		return new float[] { Rider.x, Rider.y, Rider.getSpeed(), Controller.waveCtrl.getYDeferlement() };
+	}
+
+	[Fact]
+	public void WaveComesFromItsResourceFileElseSuperSuck()
+	{
+		string file = Path.Combine(Resources.Folder, "Waves", "TestWave.txt");
+		Directory.CreateDirectory(Path.GetDirectoryName(file));
+		File.WriteAllText(file, YRXMLWaves.getXMLWave(3));
+		try
+		{
+			Assert.NotEmpty(YRXMLWaves.getXMLWave(3));
+			Assert.Equal(YRXMLWaves.getXMLWave(3), YRXMLWaves.getXMLWaveFromFile("TestWave"));
+			Assert.Equal(YRXMLWaves.getXMLWave(0), YRXMLWaves.getXMLWaveFromFile("NoSuchWave"));
+			Assert.Equal(string.Empty, YRXMLWaves.getXMLWave(99));
+		}
+		finally
+		{
+			File.Delete(file);
+		}
+	}
+}
