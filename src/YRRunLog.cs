@@ -154,8 +154,8 @@ public class YRRunLog  {
 	StringBuilder runInfos;
 	StringBuilder logText;
 	/// <summary>
-	/// This one dictionary is reused for cutback and fall entries, and YRLogEntry keeps a reference
-	/// to it, so every earlier entry built from it shows the latest contents.
+	/// The content of the last cutback or fall entry; each entry gets its own, as YRLogEntry keeps
+	/// a reference to it.
 	/// </summary>
 	private Dictionary<string, string> tmpContent = new Dictionary<string, string>();
 	
@@ -201,7 +201,7 @@ public class YRRunLog  {
 	}
 
 	public void AddCutbackEntry(float cutbackScore){
-		tmpContent.Clear();
+		tmpContent = new Dictionary<string, string>();
 		tmpContent.Add("score", cutbackScore.ToString());
 		AddEntry(YRLogType.CUTBACK, tmpContent);
 		
@@ -212,7 +212,7 @@ public class YRRunLog  {
 	}
 
 	public void AddFallEntry(){
-		tmpContent.Clear();
+		tmpContent = new Dictionary<string, string>();
 		tmpContent.Add("reason","TODO");
 		AddEntry(YRLogType.FALL, tmpContent);	
 	}

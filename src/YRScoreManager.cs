@@ -356,6 +356,7 @@ public class YRScoreManager
 			mission.EndBarrel();
             if (run != null) run.AddTube();
             if (runLog != null) runLog.AddLogLine(__currentTube.ToString());
+            if (runLog != null) runLog.AddTubeEntry(__currentTube);
 		}
 
 		__currentTube = null;
@@ -385,6 +386,7 @@ public class YRScoreManager
             screenGameplay.DismissTubeAlert();
         }
         if (runLog != null) runLog.AddLogLine(Localization.Localize("ingame_gameover_txt_gameover"));
+        if (runLog != null) runLog.AddFallEntry();
     }
 
 	/** rider exit wave */
@@ -599,6 +601,7 @@ public class YRScoreManager
 		mission.AddCompleteTrick(_trick.GetIdTrick(), (int)_trick.GetFinalClassification(), tubeCombo);
 
         if (runLog != null) runLog.AddLogLine(_trick.ToString());
+        if (runLog != null) runLog.AddTrickEntry(tricDone);
 
         #region Text
 
@@ -748,6 +751,7 @@ public class YRScoreManager
         }
 
         if (runLog != null) runLog.AddLogLine("Cutback" + " - " + _trick.GetFinalClassificationName() + " " + Mathf.FloorToInt(_trick.GetFinalScore()) + "pts");
+        if (runLog != null) runLog.AddCutbackEntry(_trick.GetFinalScore());
 		// Cutback points gathered during update are cleared once the step trick ends.
 		__ptsCutback = 0;
 	}

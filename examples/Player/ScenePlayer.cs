@@ -7,6 +7,7 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text.Json;
+using System.Text.Json.Serialization;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -280,8 +281,8 @@ namespace Player
 				return go.GetComponent(parts.Length > 1 ? RequireType(parts[1]) : type);
 			}
 			if (type == typeof(string)) return text;
-			// A plain serialisable class (Inspector data): its fields as JSON.
-			if (text.StartsWith("{")) return JsonSerializer.Deserialize(text, type, new JsonSerializerOptions { IncludeFields = true });
+			// A plain serialisable class (Inspector data): its fields as JSON, enums by name.
+			if (text.StartsWith("{")) return JsonSerializer.Deserialize(text, type, new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } });
 			// An asset (material, texture, ...) by its resource path: a blank placeholder where the art isn't there.
 			if (typeof(Object).IsAssignableFrom(type)) return Resources.Load(text, type);
 			if (type.IsEnum) return Enum.Parse(type, text);
