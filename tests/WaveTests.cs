@@ -31,6 +31,19 @@ public class WaveTests : GameplayTest
 	}
 
 	[Fact]
+	public void FacesAreLookedUpOnlyInsideTheMesh()
+	{
+		StartScene("run");
+		TakeOff();
+		YRWaveCtrl wave = Controller.waveCtrl;
+		Assert.NotNull(wave.GetProjectedFace(new Vector3(0.3f, 0.2f, 0f)));
+		// past the last column, and above the top of the last column: no face
+		Assert.Null(wave.GetProjectedFace(new Vector3(0.4f, 0.5f, -5.7f)));
+		Assert.Null(wave.GetProjectedFace(new Vector3(0.4f, 100f, -5.2f)));
+		Assert.DoesNotContain("empty space", Log.ToString());
+	}
+
+	[Fact]
 	public void SameSeedGivesTheSameRun()
 	{
 		float[] first = RideAndReport();
