@@ -1,7 +1,9 @@
 // Stand-in for Stan's Assets Android Native's AndroidInAppPurchaseManager (Google Play billing): a plain
 // service that is never paid. The store sets up, has no product and no purchase; purchase(sku) answers a failed
-// result. Only a test's own SimulatePaidPurchaseForTest call makes a successful purchase. Answers come at once.
+// result on the next frame, as the store's answer comes back from the device after the call. Only a test's own
+// SimulatePaidPurchaseForTest call makes a successful purchase. Other answers come at once.
 using System;
+using System.Collections;
 
 public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseManager>
 {
@@ -33,7 +35,13 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 
 	public void purchase(string SKU)
 	{
-		Call(ActionProductPurchased, new BillingResult(BILLING_RESPONSE_RESULT_ITEM_UNAVAILABLE, "Item unavailable: " + SKU));
+		StartCoroutine(AnswerPurchase(new BillingResult(BILLING_RESPONSE_RESULT_ITEM_UNAVAILABLE, "Item unavailable: " + SKU)));
+	}
+
+	IEnumerator AnswerPurchase(BillingResult result)
+	{
+		yield return null;
+		Call(ActionProductPurchased, result);
 	}
 
 	public void consume(string SKU)

@@ -1,7 +1,9 @@
 // Stand-in for Stan's Assets iOS Native's IOSInAppPurchaseManager (App Store StoreKit billing): a plain service
-// that is never paid. The store loads with no product; buyProduct answers a failed transaction. Only a test's
-// own SimulatePaidPurchaseForTest call makes a purchased one. Answers come at once.
+// that is never paid. The store loads with no product; buyProduct answers a failed transaction on the next
+// frame, as the store's answer comes back from the device after the call. Only a test's own
+// SimulatePaidPurchaseForTest call makes a purchased one. Other answers come at once.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 public class IOSInAppPurchaseManager : SA_Singleton<IOSInAppPurchaseManager>
@@ -24,6 +26,12 @@ public class IOSInAppPurchaseManager : SA_Singleton<IOSInAppPurchaseManager>
 		response.productIdentifier = productId;
 		response.state = InAppPurchaseState.Failed;
 		response.error = new ISN_Error((int)IOSTransactionErrorCode.SKErrorStoreProductNotAvailable, "Product not available: " + productId);
+		StartCoroutine(AnswerPurchase(response));
+	}
+
+	IEnumerator AnswerPurchase(IOSStoreKitResponse response)
+	{
+		yield return null;
 		Complete(response);
 	}
 

@@ -1,5 +1,5 @@
 // Stand-in for Stan's Assets' SA_Singleton<T> (the plugins' scene singleton): the first read of instance
-// makes a GameObject named after T carrying a T, as the plugin does.
+// makes a GameObject named after T carrying a T, kept across levels, as the plugin does.
 using UnityEngine;
 
 public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour
@@ -11,7 +11,10 @@ public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour
 		get
 		{
 			if (s_Instance == null)
+			{
 				s_Instance = new GameObject(typeof(T).Name).AddComponent<T>();
+				DontDestroyOnLoad(s_Instance.gameObject);
+			}
 			return s_Instance;
 		}
 	}

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Application: levels (LoadLevel, LoadLevelAsync with allowSceneActivation), the
-// desktop player's platform, persistentDataPath from the UNITY_PERSISTENT_DATA_PATH setting, OpenURL that logs.
+// platform from the UNITY_PLATFORM setting (a RuntimePlatform name; the desktop player by default),
+// persistentDataPath from the UNITY_PERSISTENT_DATA_PATH setting, OpenURL that logs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -46,7 +47,14 @@ namespace UnityEngine
 		public static int targetFrameRate = -1;
 		public static bool runInBackground;
 
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		public static RuntimePlatform platform
+		{
+			get
+			{
+				string name = Environment.GetEnvironmentVariable("UNITY_PLATFORM");
+				return string.IsNullOrEmpty(name) ? RuntimePlatform.LinuxPlayer : (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), name);
+			}
+		}
 		public static bool isEditor { get { return false; } }
 		public static bool isWebPlayer { get { return false; } }
 		public static bool isMobilePlatform { get { return false; } }
