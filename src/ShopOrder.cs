@@ -36,8 +36,7 @@ public class ShopOrder
     }
 
     /// <summary>
-    /// Builds a "ShopOrder" object without saving it. FacebookID takes FB.UserId at call time, and
-    /// LastModification is not written.
+    /// Builds a "ShopOrder" object without saving it. FacebookID takes FB.UserId at call time.
     /// </summary>
     public ParseObject ToParseObject()
     {
@@ -45,6 +44,7 @@ public class ShopOrder
         obj["FacebookID"] = FB.UserId;
         obj["ProductID"] = m_ProductId;
         obj["TransactionState"] = m_TranscationState;
+        obj["LastModified"] = m_LastModification;
         return obj;
     }
 

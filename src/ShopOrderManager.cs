@@ -83,7 +83,7 @@ public class ShopOrderManager
                 foreach (ParseObject order in allOrders)
                 {
                     FacebookID = order.Get<string>("FacebookID");
-                    ProductId = order.Get<string>("ProductId");
+                    ProductId = order.Get<string>("ProductID");
                     TransactionState = order.Get<string>("TransactionState");
                     LastModified = order.Get<DateTime>("LastModified");
 

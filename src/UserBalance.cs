@@ -336,7 +336,7 @@ public class UserBalance
 							LastPO["FacebookID"] = RedirectionFacebookId;
 							LastPO["CurrentBalance"] = LocalObject["CurrentBalance"];
 							LastPO["Purchases"] = LocalObject["Purchases"];
-							LastPO["Version"] = 108.ToString();
+							LastPO["version"] = 108.ToString();
 							LastPO.SaveAsync().Wait();
 							UniqueBalanceObjectId = LastPO.ObjectId;
 							SetBalanceObjectId(LastPO.ObjectId);

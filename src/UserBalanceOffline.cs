@@ -146,7 +146,7 @@ public class UserBalanceOffline : IXmlSerializable
 			_callbackOnFailure();
 			AnalyticsManager.YRCPurchaseError(_packId,0,UserBalanceManager.CANTFINDPRICE);
 		}
-		else if (UserBalanceOffline.OfflineUserBalance.CurrentBalance > price)
+		else if (UserBalanceOffline.OfflineUserBalance.CurrentBalance >= price)
 		{
 			PendingNumberOfLives = _nbLives;
 			UserBalanceOffline.RemoveYRDFromUserBalance(price, new Action(AddPendingLivesToUser));
@@ -182,7 +182,7 @@ public class UserBalanceOffline : IXmlSerializable
 		{
 			Debug.LogWarning("Initializing userbalanceoffline");
 			UserBalanceOffline tmp = new UserBalanceOffline();
-			tmp.m_Purchases = UserBalanceManager.s_DefaultPurchases;
+			tmp.m_Purchases = new List<string>(UserBalanceManager.s_DefaultPurchases);
 			s_OfflineUserBalance = tmp;
 			isSet = true;
 			tmp.SetCurrentBalance(250);

@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using Player;
+using UnityEngine;
+using Xunit;
+
+// The store (IAPManager) on the billing stand-in, on the platform each test sets: it sets up on the world map,
+// every purchase answers unpaid, and only the test's own call makes one paid, which credits its reward.
+public class StoreTests : ShopTest, IDisposable
+{
+	const string SmallPack = UI + "Buy YRD/Button - Small Pack";
+
+	public StoreTests()
+	{
+		// A fresh billing service, as in a new process: nothing bound to its answers yet.
+		AndroidInAppPurchaseManager.ActionProductPurchased = null;
+		AndroidInAppPurchaseManager.ActionProductConsumed = null;
+		AndroidInAppPurchaseManager.ActionBillingSetupFinished = null;
+		AndroidInAppPurchaseManager.ActionRetrieveProducsFinished = null;
+	}
+
+	public new void Dispose()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PLATFORM", null);
+		base.Dispose();
+	}
+
+	static void OnPlatform(string platform)
+	{
+		Environment.SetEnvironmentVariable("UNITY_PLATFORM", platform);
+	}
+
+	static void PayForTest(string platform, string productId)
+	{
+		Host.Call(() =>
+		{
+			if (platform == "Android")
+				AndroidInAppPurchaseManager.SimulatePaidPurchaseForTest(productId);
+			else
+				IOSInAppPurchaseManager.SimulatePaidPurchaseForTest(productId);
+		});
+	}
+
+	[Theory]
+	[InlineData("Android", "[IAPManager] - Product Purchase Failed")]
+	[InlineData("IPhonePlayer", "[IAPManager] Transaction failed with error, description: Product not available: yrc_pack_small")]
+	public void PackBoughtOnAPhoneAnswersUnpaidAndNothingIsCredited(string platform, string failure)
+	{
+		OnPlatform(platform);
+
+		Walk("input-store.txt").Run("frames 30");
+
+		Assert.Contains("[IAPManager] INIT STORE: starting...", Log.ToString());
+		Assert.Contains(failure, Log.ToString());
+		Assert.Equal("Buy YRD", Top());
+		Assert.True(Obj(SmallPack + "/Active").activeSelf);
+		Assert.False(Obj(UI + "Loading Icon").activeSelf);
+		Assert.Equal(500, Profile().GetYRCash());
+		Assert.Equal(new List<string> { "1 500 init" }, SavedTransactions());
+	}
+
+	[Theory]
+	[InlineData("Android", "googlePlayStore")]
+	[InlineData("IPhonePlayer", "appStore")]
+	public void PaidPackIsCreditedShownAndReportedToTheUnreachableBank(string platform, string bank)
+	{
+		OnPlatform(platform);
+		ScenePlayer player = Walk();
+
+		PayForTest(platform, "yrc_pack_medium");
+		player.Run("frames 2");
+
+		Assert.Equal(1700, Profile().GetYRCash());
+		Assert.Equal(25, Profile().GetNbLives());
+		Assert.Equal("1 1200 yrc_pack_medium", SavedTransactions()[1]);
+		Assert.Equal("popup_getmoreyrc_confirmation_title", Text(UI + "Popup/Label - Pop Up Title"));
+		Assert.Contains("[ISCOMMUNITY] Bank Validation: Query sent to http://bank.payments.example/bank/" + bank, Log.ToString());
+		Assert.Contains("[ISCOMMUNITY] Bank Validation: ERROR: Server return is null", Log.ToString());
+		Assert.Contains("---- ANALYTICS ---- SENDING IAP EVENT for product: yrc_pack_medium", Log.ToString());
+	}
+
+	[Fact]
+	public void PurchasePaidBeforeTheStoreStartsIsCreditedWhenItSetsUp()
+	{
+		OnPlatform("Android");
+		Parse.ParseConfig.SetServerValuesForTest(new Dictionary<string, object>());
+		ScenePlayer player = Player("game");
+		player.Start();
+		PayForTest("Android", "yrc_pack_small");
+
+		player.Run("frames 5");
+		player.Run("click \"" + UI + "Login Screen/Button - Offline\"");
+		player.Run("frames 30");
+
+		Assert.Equal(1000, Profile().GetYRCash());
+		Assert.Equal("Popup", Top());
+	}
+
+	[Fact]
+	public void OnTheDesktopTheStoreDoesNotStartAndAPackClickBuysNothing()
+	{
+		ScenePlayer player = Walk();
+		Assert.Contains("[IAPManager] INIT STORE: failed: not Android or iOS!", Log.ToString());
+
+		Host.Call(() => UIController.Instance.ShowBuyYRD());
+		player.Run("frames 30");
+		player.Run("click \"" + SmallPack + "\"");
+		player.Run("frames 30");
+
+		Assert.True(Obj(SmallPack + "/Selected").activeSelf);
+		Assert.True(Obj(UI + "Loading Icon").activeSelf);
+		Assert.Equal(500, Profile().GetYRCash());
+	}
+}
