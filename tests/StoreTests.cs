@@ -51,6 +51,7 @@ public class StoreTests : ShopTest, IDisposable
 		Walk("input-store.txt").Run("frames 30");
 
 		Assert.Contains("[IAPManager] INIT STORE: starting...", Log.ToString());
+		Assert.Contains("UILabel.text = common_popup_offline_title", Log.ToString());
 		Assert.Contains(failure, Log.ToString());
 		Assert.Equal("Buy YRD", Top());
 		Assert.True(Obj(SmallPack + "/Active").activeSelf);
