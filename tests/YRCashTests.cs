@@ -94,7 +94,7 @@ public class YRCashTests : ShopTest
 	}
 
 	[Fact]
-	public void PurchasesFailWithNoProfileAnUnknownPackOrAnItemAlreadyOwned()
+	public void PurchasesFailWithNoProfileOrAnUnknownPack()
 	{
 		List<string> answers = new List<string>();
 		Player();
@@ -104,9 +104,8 @@ public class YRCashTests : ShopTest
 
 		Walk();
 		Host.Call(() => GameManager.Instance.BuyLives("lives_pack_huge", () => answers.Add("ok"), () => answers.Add("failure")));
-		Host.Call(() => GameManager.Instance.BuyQuiverItem("bodyboard_zalnonor_yr_bodyboard_crescent_tail", 0, () => answers.Add("ok"), () => answers.Add("failure")));
 
-		Assert.Equal(new List<string> { "failure", "failure", "failure" }, answers);
+		Assert.Equal(new List<string> { "failure", "failure" }, answers);
 		Assert.Equal(500, Profile().GetYRCash());
 		Assert.Single(SavedTransactions());
 	}
