@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Lives on the world map: LifeManager's interval and maximum, the lives earned while away and the countdown,
+// the lives widget, and the screens that sell lives packs for YR cash.
+public class LivesTests : WorldMapTest
+{
+	const string Widget = WMI + "TOP LEFT/Lives Widget/";
+	const string PopupTitle = UI + "Popup/Label - Pop Up Title";
+
+	// The seconds the widget's timer shows, "m:ss".
+	static int Timer()
+	{
+		string[] parts = Text(Widget + "Label - Lives Timer").Split(':');
+		return int.Parse(parts[0]) * 60 + int.Parse(parts[1]);
+	}
+
+	void OpenBuyLives()
+	{
+		Click(Widget + "Image Button - Plus");
+		Assert.Equal("No More Lives", Top());
+		Ok("TOP LEFT");
+		Click(UI + "No More Lives/Button - Buy Lives");
+	}
+
+	[Fact]
+	public void PackBoughtFromTheLivesWidgetAddsItsLivesForItsPrice()
+	{
+		Walk();
+		Assert.Equal("20", Text(Widget + "Label - Lives Count"));
+		Assert.Equal("worldmap_lives_txt_max", Text(Widget + "Label - Lives Timer"));
+
+		OpenBuyLives();
+		Assert.Equal("Buy Lives", Top());
+		Click(UI + "Buy Lives/Button - Small Pack");
+
+		Assert.Equal("popup_buylives_confirmation_title", Text(PopupTitle));
+		Click(UI + "Popup/Buttons/Button - 2");
+		Assert.Equal("Buy Lives", Top());
+		Assert.Equal(25, UserProfile().GetNbLives());
+		Assert.Equal(450, UserProfile().GetYRCash());
+		Assert.True(Obj(UI + "Buy Lives/Button - Small Pack/Active").activeSelf);
+	}
+
+	[Fact]
+	public void PackThatCostsMoreThanTheCashAsksToBuyYRCashInstead()
+	{
+		Profile(user => user.RemoveYRCash(460));
+		Walk();
+		OpenBuyLives();
+
+		Click(UI + "Buy Lives/Button - Small Pack");
+		Assert.Equal("popup_buylives_needcash_title", Text(PopupTitle));
+		Click(UI + "Popup/Buttons/Button - 3");
+
+		Assert.Equal(new[] { "Buy YRD", "World Map Interface" }, Array.ConvertAll(UIController.Instance.m_Screens.ToArray(), s => s.name));
+		Assert.Equal(20, UserProfile().GetNbLives());
+		Assert.Equal(40, UserProfile().GetYRCash());
+		Assert.True(Obj(UI + "Buy Lives/Button - Small Pack/Active").activeSelf);
+	}
+
+	[Theory]
+	[InlineData(5, 250, 17)]
+	[InlineData(1, 1000, 20)]
+	public void LivesEarnedWhileAwayAreGivenUpToTheMaximum(int lost, int secondsAway, int lives)
+	{
+		Profile(user =>
+		{
+			user.RemoveLives(lost);
+			user.SetTimeSinceLastLifeManually(DateTime.Now.AddSeconds(-secondsAway));
+		});
+
+		Walk();
+
+		Assert.Equal(lives.ToString(), Text(Widget + "Label - Lives Count"));
+	}
+
+	[Fact]
+	public void CountdownGivesTheNextLifeThenShowsTheMaximum()
+	{
+		Profile(user =>
+		{
+			user.RemoveLives(1);
+			user.SetTimeSinceLastLifeManually(DateTime.Now.AddSeconds(-40));
+		});
+		Walk();
+		Assert.Equal("19", Text(Widget + "Label - Lives Count"));
+		int timer = Timer();
+		Assert.InRange(timer, 57, 60);
+
+		Run("frames 60");
+		Assert.Equal(timer - 1, Timer());
+		Run("frames " + timer * 60);
+		Assert.Equal("20", Text(Widget + "Label - Lives Count"));
+		Assert.Equal("worldmap_lives_txt_max", Text(Widget + "Label - Lives Timer"));
+	}
+
+	[Fact]
+	public void SwrveResourceSetsTheIntervalAndTheMaximum()
+	{
+		try
+		{
+			Walk(() => SwrveComponent.Instance.SDK.ResourceManager.AddResourceForTest("life_manager",
+				new Dictionary<string, string> { { "TIME_BETWEEN_LIVES", "30" }, { "MAX_LIVES", "25" } }));
+			Assert.InRange(Timer(), 28, 30);
+
+			Run("frames 1900");
+			Assert.Equal("21", Text(Widget + "Label - Lives Count"));
+		}
+		finally
+		{
+			LifeManager.LifeEveryXSeconds = 100;
+			LifeManager.MaximumNumberOfLives = 20;
+		}
+	}
+
+	[Fact]
+	public void SpotWithNoLifeLeftOpensTheNoMoreLivesScreen()
+	{
+		Profile(user => user.RemoveLives(20));
+		Walk();
+		Click("World Map/r01_usa_eastcoast/Region Pin/Unlocked/Image Button");
+		Run("frames 60");
+		Ok();
+
+		Click("World Map/r01_usa_eastcoast/Panel/Spot 1/Unlocked/Image Button");
+
+		Assert.Equal("No More Lives", Top());
+		Assert.Equal("0", Text(Widget + "Label - Lives Count"));
+	}
+}
