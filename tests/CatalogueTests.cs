@@ -4,7 +4,7 @@ using Xunit;
 
 // The catalogue screens of the world map: the tricks with their lock and region, the help pages, the keys and
 // the rider tip of a spot's challenge.
-public class CatalogueTests : WorldMapTest
+public class CatalogueTests : MapScreenTest
 {
 	const string Tricks = UI + "Tricks/";
 	const string Help = UI + "Help/";

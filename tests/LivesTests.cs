@@ -5,7 +5,7 @@ using Xunit;
 
 // Lives on the world map: LifeManager's interval and maximum, the lives earned while away and the countdown,
 // the lives widget, and the screens that sell lives packs for YR cash.
-public class LivesTests : WorldMapTest
+public class LivesTests : MapScreenTest
 {
 	const string Widget = WMI + "TOP LEFT/Lives Widget/";
 	const string PopupTitle = UI + "Popup/Label - Pop Up Title";

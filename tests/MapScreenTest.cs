@@ -7,7 +7,7 @@ using UnityEngine;
 
 // The world map of the scene folder tests/Scenes/game, reached by the new user's walk (input.txt), and what the
 // tests of the lives, boosters, tutorials and catalogue screens click and read there.
-public abstract class WorldMapTest : GameTest
+public abstract class MapScreenTest : GameTest
 {
 	protected const string UI = "UI Root/";
 	protected const string WMI = UI + "World Map Interface/";
