@@ -25,13 +25,10 @@ public class TutorialGUIManager : MonoBehaviour
      * */
     void Awake()
     {
-        // Set in Awake so that other components can use Instance during their own Start.
+        // Set in Awake, with the panels found, so that other components can use Instance during their own Start
+        // and a tutorial can start from OnLevelWasLoaded, before any Start.
         Instance = this;
-    }
 
-	// Use this for initialization
-	void Start ()
-    {
         MessageLocalizeRight = transform.Find("TOP RIGHT/Label - Text").GetComponent<UILocalize>();
         if (MessageLocalizeRight == null)
             Debug.LogError("[TutorialGUIManager] Error getting UILocalize component");

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Static entry point for tutorials; one sequence at most is current, and the sequences are the
-/// child components found in Start.
+/// child components found in Awake.
 /// </summary>
 public class TutorialManager : MonoBehaviour
 {
@@ -201,7 +201,7 @@ public class TutorialManager : MonoBehaviour
 
 
 
-    void Start()
+    void Awake()
     {
         AvailableSequences = GetComponentsInChildren<TutorialSequence>();
     }

@@ -154,6 +154,10 @@ public class TutorialSequence : MonoBehaviour
 
     public void EndTutorialSequence()
     {
+        // A skipped sequence ends its step here, so that the step's highlights go too.
+        if (CurrentStep != null)
+            CurrentStep.EndStep();
+
         // Clears the current sequence and hides the GUI before analytics and resuming the engine.
         TutorialManager.TutorialEnded();
 

@@ -38,6 +38,15 @@ public abstract class MapScreenTest : GameTest
 		return Scene;
 	}
 
+	// Boots the game folder against a server with no config and logs in offline, leaving the welcome tutorial unread.
+	protected void Login()
+	{
+		ParseConfig.SetServerValuesForTest(new Dictionary<string, object>());
+		Scene = Player("game");
+		Scene.Start();
+		Run("frames 5", "click \"" + UI + "Login Screen/Button - Offline\"", "frames 30");
+	}
+
 	protected void Run(params string[] lines)
 	{
 		foreach (string line in lines)

@@ -1,0 +1,139 @@
+using System.Xml;
+using UnityEngine;
+using Xunit;
+
+// Tutorials on the world map: the sequences under the TutorialManager, their steps' messages, highlights and
+// buttons, the OK and skip buttons, and the profile that marks them read.
+public class TutorialTests : MapScreenTest
+{
+	const string Right = UI + "GUI Tutorial/TOP RIGHT/";
+	const string Tricks = WMI + "BOTTOM LEFT/Button - Tricks";
+
+	static bool SavedAsRead(string key)
+	{
+		XmlDocument xml = new XmlDocument();
+		xml.Load(GameConfig.GetUserXMLPath());
+		return xml.DocumentElement.InnerXml.Contains(key);
+	}
+
+	[Fact]
+	public void WelcomeTutorialShowsItsStepsHoldsTheOtherButtonsAndRunsOnce()
+	{
+		Login();
+		Assert.Equal("tutorial_world_welcome_1", Text(Right + "Label - Text"));
+		Assert.True(Obj(Right + "Button - OK").activeSelf);
+
+		Click(WMI + "BOTTOM LEFT/Button - Keys");
+		Assert.Equal("World Map Interface", Top());
+		Ok();
+		Assert.Equal("tutorial_world_welcome_2", Text(Right + "Label - Text"));
+		Ok();
+
+		Assert.False(Obj(Right).activeSelf);
+		Assert.True(SavedAsRead("world_welcome"));
+		Click(WMI + "BOTTOM LEFT/Button - Keys");
+		Assert.Equal("Keys", Top());
+
+		Host.Reset();
+		Login();
+		Assert.False(Obj(Right).activeSelf);
+		Assert.Contains("Won't show again : world_welcome", Log.ToString());
+	}
+
+	// The third region with its first spot open: going into it starts the tutorial of the tricks button.
+	void IntoTheThirdRegion()
+	{
+		Profile(user =>
+		{
+			user.UnlockSpot(2);
+			user.UnlockRegion(Enumerations.RegionID.r03_usa_norcal);
+			user.UnlockSpot(200);
+		});
+		Walk();
+		Click("World Map/r03_usa_norcal/Region Pin/Unlocked/Image Button");
+		Run("frames 60");
+		Assert.Equal("tutorial_worldmap_trick_1", Text(Right + "Label - Text"));
+	}
+
+	[Fact]
+	public void HighlightStepLightsItsButtonUpAndGoesOnOnlyWithIt()
+	{
+		IntoTheThirdRegion();
+		Assert.True(Obj(Tricks + "/Highlight").activeSelf);
+		Assert.False(Obj(Right + "Button - OK").activeSelf);
+		Click(WMI + "BOTTOM LEFT/Button - Keys");
+		Assert.Equal("World Map Interface", Top());
+
+		Click(Tricks);
+
+		Assert.False(Obj(Tricks + "/Highlight").activeSelf);
+		Assert.True(SavedAsRead("worldmap_trick"));
+		Assert.Equal("Tricks", Top());
+		Assert.Equal("tutorial_trick_welcome_1", Text(UI + "GUI Tutorial/TOP LEFT/Label - Text"));
+	}
+
+	[Fact]
+	public void SkipLightsUpOnTheFirstClickAndEndsTheTutorialOnTheSecond()
+	{
+		IntoTheThirdRegion();
+
+		Click(Right + "Button - Skip");
+		Assert.Equal(Color.white, Obj(Right + "Button - Skip/Background").GetComponent<UISprite>().color);
+		Assert.True(Obj(Right).activeSelf);
+		Assert.True(Obj(Tricks + "/Highlight").activeSelf);
+		Click(Right + "Button - Skip");
+
+		Assert.False(Obj(Right).activeSelf);
+		Assert.False(Obj(Tricks + "/Highlight").activeSelf);
+		Assert.True(SavedAsRead("worldmap_trick"));
+		Click(WMI + "BOTTOM LEFT/Button - Keys");
+		Assert.Equal("Keys", Top());
+	}
+
+	[Fact]
+	public void StepOfTheLeaderboardIsPassedOver()
+	{
+		Profile(user =>
+		{
+			user.UnlockSpot(1);
+			user.UnlockSpot(2);
+			user.UnlockSpot(3);
+		});
+		Walk();
+		Click("World Map/r01_usa_eastcoast/Region Pin/Unlocked/Image Button");
+		Run("frames 60");
+		Click("World Map/r01_usa_eastcoast/Panel/Spot 4/Unlocked/Image Button");
+		const string Left = UI + "GUI Tutorial/TOP LEFT/";
+		Assert.Equal("tutorial_challenge_star_1", Text(Left + "Label - Text"));
+
+		Ok("TOP LEFT");
+		Ok("TOP LEFT");
+		Ok("TOP LEFT");
+
+		Assert.Equal("tutorial_challenge_star_5", Text(Left + "Label - Text"));
+		Assert.Contains("tutorial_step_index=4, tutorial_message_key=tutorial_challenge_star_5", Log.ToString());
+	}
+
+	[Fact]
+	public void TutorialStartedWhenARunEndsShowsOverTheResult()
+	{
+		Profile(user =>
+		{
+			user.UnlockSpot(2);
+			user.FinishTutorial("challenge_welcome");
+		});
+		Walk();
+		Click("World Map/r01_usa_eastcoast/Region Pin/Unlocked/Image Button");
+		Run("frames 60");
+		Click("World Map/r01_usa_eastcoast/Panel/Spot 1/Unlocked/Image Button");
+		Click(UI + "Location Challenge/PRESENTATION/Button - Play");
+		Run("frames 60", "key RightArrow", "frames 40", "key Y", "frames 400");
+		Assert.Equal(SceneNames.WorldMap, Application.loadedLevelName);
+
+		Assert.Equal("tutorial_challenge_fail_1", Text(Right + "Label - Text"));
+		Assert.True(Obj(Right).activeSelf);
+		Ok();
+		Assert.False(Obj(Right).activeSelf);
+		Assert.True(SavedAsRead("challenge_fail"));
+	}
+}
