@@ -19,15 +19,14 @@ public class UIChallengesDisplayGameplay : MonoBehaviour {
     public GameObject challengeWidgetModel;
 
     /// <summary>
-    /// The list and dictionary must exist before InitGrid fills them. The widget model is loaded
-    /// only after InitGrid, so widgets added there need challengeWidgetModel to be set in the
-    /// inspector.
+    /// The list and dictionary must exist before InitGrid fills them, and the widget model before
+    /// InitGrid adds the missing widgets from it.
     /// </summary>
     void Awake()
     {
         InitChallenges();
-        InitGrid();
         InitChallengeWidgetModel();
+        InitGrid();
     }
 
     void Start()
