@@ -44,6 +44,12 @@ public class WorldMap : MonoBehaviour
 		LoadWorldMapFromJson();
 	}
 
+	// The profile decides which regions are open when the map comes in.
+	void Start()
+	{
+		UpdateRegionLocksForEachRegion();
+	}
+
 	public RegionMap GetRegionMapFromID(Enumerations.RegionID regionID)
 	{
 		foreach (RegionMap region in m_Regions)
