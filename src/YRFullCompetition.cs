@@ -734,8 +734,8 @@ public class YRFullCompetition : IXmlSerializable
 
     public int GetNbRounds()
     {
-        // Square root is used as the round count: 4 players give 2 and 16 give 4, while 8 give 2.
-        return (int)Mathf.Sqrt(nbPlayers);
+        // Each round halves the players: 2 players give 1 round, 8 give 3.
+        return (int)Mathf.Log(nbPlayers, 2);
     }
 
     public int GetNbContestForRound(int numRound)
@@ -793,6 +793,6 @@ public class YRFullCompetition : IXmlSerializable
     }
 
     public DateTime startingDate;
-    public int timeBetweenWaves;
+    public int timeBetweenWaves = 15;
     private int BotPlayedWavesSkipped;
 }
