@@ -90,11 +90,11 @@ public class SB_StartCompetition : SimpleButton {
 			AnalyticsManager.YRCPurchaseSuccess(b.BoosterId, b.Price);
 		}
 
-		// Leaves retry-presentation mode before saving; the save reads RetryMode next.
-		UIScreenCompetitionHeat.Instance.LeavePresentationRetryMode();
-
 		// true marks this save as a competition, together with the retry flag.
 		Singleton<GameManager>.Instance.SaveCurrentSpotAndWorldMapState(true, UIScreenCompetitionHeat.Instance.RetryMode);
+
+		// Leaves retry-presentation mode once the save has read it.
+		UIScreenCompetitionHeat.Instance.LeavePresentationRetryMode();
 		
 		Singleton<UIController>.Instance.ShowCompetitionLoadingScreen();
 		

@@ -644,7 +644,7 @@ public class UIScreenCompetitionHeat : UIScreen
 		ResultNextButton.SetActive(false);
 		ResultWaitText.SetActive(false);
 
-		if ((playedWaves >= 10) && (cacheBotWavePlayedSinceCompetitionStart < 10))
+		if ((m_DisplayedHeat.playerResults[m_HeatPlayerId].nextSession >= 10) && (cacheBotWavePlayedSinceCompetitionStart < 10))
 		{
 			ResultWaitText.SetActive(true);
 		}
