@@ -836,8 +836,7 @@ public class YRMission : IYRLogabble{
     }
 
     /// <summary>
-    /// Unknown types fall back to the "wave-score" icon. TRICK_BONUS_BARREL also falls into this
-    /// default.
+    /// Unknown types fall back to the "wave-score" icon.
     /// </summary>
     public static string GetChallengeIconName(Challenge challenge){
         string iconeName = string.Empty;
@@ -866,6 +865,9 @@ public class YRMission : IYRLogabble{
                 break;
             case YRChallengeType.TRICK_TIMING:
                 iconeName = YRTrickTimingChallenge.GetIconeName();
+                break;
+            case YRChallengeType.TRICK_BONUS_BARREL:
+                iconeName = YRTrickBonusBarrelChallenge.GetIconeName(challenge.thresholdValue);
                 break;
 
             case YRChallengeType.STEP_TRICK_NUMBER:
