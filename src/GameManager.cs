@@ -916,10 +916,11 @@ public class GameManager : Singleton<GameManager> {
 	#region =============== data manager zone ===============
 	
 	/// <summary>
-	/// Only hides the loading icon; persistence happens in SaveCurrentUserToXML.
+	/// Writes the profile, then hides the loading icon.
 	/// </summary>
 	public void Save()
 	{
+		SaveCurrentUserToXML();
 		Singleton<UIController>.Instance.HideLoadingIcon();
 	}
 	

@@ -41,7 +41,8 @@ public class YRCompetitionLoader : MonoBehaviour {
 	
 	/// <summary>
 	/// XmlResolver is null, so external DTDs and entities are never fetched. DTDs are still
-	/// allowed, which is needed because SaveCompetition writes a DOCTYPE.
+	/// allowed, which is needed because SaveCompetition writes a DOCTYPE. The indentation it writes is
+	/// skipped, as YRFullCompetition.ReadXml reads element after element.
 	/// </summary>
 	private static XmlReader CreateSafeReader(TextReader textReader){
 		XmlReaderSettings readerSettings = new XmlReaderSettings();
@@ -49,6 +50,7 @@ public class YRCompetitionLoader : MonoBehaviour {
 		readerSettings.DtdProcessing = DtdProcessing.Parse;
 #pragma warning restore 618
 		readerSettings.XmlResolver = null;
+		readerSettings.IgnoreWhitespace = true;
 		return XmlReader.Create(textReader, readerSettings);
 	}
 	
