@@ -65,6 +65,7 @@ public class WorldMapTests : WorldMapTest
 		Assert.Equal("1200", Text(Result + "SCORE/Label - Score"));
 		Assert.True(Get<UISprite>(Challenge + "Stars/Sprite - Star2").enabled);
 		Assert.Equal(2, Profile.GetStarsInSpot(0));
+		Assert.Equal("2 / 45", Text(R01 + "Region Pin/Unlocked/Icon/Label - Stars"));
 		Assert.True(Profile.IsSpotUnlocked(1));
 		Assert.True(Obj(R01 + "Panel/Spot 2/Unlocked").activeSelf);
 		Assert.Equal(20, Profile.GetNbLives());
@@ -189,6 +190,22 @@ public class WorldMapTests : WorldMapTest
 		Assert.True(Obj(R01 + "Region Pin").activeSelf);
 		Assert.False(Obj(R01 + "Panel/Spot 1").activeSelf);
 		Assert.False(Obj(UI + "World Map Interface/BOTTOM RIGHT/Region Back Button").activeSelf);
+	}
+
+	[Fact]
+	public void ScrollAndDragOnTheMapZoomAndPanTheCameraInsideTheMap()
+	{
+		WalkToWorldMap();
+		Camera camera = Camera.main;
+		float x = camera.transform.position.x;
+
+		Run("send \"" + R02 + "Region Pin/Overlay\" OnScroll 10", "send \"" + R02 + "Region Pin/Overlay\" OnDrag -100,0", "frames 1");
+		Assert.Equal(1400f, camera.orthographicSize);
+		Assert.True(camera.transform.position.x > x);
+
+		Run("send \"" + R02 + "Region Pin/Overlay\" OnScroll -100", "send \"" + R02 + "Region Pin/Overlay\" OnDrag 0,-5000");
+		Assert.Equal(1400f, camera.orthographicSize);
+		Assert.Equal(400f, camera.transform.position.y);
 	}
 
 	[Fact]
