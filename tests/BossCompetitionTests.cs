@@ -69,9 +69,13 @@ public class BossCompetitionTests : WorldMapTest
 		Click(Heat + "RESULT/BUTTONS/Next Button");
 		Assert.True(Obj(Heat + "PRESENTATION").activeSelf);
 		Assert.Equal(bot.ToString("0.00"), Text(Heat + "PRESENTATION/TARGET/SCORE NEEDED/Label - Score Target"));
+		Click(Heat + "PRESENTATION/Button - Result");
+		Assert.True(Obj(Heat + "RESULT").activeSelf);
+		Click(Heat + "RESULT/BUTTONS/Next Button");
 		Click(Heat + "PRESENTATION/Button - Start", 90);
 		Assert.Equal(SceneNames.Gameplay, Application.loadedLevelName);
 		Assert.False(Obj("GameplayManager/HUD/Challenges").activeSelf);
+		Assert.Equal(2500, GameplayManager.Instance.ThresholdStar1);
 		Run("key RightArrow", "frames 40", "key UpArrow 20", "key DownArrow 40", "frames 600");
 		float score = GameplayManager.Instance.CurrentScore;
 		Click("GameplayManager/HUD/TOP/Button - Quit", 400);

@@ -133,7 +133,8 @@ public class WorldMapTests : WorldMapTest
 		Assert.True(Obj(UI + "World Map Interface/BOTTOM RIGHT/Region Back Button").activeSelf);
 		Assert.Null(Singleton<GameManager>.Instance.LastSpotResult);
 
-		Click(R01 + "Panel/Spot 1/Unlocked/Image Button");
+		Click(R01 + "Panel/Spot 1/Unlocked/Button - Challenge");
+		Assert.Equal("1", Text(Challenge + "Label - Level Number"));
 		Click(Challenge + "PRESENTATION/Button - Close");
 		Assert.Equal("World Map Interface", Top());
 		Assert.False(Obj(UI + "Location Challenge").activeSelf);
