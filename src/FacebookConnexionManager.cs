@@ -126,6 +126,7 @@ public class FacebookConnexionManager : Singleton<FacebookConnexionManager>
         Debug.LogWarning("[FacebookManager] Login has been cancelled or failed too many times.");
 		
 		LoginStarted = false;
+		Singleton<GameManager>.Instance.ConnectedProfileType = -1;
 		
         Singleton<UIController>.Instance.HideLoadingIcon();
 		Singleton<UIController>.Instance.HideInputLock();
@@ -182,6 +183,7 @@ public class FacebookConnexionManager : Singleton<FacebookConnexionManager>
             // assigned.
             m_APISuccess = true;
             Debug.Log("[APICallback] Set API Success to true");
+            MainThreadCallbackCaller.Instance.CallbackList.Enqueue(() => Singleton<GameManager>.Instance.DoLogin(true));
         }
     }
 

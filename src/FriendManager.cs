@@ -171,6 +171,7 @@ public class FriendManager : MonoBehaviour {
 				else
 				{
 					Debug.LogError("Can't get progression parse object");
+					UsersBeingFilled--;
 				}
 			}
 		}

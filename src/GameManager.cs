@@ -299,6 +299,11 @@ public class GameManager : Singleton<GameManager> {
 		UIStartLoading();
 		UIScreenLogin.Instance.LockButtons();
 		
+		if (_useFacebook && ConnectedProfileType != (int)Enumerations.ProfileType.Facebook)
+		{
+			Singleton<FacebookConnexionManager>.Instance.LogIn("public_profile,user_friends");
+			return;
+		}
 		InitUser();
 	}
 	
@@ -353,6 +358,9 @@ public class GameManager : Singleton<GameManager> {
 		UIStartLoading();
 		
 		AnalyticsManager.NavWorldMap();
+		WorldMapUpdater.OverrideSpotsFromSwrveResources();
+		if (FB.IsLoggedIn)
+			FriendManager.UpdateFacebookFriends();
 		
 		// A non-null last result means the load came from gameplay; ClearDataFromGameplay resets
 		// it to null.

@@ -15,12 +15,12 @@ public class ParseQueries : MonoBehaviour {
     public static float CachedUsersPOAt = 0;
 
     /// <summary>
-    /// Queries users by object id; the cache is keyed by each user's facebookId, not by object id.
+    /// Queries users by their facebookId, which also keys the cache.
     /// </summary>
     public static void GetUsersPOFromParse (List<string> friendsID, Action callback) {
         ParseQuery<ParseObject> queryUsers = new ParseQuery<ParseObject> ("User");
         // Runs as a task continuation, so the callback may run off Unity's main thread.
-        Task task = queryUsers.WhereContainedIn ("objectId", friendsID).FindAsync ().ContinueWith (t => {
+        Task task = queryUsers.WhereContainedIn ("facebookId", friendsID).FindAsync ().ContinueWith (t => {
             IEnumerable<ParseObject> users = t.Result;
             
             foreach (ParseObject user in users) {

@@ -122,6 +122,9 @@ namespace Player
 						object value = w.Length > 3 ? ParseLoose(Rest(line, 3)) : null;
 						Find(w[1], false).SendMessage(w[2], value, SendMessageOptions.DontRequireReceiver);
 						break;
+					case "call":
+						CallStatic(w[1], w[2], w.Length > 3 ? w[3..] : new string[0]);
+						break;
 					case "print":
 						m_Out.WriteLine(w[1] + " " + w[2] + "." + w[3] + " = " + Show(GetMember(Target(w[1], w[2]), w[3])));
 						break;
@@ -262,6 +265,24 @@ namespace Player
 			object value = Parse(text, type);
 			if (m is FieldInfo) ((FieldInfo)m).SetValue(target, value);
 			else ((PropertyInfo)m).SetValue(target, value, null);
+		}
+
+		// A static method of a game or stand-in type, as the world outside the game calls it (an outside
+		// service, the device): the arguments are values as `set` reads them; left-out optional ones keep their
+		// default.
+		private static void CallStatic(string typeName, string name, string[] args)
+		{
+			foreach (MethodInfo m in RequireType(typeName).GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
+			{
+				ParameterInfo[] p = m.GetParameters();
+				if (m.Name != name || args.Length > p.Length || Array.FindAll(p, q => !q.IsOptional).Length > args.Length) continue;
+				object[] values = new object[p.Length];
+				for (int i = 0; i < p.Length; i++)
+					values[i] = i < args.Length ? Parse(args[i], p[i].ParameterType) : p[i].DefaultValue;
+				m.Invoke(null, BindingFlags.DoNotWrapExceptions, null, values, null);
+				return;
+			}
+			throw new ArgumentException("no static method " + name + " on " + typeName + " for " + args.Length + " arguments");
 		}
 
 		private static float ParseFloat(string s)

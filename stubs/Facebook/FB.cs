@@ -1,7 +1,8 @@
 // Stand-in for the Facebook Unity SDK 6.x's FB (the sign-in service): a plain service for one local user.
 // Init and Login succeed at once; API answers Graph-style JSON from this stand-in's own memory (that user, the
 // permissions granted at login, the friends and app requests a test or an AppRequest put there); AppRequest
-// and Feed record what they send. Callbacks run at once.
+// and Feed record what they send. Callbacks run at once. A test may have the player cancel a login or the
+// network fail a number of API calls.
 using System;
 using System.Collections.Generic;
 using System.Text.Encodings.Web;
@@ -17,7 +18,10 @@ public static class FB
 	static bool s_LoggedIn;
 	static List<string> s_Permissions = new List<string>();
 	static int s_LastRequestId;
+	static bool s_CancelNextLogin;
+	static int s_FailingApiCalls;
 	static readonly List<Dictionary<string, object>> s_Friends = new List<Dictionary<string, object>>();
+	static readonly Dictionary<string, string> s_PictureUrls = new Dictionary<string, string>();
 	// The app requests sent to the local user, as /me/apprequests lists them.
 	static readonly List<Dictionary<string, object>> s_Requests = new List<Dictionary<string, object>>();
 
@@ -55,6 +59,12 @@ public static class FB
 
 	public static void Login(string scope, FacebookDelegate callback)
 	{
+		if (s_CancelNextLogin)
+		{
+			s_CancelNextLogin = false;
+			Answer(callback, Json(new Dictionary<string, object> { { "is_logged_in", false }, { "cancelled", true } }));
+			return;
+		}
 		s_LoggedIn = true;
 		s_Permissions = new List<string>();
 		foreach (string p in (scope ?? "").Split(','))
@@ -83,6 +93,12 @@ public static class FB
 		if (!s_LoggedIn)
 		{
 			Answer(callback, null, "An active access token must be used to query information about the current user.");
+			return;
+		}
+		if (s_FailingApiCalls > 0)
+		{
+			s_FailingApiCalls--;
+			Answer(callback, null, "Network error");
 			return;
 		}
 		string path = query.Split('?')[0].Trim('/');
@@ -188,7 +204,10 @@ public static class FB
 
 	static Dictionary<string, object> Picture(string userId)
 	{
-		return new Dictionary<string, object> { { "url", "https://picture.invalid/" + userId + ".jpg" }, { "is_silhouette", false } };
+		string url;
+		if (!s_PictureUrls.TryGetValue(userId, out url))
+			url = "https://picture.invalid/" + userId + ".jpg";
+		return new Dictionary<string, object> { { "url", url }, { "is_silhouette", false } };
 	}
 
 	static string Json(object value)
@@ -202,9 +221,12 @@ public static class FB
 			callback(new FBResult(error == null ? text : Json(new Dictionary<string, object> { { "error", new Dictionary<string, object> { { "message", error } } } }), error));
 	}
 
-	// Test-only (not the SDK's API): a friend of the local user, as the Graph API would list them.
-	public static void AddFriendForTest(string id, string firstName)
+	// Test-only (not the SDK's API): a friend of the local user, as the Graph API would list them, with the
+	// address of their picture (by default one that no network reaches).
+	public static void AddFriendForTest(string id, string firstName, string pictureUrl = null)
 	{
+		if (pictureUrl != null)
+			s_PictureUrls[id] = pictureUrl;
 		s_Friends.Add(new Dictionary<string, object> { { "first_name", firstName }, { "id", id }, { "picture", new Dictionary<string, object> { { "data", Picture(id) } } } });
 	}
 
@@ -216,11 +238,26 @@ public static class FB
 		return id;
 	}
 
+	// Test-only (not the SDK's API): the player cancels the next login dialog.
+	public static void CancelNextLoginForTest()
+	{
+		s_CancelNextLogin = true;
+	}
+
+	// Test-only (not the SDK's API): the next count API calls fail, as with no network.
+	public static void FailNextApiCallsForTest(int count)
+	{
+		s_FailingApiCalls = count;
+	}
+
 	// Test-only (not the SDK's API): logs out and forgets friends, requests and what was sent.
 	public static void ResetForTest()
 	{
+		s_CancelNextLogin = false;
+		s_FailingApiCalls = 0;
 		Logout();
 		s_Friends.Clear();
+		s_PictureUrls.Clear();
 		s_Requests.Clear();
 		SentAppRequests.Clear();
 		SentFeeds.Clear();

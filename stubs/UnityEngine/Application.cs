@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Application: levels (LoadLevel, LoadLevelAsync with allowSceneActivation), the
-// desktop player's platform, persistentDataPath from the UNITY_PERSISTENT_DATA_PATH setting, OpenURL that logs.
+// desktop player's platform unless the host sets a device's, persistentDataPath from the UNITY_PERSISTENT_DATA_PATH setting, OpenURL that logs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -46,7 +46,9 @@ namespace UnityEngine
 		public static int targetFrameRate = -1;
 		public static bool runInBackground;
 
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		internal static RuntimePlatform s_Platform = RuntimePlatform.LinuxPlayer;
+
+		public static RuntimePlatform platform { get { return s_Platform; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isWebPlayer { get { return false; } }
 		public static bool isMobilePlatform { get { return false; } }
@@ -119,6 +121,7 @@ namespace UnityEngine
 			s_LoadedLevelName = "";
 			s_LoadedLevel = 0;
 			targetFrameRate = -1;
+			s_Platform = RuntimePlatform.LinuxPlayer;
 		}
 	}
 

@@ -1,5 +1,6 @@
 // Host-only members of the engine stand-in: what the Player (examples/Player) and the tests call to play the
-// host's part: run frames, lay out a level, register prefabs, set the player's input, send focus and quit.
+// host's part: run frames, lay out a level, register prefabs, set the player's input, the device's platform and
+// crash reports, send focus and quit.
 // The game's own code never calls these.
 using System;
 using System.Collections.Generic;
@@ -98,6 +99,18 @@ namespace UnityEngine
 			Runtime.Broadcast("OnApplicationPause", !focus, false);
 		}
 
+		// The device the game runs on, as Application.platform reports it (the desktop player on a fresh engine).
+		public static void SetPlatform(RuntimePlatform platform)
+		{
+			Application.s_Platform = platform;
+		}
+
+		// A crash report the device kept from an earlier run, as CrashReport.reports lists it.
+		public static void AddCrashReport(DateTime time, string text)
+		{
+			CrashReport.s_Reports.Add(new CrashReport { time = time, text = text });
+		}
+
 		public static void Quit()
 		{
 			Runtime.Broadcast("OnApplicationQuit", null, false);
@@ -110,6 +123,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			Resources.s_Registered.Clear();
+			CrashReport.s_Reports.Clear();
 			Application.Reset();
 			PlayerPrefs.Reload();
 			Random.seed = 0;

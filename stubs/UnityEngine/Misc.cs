@@ -104,7 +104,9 @@ namespace UnityEngine
 	// No crash was ever reported on this player.
 	public sealed class CrashReport
 	{
-		public static CrashReport[] reports { get { return new CrashReport[0]; } }
+		// The reports the host put there (Host.AddCrashReport); none on a fresh engine.
+		internal static readonly List<CrashReport> s_Reports = new List<CrashReport>();
+		public static CrashReport[] reports { get { return s_Reports.ToArray(); } }
 		public DateTime time;
 		public string text;
 	}
