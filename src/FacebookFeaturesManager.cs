@@ -185,7 +185,7 @@ public class FacebookFeaturesManager : MonoBehaviour
 		
 		string title = Localization.instance.Get("social_facebook_botwave_send_title");
 		string description = Localization.instance.Get("social_facebook_botwave_send_description");
-		FB.AppRequest (description, Facebook.OGActionType.Send, OG_Life_ObjectId, null, AppRequest_SendSkipBotWave, title, GiveSkipBotWaveCallback);
+		FB.AppRequest (description, Facebook.OGActionType.Send, OG_SkipBotWave_ObjectId, null, AppRequest_SendSkipBotWave, title, GiveSkipBotWaveCallback);
 		AnalyticsManager.FacebookItemSent ("boss_bot_wave");
 	}
 
@@ -207,7 +207,7 @@ public class FacebookFeaturesManager : MonoBehaviour
 
 		string title = Localization.instance.Get("social_facebook_botwave_send_title");
 		string description = Localization.instance.Get("social_facebook_botwave_send_description");
-		FB.AppRequest (description, Facebook.OGActionType.Send, OG_Life_ObjectId, ids, AppRequest_SendSkipBotWave, title, GiveSkipBotWaveCallback);
+		FB.AppRequest (description, Facebook.OGActionType.Send, OG_SkipBotWave_ObjectId, ids, AppRequest_SendSkipBotWave, title, GiveSkipBotWaveCallback);
 		AnalyticsManager.FacebookItemSent ("boss_bot_wave");
 	}
 
