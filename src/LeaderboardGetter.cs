@@ -40,10 +40,10 @@ public class LeaderboardGetter : Singleton<LeaderboardGetter> {
             Debug.Log("Added this friend : " + _friend["first_name"].ToString() + " with ID : " + _friend["id"].ToString());
         }
 
-        // Inner query matches the users whose FacebookID belongs to a friend; it is used to filter
+        // Inner query matches the users whose facebookId belongs to a friend; it is used to filter
         // SpotResult by UserID.
         ParseQuery<ParseObject> _innerQueryInitialiser = ParseObject.GetQuery("User")
-            .WhereContainedIn("FacebookID", _friendsIDs);
+            .WhereContainedIn("facebookId", _friendsIDs);
 
         ParseQuery<ParseObject> _innerQueryScore = ParseObject.GetQuery("SpotResult")
                                                               .WhereEqualTo("SpotID", spotID)

@@ -15,40 +15,17 @@ public class FacebookTests : GameTest
 
 	public FacebookTests()
 	{
-		FB.ResetForTest();
-		ParseObject.ResetStoreForTest();
-		ParseConfig.SetServerValuesForTest(new Dictionary<string, object>());
-		ResetFriendCaches();
+		Social.Reset();
 	}
 
-	// FriendManager and ParseQueries keep the friends and their Parse users for the whole process.
-	internal static void ResetFriendCaches()
+	ScenePlayer Boot()
 	{
-		foreach (string name in new[] { "m_FacebookFriends", "m_FriendsInCache", "m_FriendsUsersInCache" })
-		{
-			FieldInfo f = typeof(FriendManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
-			f.SetValue(null, f.FieldType == typeof(bool) ? (object)false : new Dictionary<string, FacebookFriend>());
-		}
-		FriendManager.FriendProfilePictures.Clear();
-		ParseQueries.CachedUsersPOFromParse.Clear();
+		return Social.Boot(Player("game"));
 	}
 
-	// The splash level booted and shown the login screen.
-	internal ScenePlayer Boot()
+	ScenePlayer LogInWithFacebook()
 	{
-		ScenePlayer player = Player("game");
-		player.Start();
-		player.Run("frames 5");
-		return player;
-	}
-
-	// Boot, then the Facebook button: the world map comes in when the login and the profile fetch succeed.
-	internal ScenePlayer LogInWithFacebook()
-	{
-		ScenePlayer player = Boot();
-		player.Run("click \"" + UI + "Login Screen/Button - Facebook\"");
-		player.Run("frames 30");
-		return player;
+		return Social.LogInWithFacebook(Player("game"));
 	}
 
 	static GameObject Obj(string path)
@@ -267,5 +244,52 @@ public class FacebookTests : GameTest
 		Assert.Equal("Connexion Required", PopupTitle());
 		Assert.Null(GameObject.Find(Badge));
 		Assert.False(Obj(UI + "Location Challenge/RESULT/SUCCESS/Button - Share").activeSelf);
+	}
+}
+
+// The steps the Facebook, friends and analytics tests share.
+static class Social
+{
+	public const string LocalUser = "100000000000001";
+
+	// The services' memory and the game's friend caches, which last as long as the process.
+	public static void Reset()
+	{
+		FB.ResetForTest();
+		ParseObject.ResetStoreForTest();
+		ParseConfig.SetServerValuesForTest(new Dictionary<string, object>());
+		foreach (string name in new[] { "m_FacebookFriends", "m_FriendsInCache", "m_FriendsUsersInCache" })
+		{
+			FieldInfo f = typeof(FriendManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
+			f.SetValue(null, f.FieldType == typeof(bool) ? (object)false : new Dictionary<string, FacebookFriend>());
+		}
+		FriendManager.FriendProfilePictures.Clear();
+		ParseQueries.CachedUsersPOFromParse.Clear();
+	}
+
+	// The splash level booted and showing the login screen.
+	public static ScenePlayer Boot(ScenePlayer player)
+	{
+		player.Start();
+		player.Run("frames 5");
+		return player;
+	}
+
+	// Boot, then the Facebook button: the world map comes in once the login and the profile fetch succeed.
+	public static ScenePlayer LogInWithFacebook(ScenePlayer player)
+	{
+		Boot(player);
+		player.Run("click \"UI Root/Login Screen/Button - Facebook\"");
+		player.Run("frames 30");
+		return player;
+	}
+
+	// Boot, then the offline button.
+	public static ScenePlayer PlayOffline(ScenePlayer player)
+	{
+		Boot(player);
+		player.Run("click \"UI Root/Login Screen/Button - Offline\"");
+		player.Run("frames 30");
+		return player;
 	}
 }
