@@ -41,8 +41,9 @@ public class FriendMiniatureUpdater : MonoBehaviour
     private void OnDestroy()
     {
         CancelInvoke("CheckFriendManagerState");
-        // Hides the loading icon shown in Start, even if polling never finished.
-        if(Singleton<UIController>.Instance != null)
+        // Hides the loading icon shown in Start, even if polling never finished; when the level is
+        // left, the UI may be gone already, and asking the Singleton for it would make a new one.
+        if(FindObjectOfType<UIController>() != null)
             Singleton<UIController>.Instance.HideLoadingIcon();
     }
 }

@@ -8,7 +8,7 @@ using Xunit;
 
 // Facebook from the scene folder tests/Scenes/game: the login through the Facebook button, and the app requests
 // (invites, shares, lives and bot-wave skips asked, given and received).
-public class FacebookTests : GameTest
+public class FacebookTests : GameTest, IDisposable
 {
 	const string UI = "UI Root/";
 	const string Friend = "200";
@@ -16,6 +16,13 @@ public class FacebookTests : GameTest
 	public FacebookTests()
 	{
 		Social.Reset();
+	}
+
+	// Logged out of Facebook again for the tests that follow.
+	void IDisposable.Dispose()
+	{
+		Social.Reset();
+		Dispose();
 	}
 
 	ScenePlayer Boot()
@@ -93,6 +100,19 @@ public class FacebookTests : GameTest
 			Assert.Equal("Bodyboard_WorldMap", Application.loadedLevelName);
 			Assert.NotNull(FacebookConnexionManager.profile);
 		}
+	}
+
+	[Fact]
+	public void GoingBackToTheSplashAfterAFacebookLoginShowsTheLogin()
+	{
+		ScenePlayer player = LogInWithFacebook();
+		player.Run("frames 90");
+
+		Host.Call(() => GameManager.Instance.ReturnToSplashscreen());
+		player.Run("frames 5");
+
+		Assert.Equal("mainScene_SplashLoading", Application.loadedLevelName);
+		Assert.Equal("Login Screen", Top());
 	}
 
 	// ---- app requests ----

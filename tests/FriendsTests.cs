@@ -8,7 +8,7 @@ using Xunit;
 
 // Friends from the scene folder tests/Scenes/game: their progress read from Parse, their markers on the world
 // map's regions and spots, and the leaderboard of a spot.
-public class FriendsTests : GameTest
+public class FriendsTests : GameTest, IDisposable
 {
 	const string UI = "UI Root/";
 	const string Caribbean = "World Map/r02_caribbean/";
@@ -17,6 +17,13 @@ public class FriendsTests : GameTest
 	public FriendsTests()
 	{
 		Social.Reset();
+	}
+
+	// Logged out of Facebook again for the tests that follow.
+	void IDisposable.Dispose()
+	{
+		Social.Reset();
+		Dispose();
 	}
 
 	// A friend's user on the server: their user id, the last region and spot unlocked, and their progression
