@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using Parse;
+using Player;
+using Swrve.Messaging;
+using UnityEngine;
+using Xunit;
+
+// Analytics and in-app messages from the scene folder tests/Scenes/game: events to Parse, Swrve and Adjust,
+// Swrve's messages over the game and its resources overriding the game's values.
+public class AnalyticsTests : GameTest, IDisposable
+{
+	const string UI = "UI Root/";
+
+	public AnalyticsTests()
+	{
+		Social.Reset();
+		lock (ParseAnalytics.TrackedEvents)
+			ParseAnalytics.TrackedEvents.Clear();
+		Adjust.TrackedEvents.Clear();
+	}
+
+	void IDisposable.Dispose()
+	{
+		LifeManager.MaximumNumberOfLives = 20;
+		LifeManager.LifeEveryXSeconds = 100;
+		Dispose();
+	}
+
+	static SwrveSDK Swrve()
+	{
+		return SwrveComponent.Instance.SDK;
+	}
+
+	[Theory]
+	[InlineData(RuntimePlatform.Android, "ANDROID_TOKEN_NAV_WORLDMAP_SHOW")]
+	[InlineData(RuntimePlatform.IPhonePlayer, "IOS_TOKEN_NAV_WORLDMAP_SHOW")]
+	[InlineData(RuntimePlatform.LinuxPlayer, null)]
+	public void WorldMapVisitIsReportedToParseSwrveAndAdjust(RuntimePlatform platform, string adjustToken)
+	{
+		Host.SetPlatform(platform);
+
+		Social.PlayOffline(Player("game"));
+
+		Assert.Contains(ParseAnalytics.TrackedEvents, e => e.Key == "nav_worldmap_show");
+		Assert.Contains(Swrve().NamedEvents, e => e.Key == "nav_worldmap_show");
+		Assert.Equal(adjustToken, Adjust.TrackedEvents.Find(e => e.Token.Contains("NAV_WORLDMAP"))?.Token);
+		Assert.Equal(adjustToken == null, Log.ToString().Contains("[ADJUST-ERROR]: can't find token for nav_worldmap_show"));
+	}
+
+	[Fact]
+	public void SwrveMessageLocksTheInputWhileItShows()
+	{
+		ScenePlayer player = Social.PlayOffline(Player("game"));
+		ISwrveMessageListener listener = Swrve().GlobalMessageListener;
+
+		Host.Call(() => listener.OnShow(new SwrveMessageFormat()));
+		Assert.Equal("Input Lock", UIController.Instance.GetCurrentScreen().name);
+
+		Host.Call(() => listener.OnDismiss(new SwrveMessageFormat()));
+		Assert.Equal("World Map Interface", UIController.Instance.GetCurrentScreen().name);
+	}
+
+	[Fact]
+	public void SwrveResourcesOverrideSpotMissionsLivesAndTheSkipPrice()
+	{
+		ScenePlayer player = Social.Boot(Player("game"));
+		Swrve().ResourceManager.AddResourceForTest("r02_caribbean_101", new Dictionary<string, string> { { "ScoreForStar1", "4242" } });
+		Swrve().ResourceManager.AddResourceForTest("life_manager", new Dictionary<string, string> { { "MAX_LIVES", "25" }, { "TIME_BETWEEN_LIVES", "60" } });
+		Swrve().ResourceManager.AddResourceForTest("competition_skip_bot_wave", new Dictionary<string, string> { { "defaultPrice", "70" } });
+
+		player.Run("click \"" + UI + "Login Screen/Button - Offline\"");
+		player.Run("frames 30");
+		Host.Call(() => UIController.Instance.ShowSkipBotWaveScreen());
+		player.Run("frames 2");
+
+		Assert.Equal(4242, WorldMap.Instance.GetSpotFromID(101).Mission.ScoreForStar1);
+		Assert.Equal(2400, WorldMap.Instance.GetSpotFromID(102).Mission.ScoreForStar1);
+		Assert.Equal(25, LifeManager.MaximumNumberOfLives);
+		Assert.Equal(60, LifeManager.LifeEveryXSeconds);
+		Assert.Equal("-70", ScenePlayer.Find(UI + "Skip Bot Wave/Button - Buy Skip/Price Tag/Label - Total", false).GetComponent<UILabel>().text);
+	}
+}
