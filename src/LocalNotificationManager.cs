@@ -78,9 +78,8 @@ public class LocalNotificationManager : MonoBehaviour {
 		// The 10 here must match the loop bound and the last-wave index below.
 		int currentWaveID = team.GetBotPlayedWavesSinceStartTime(10);					//Assuming 10 waves each round
 		TimeSpan timeGone = DateTime.Now - team.startingDate;
-		// The cast applies before dividing, so this is integer division: 250 s gone with 60 s
-		// between waves gives 4.
-		currentWaveOffsetInSeconds = (int)timeGone.TotalSeconds /team.timeBetweenWaves;	//waves are derived from time played
+		// Seconds to the next wave: 250 s gone with 60 s between waves gives 50.
+		currentWaveOffsetInSeconds = team.timeBetweenWaves - (int)timeGone.TotalSeconds % team.timeBetweenWaves;	//waves are derived from time played
 		
 		for( int i = currentWaveID; i < 10; i ++) {
 			// Wave index 9 is the last one, so it gets the "waves done" message instead.

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TESTLocalnotification : MonoBehaviour {
+public class TESTLocalNotification : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
