@@ -80,7 +80,7 @@ public class DLWorldMap : DLScene
 
 		Debug.Log("CUSTOM ACTION WORLD MAP");
 
-		if ("show_tricks".Equals(baseAction))
+		if ("show_tricks".Equals(baseAction, StringComparison.OrdinalIgnoreCase))
 		{
 			DeepLinkManager.ShowHighlightsForElement(DeepLinkHighlight.Element.Tricks);
 		}

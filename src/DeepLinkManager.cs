@@ -8,7 +8,7 @@ public class DeepLinkManager : MonoBehaviour {
 
 	public static DeepLinkManager Instance;
 
-	public static string Instruction1 = "WorldMap.regionmap.usa_eastcoast_01";
+	public static string Instruction1 = "WorldMap.regionmap.r01_usa_eastcoast";
 	public static string Instruction2 = "Quiver.show_Product.wooden_bodyboard";
 	
 	public static string Instruction3 = "WorldMap.show_Tricks";
@@ -72,8 +72,8 @@ public class DeepLinkManager : MonoBehaviour {
   	}
 		
 	/// <summary>
-	/// Handles custom button actions from Swrve in-app messages. Only the exact string
-	/// "invite_friends" is acted on; other actions are ignored.
+	/// Handles custom button actions from Swrve in-app messages. The exact string "invite_friends"
+	/// waits for the world map; any other action is a deep link.
 	/// </summary>
 	private class CustomButtonListener : Swrve.Messaging.ISwrveCustomButtonListener
 	{	
@@ -85,6 +85,8 @@ public class DeepLinkManager : MonoBehaviour {
 			{
 				CurrentTarget = DeepLinkTarget.INVITE_FRIENDS;
 			}
+			else
+				DeepLinkStart(customAction);
 		}
 	}
 
@@ -120,14 +122,14 @@ public class DeepLinkManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// If already in the target scene, runs the action now and clears it. Otherwise navigates, and
-	/// SetCurrentScene handles the action when the new scene reports in.
+	/// If already in the target scene, runs the action now and clears the target. Otherwise navigates,
+	/// and SetCurrentScene handles the action when the new scene reports in.
 	/// </summary>
 	public static void DeepLinkMoveToScene () {
 	//check if DL Scene is current scene
 		if (CurrentDLScene.GetSceneType () == SceneTarget) {
 			CurrentDLScene.CustomAction (PendingCustomAction);
-			PendingCustomAction = null;
+			SceneTarget = DLScene.DLSceneType.NOT_SET;
 		} else {
 			GoToScene (SceneTarget);
 		}
@@ -171,16 +173,17 @@ public class DeepLinkManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// With no target set, this only records the scene.
+	/// With no target set, this only records the scene. The target is cleared once its action ran.
 	/// </summary>
 	public static void SetCurrentScene (DLScene.DLSceneType current) {
 		Current = current;
 		if (SceneTarget == DLScene.DLSceneType.NOT_SET) 
 			return;
 			
-		if (Current == SceneTarget)
+		if (Current == SceneTarget) {
+			SceneTarget = DLScene.DLSceneType.NOT_SET;
 			CurrentDLScene.CustomAction (PendingCustomAction);
-		else {
+		} else {
 			
 			GoToScene (SceneTarget);
 		}
