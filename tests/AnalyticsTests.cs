@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using Parse;
 using Player;
-using Swrve.Messaging;
 using UnityEngine;
 using Xunit;
 
 // Analytics and in-app messages from the scene folder tests/Scenes/game: events to Parse, Swrve and Adjust,
-// Swrve's messages over the game and its resources overriding the game's values.
+// Swrve's messages over the game and its resources overriding the game's values, and the crash reports of
+// earlier runs sent to Parse.
 public class AnalyticsTests : GameTest, IDisposable
 {
 	const string UI = "UI Root/";
@@ -52,12 +52,11 @@ public class AnalyticsTests : GameTest, IDisposable
 	public void SwrveMessageLocksTheInputWhileItShows()
 	{
 		ScenePlayer player = Social.PlayOffline(Player("game"));
-		ISwrveMessageListener listener = Swrve().GlobalMessageListener;
 
-		Host.Call(() => listener.OnShow(new SwrveMessageFormat()));
+		player.Run("call SwrveComponent ShowMessageForTest");
 		Assert.Equal("Input Lock", UIController.Instance.GetCurrentScreen().name);
 
-		Host.Call(() => listener.OnDismiss(new SwrveMessageFormat()));
+		player.Run("call SwrveComponent DismissMessageForTest");
 		Assert.Equal("World Map Interface", UIController.Instance.GetCurrentScreen().name);
 	}
 
@@ -79,5 +78,27 @@ public class AnalyticsTests : GameTest, IDisposable
 		Assert.Equal(25, LifeManager.MaximumNumberOfLives);
 		Assert.Equal(60, LifeManager.LifeEveryXSeconds);
 		Assert.Equal("-70", ScenePlayer.Find(UI + "Skip Bot Wave/Button - Buy Skip/Price Tag/Label - Total", false).GetComponent<UILabel>().text);
+	}
+
+	[Theory]
+	[InlineData(RuntimePlatform.IPhonePlayer, 2)]
+	[InlineData(RuntimePlatform.Android, 0)]
+	public void CrashReportsOfEarlierRunsGoToParseOnIOS(RuntimePlatform platform, int sent)
+	{
+		Host.SetPlatform(platform);
+		DateTime time = new DateTime(2015, 6, 1, 12, 30, 0);
+		Host.AddCrashReport(time, "NullReferenceException at YRGameEngine.Update");
+		Host.AddCrashReport(time.AddDays(1), "Out of memory");
+
+		Social.PlayOffline(Player("game"));
+
+		List<KeyValuePair<string, IDictionary<string, string>>> crashes = ParseAnalytics.TrackedEvents.FindAll(e => e.Key == "crash");
+		Assert.Equal(sent, crashes.Count);
+		if (sent > 0)
+		{
+			Assert.Equal(time.ToString(), crashes[0].Value["time"]);
+			Assert.Equal("NullReferenceException at YRGameEngine.Update", crashes[0].Value["text"]);
+			Assert.Equal("Out of memory", crashes[1].Value["text"]);
+		}
 	}
 }

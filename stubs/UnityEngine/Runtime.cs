@@ -359,7 +359,7 @@ namespace UnityEngine
 				any = false;
 				foreach (MonoBehaviour mb in s_Behaviours.ToArray())
 				{
-					if (mb.m_Started || !mb.m_Awoken || mb.m_Destroyed || !mb.isActiveAndEnabled) continue;
+					if (mb.m_Started || !mb.m_Awoken || mb.m_Destroyed || mb.m_DestroyPending || !mb.isActiveAndEnabled) continue;
 					mb.m_Started = true;
 					any = true;
 					CallMessage(mb, "Start", null);
