@@ -1,11 +1,13 @@
 // Stand-in for the Parse SDK's ParseObject (the game's backend server): a plain service kept in memory for
 // one process. SaveAsync stores a copy of the object's values in a table per class; queries read that table.
-// Tasks complete at once.
+// Tasks complete at once. A test or the Player may put the server's objects there from a JSON file.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -99,6 +101,46 @@ namespace Parse
 		{
 			lock (s_Store)
 				s_Store.Clear();
+		}
+
+		// Test-only (not Parse's API): objects put on the server from a JSON file laid out as
+		// { "<class>": { "<objectId>": { "<key>": <value>, ... } } }, where
+		// { "__type": "Pointer", "className": "<class>", "objectId": "<id>" } points to another object.
+		public static void LoadStoreForTest(string path)
+		{
+			using (JsonDocument json = JsonDocument.Parse(File.ReadAllText(path)))
+			{
+				lock (s_Store)
+				{
+					foreach (JsonProperty table in json.RootElement.EnumerateObject())
+						foreach (JsonProperty row in table.Value.EnumerateObject())
+							Table(table.Name)[row.Name] = (Dictionary<string, object>)FromJson(row.Value);
+				}
+			}
+		}
+
+		static object FromJson(JsonElement e)
+		{
+			switch (e.ValueKind)
+			{
+				case JsonValueKind.String: return e.GetString();
+				case JsonValueKind.Number: return e.TryGetInt32(out int i) ? (object)i : e.GetDouble();
+				case JsonValueKind.True: return true;
+				case JsonValueKind.False: return false;
+				case JsonValueKind.Array: return e.EnumerateArray().Select(FromJson).ToList();
+				case JsonValueKind.Object:
+					if (e.TryGetProperty("__type", out JsonElement type) && type.GetString() == "Pointer")
+					{
+						ParseObject pointer = new ParseObject(e.GetProperty("className").GetString());
+						pointer.ObjectId = e.GetProperty("objectId").GetString();
+						return pointer;
+					}
+					Dictionary<string, object> map = new Dictionary<string, object>();
+					foreach (JsonProperty field in e.EnumerateObject())
+						map[field.Name] = FromJson(field.Value);
+					return map;
+				default: return null;
+			}
 		}
 
 		internal static Dictionary<string, Dictionary<string, object>> Table(string className)
