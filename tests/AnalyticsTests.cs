@@ -36,7 +36,7 @@ public class AnalyticsTests : GameTest, IDisposable
 	[InlineData(RuntimePlatform.Android, "ANDROID_TOKEN_NAV_WORLDMAP_SHOW")]
 	[InlineData(RuntimePlatform.IPhonePlayer, "IOS_TOKEN_NAV_WORLDMAP_SHOW")]
 	[InlineData(RuntimePlatform.LinuxPlayer, null)]
-	public void WorldMapVisitIsReportedToParseSwrveAndAdjust(RuntimePlatform platform, string adjustToken)
+	public void WorldMapVisitAndTheUserAreReportedToParseSwrveAndAdjust(RuntimePlatform platform, string adjustToken)
 	{
 		Host.SetPlatform(platform);
 
@@ -46,6 +46,7 @@ public class AnalyticsTests : GameTest, IDisposable
 		Assert.Contains(Swrve().NamedEvents, e => e.Key == "nav_worldmap_show");
 		Assert.Equal(adjustToken, Adjust.TrackedEvents.Find(e => e.Token.Contains("NAV_WORLDMAP"))?.Token);
 		Assert.Equal(adjustToken == null, Log.ToString().Contains("[ADJUST-ERROR]: can't find token for nav_worldmap_show"));
+		Assert.Equal("1", Swrve().UserUpdates[Swrve().UserUpdates.Count - 1]["nb_sessions"]);
 	}
 
 	[Fact]
