@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using Parse;
 using Player;
 using UnityEngine;
 using Xunit;
 
 // The store (IAPManager) on the billing stand-in, on the platform each test sets: it sets up on the world map,
 // every purchase answers unpaid, and only the test's own call makes one paid, which credits its reward.
-public class StoreTests : ShopTest, IDisposable
+public class StoreTests : ShopTest
 {
 	const string SmallPack = UI + "Buy YRD/Button - Small Pack";
 
@@ -19,15 +21,20 @@ public class StoreTests : ShopTest, IDisposable
 		AndroidInAppPurchaseManager.ActionRetrieveProducsFinished = null;
 	}
 
-	public new void Dispose()
-	{
-		Environment.SetEnvironmentVariable("UNITY_PLATFORM", null);
-		base.Dispose();
-	}
-
 	static void OnPlatform(string platform)
 	{
-		Environment.SetEnvironmentVariable("UNITY_PLATFORM", platform);
+		Host.SetPlatform((RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), platform));
+	}
+
+	// The store's walk, on the given phone instead of the Android one it names.
+	ScenePlayer StoreWalk(string platform)
+	{
+		ParseConfig.SetServerValuesForTest(new Dictionary<string, object>());
+		ScenePlayer player = Player("game");
+		player.Start();
+		string input = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Scenes", "game", "input-store.txt"));
+		player.RunLines(new StringReader(input.Replace("SetPlatform Android", "SetPlatform " + platform)));
+		return player;
 	}
 
 	static void PayForTest(string platform, string productId)
@@ -48,7 +55,7 @@ public class StoreTests : ShopTest, IDisposable
 	{
 		OnPlatform(platform);
 
-		Walk("input-store.txt").Run("frames 30");
+		StoreWalk(platform).Run("frames 30");
 
 		Assert.Contains("[IAPManager] INIT STORE: starting...", Log.ToString());
 		Assert.Contains("UILabel.text = common_popup_offline_title", Log.ToString());
