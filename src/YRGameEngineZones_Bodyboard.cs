@@ -15,11 +15,8 @@ public class YRGameEngineZones_Bodyboard : YRGameEngine
 	public YRGameEngineZones_Bodyboard(float _hollow, float _height, float _pose, GameplayManager gameplayManager, YRKeyMapping keyMapping)
         : base(gameplayManager, keyMapping)
     {
-        // Initialisation
-		__waveCtrl = new YRWaveCtrlZones_Bodyboard();
-        // The camera must exist before the rider controller, which takes it in its constructor.
-        __cameraCtrl = new YRCameraCtrl();
-        __riderCtrl = new YRRiderCtrl(__cameraCtrl);
+        // Initialisation: the wave, camera and rider come from the base constructor (CreateWave,
+        // CreateCamera, CreateRider).
         __scoreManager = new YRScoreManager(gameplayManager);
         // The score manager is attached to the rider after both exist; the rider has none until
         // this call.
@@ -33,6 +30,18 @@ public class YRGameEngineZones_Bodyboard : YRGameEngine
 		ResetKeySequence();
     }
     
+	protected override void CreateWave()
+	{
+		__waveCtrl = new YRWaveCtrlZones_Bodyboard();
+		__waveGO = GameObject.Find("WaveMesh");
+		InitWaveShader();
+	}
+
+	protected override void CreateRider()
+	{
+		__riderCtrl = new YRRiderCtrlBodyboard(__cameraCtrl);
+		__cameraCtrl.set3DObject(__riderCtrl.get3DObject());
+	}
 	//============================================================================================================================================
 	//============================================================================================================================================
 	public void updateZones(float _dt, float _hollow, float _height, float _pose)

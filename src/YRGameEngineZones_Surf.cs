@@ -5,15 +5,25 @@ public class YRGameEngineZones_Surf : YRGameEngine
 
     public YRGameEngineZones_Surf(float _hollow, float _height, float _pose, GameplayManager gameplayManager, YRKeyMapping keyMapping) : base (gameplayManager, keyMapping)
     {
-        __waveCtrl = new YRWaveCtrlZones_Surf();
-        __cameraCtrl = new YRCameraCtrl();
-        __riderCtrl = new YRRiderCtrlSurf(__cameraCtrl);
         __scoreManager = new YRScoreManager(gameplayManager);
         __riderCtrl.setScoreMgr(__scoreManager);
         Enable();
 
         __currentSequence = new UnityEngine.KeyCode[2];
         ResetKeySequence();
+    }
+
+    protected override void CreateWave()
+    {
+        __waveCtrl = new YRWaveCtrlZones_Surf();
+        __waveGO = GameObject.Find("WaveMesh");
+        InitWaveShader();
+    }
+
+    protected override void CreateRider()
+    {
+        __riderCtrl = new YRRiderCtrlSurf(__cameraCtrl);
+        __cameraCtrl.set3DObject(__riderCtrl.get3DObject());
     }
 
     public void updateZones(float _dt, float _hollow, float _height, float _pose)

@@ -103,6 +103,7 @@ public class YRLauncher_Zones_Bodyboard : MonoBehaviour
 			{
 				__savingZones = false;
 				Debug.Log("Finished!");
+				Debug.Log(__engine.getBuffer());
 			}
 		}
 		

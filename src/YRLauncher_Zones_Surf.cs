@@ -113,6 +113,7 @@ public class YRLauncher_Zones_Surf : MonoBehaviour {
             } else {
                 __savingZones = false;
                 Debug.Log("Finished!");
+                Debug.Log(__engine.getBuffer());
             }
         }
 
@@ -184,6 +185,8 @@ public class YRLauncher_Zones_Surf : MonoBehaviour {
 
         tricks[YRTrickName.FORWARD_SPIN_BODYBOARD] = new YRTrick(YRTrickName.FORWARD_SPIN_BODYBOARD, "Forward Spin", null, "spin", 0.8f, 5000, false, false, false, 100f, true, 0f, difficulty, 0, 1, 1, 0, 1, 250f, string.Empty, 0f, 0f);
 
+
+        tricks[YRTrickName.NONE] = new YRTrick(YRTrickName.NONE, "nothing", null, "nothing", 0f, 0f, false, false, false, 0f, false, 0f, null, 0f, 0f, 0f, 0f, 0f, 0f, string.Empty, 0f, 0f);
 
         __engine.setTricks(tricks);
 

@@ -10,6 +10,7 @@ public class YRWaveCtrlZones_Bodyboard : YRWaveCtrl
 	public YRWaveCtrlZones_Bodyboard():base(true)
 	{
 		__buffer=String.Empty;
+		__waveMesh=GameObject.Find("WaveMesh").GetComponent<YRWaveMeshCtrl>();
 		__waveDisplay=new YRWaveDisplay();
 		YRWaveData.InitTranslates();
 		YRZonesData.InitZonesBodyboard();

@@ -14,6 +14,7 @@ public class YRWaveCtrlZones_Surf : YRWaveCtrl
 
         __buffer = string.Empty;
 
+        __waveMesh = GameObject.Find("WaveMesh").GetComponent<YRWaveMeshCtrl>();
         __waveDisplay = new YRWaveDisplay();
 
         // The translate tables must be filled before updateZones reads them through GetTranslateX

@@ -140,6 +140,8 @@ public class YRWaveDisplay {
 		// init lip thickness attenutation parameters array
 		YRLipThicknessCoef.Init();
 
+		__wave = YREnvironment.Instance.waveShader;
+
 		InitParticles();
 	}
 	
@@ -264,6 +266,12 @@ public class YRWaveDisplay {
 	 * Resize a Bone with the translate and scale info.
 	 */
 	public Vector3 updateBone( int _numColomn, int _numBone, float _currentScaleX, float _currentScaleY, float _trX, float _trY, float _lipThickness ) {
+
+		// each bone of the column sits at its translate from the bone before it, its parent
+		GameObject bone = GameObject.Find( "c0" + _numColomn + "_joint" + _numBone );
+		if ( bone != null ) {
+			bone.transform.localPosition = new Vector3( _trX, _trY, 0f );
+		}
 
 		// OLD IMPLEMENTAITON
 		Vector3 scale = YRWaveData.GetScaleFromTranslate( _trX, _trY );
@@ -981,7 +989,11 @@ public class YRWaveDisplay {
 	
 	// Resize colomn
 	public void setColomnScale( int _numColumn, float _scale ) {
-		Debug.Log("JUNKED !");
+		// the first bone of the column carries the others
+		GameObject colomn = GameObject.Find( "c0" + _numColumn + "_joint0" );
+		if ( colomn != null ) {
+			colomn.transform.localScale = new Vector3( _scale, _scale, 1f );
+		}
 	}
 
 	// Update current colomn numColumn

@@ -269,6 +269,8 @@ namespace Player
 				return go.GetComponent(parts.Length > 1 ? RequireType(parts[1]) : type);
 			}
 			if (type == typeof(string)) return text;
+			// An asset (material, texture, ...) by its resource path: a blank placeholder where the art isn't there.
+			if (typeof(Object).IsAssignableFrom(type)) return Resources.Load(text, type);
 			if (type.IsEnum) return Enum.Parse(type, text);
 			if (type == typeof(bool)) return bool.Parse(text);
 			if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Vector4) || type == typeof(Color) || type == typeof(Quaternion))
