@@ -61,7 +61,7 @@ public class RidingScoreGlobalConfigs : GlobalConfigSection
 	{
 		JSONObject jsonContainer = new JSONObject();
 
-		jsonContainer.AddField ("WaveRidingPtsPerSec"	, waveRidingPtsPerSec);
+		jsonContainer.AddField ("waveRidingPtsPerSec"	, waveRidingPtsPerSec);
 		jsonContainer.AddField ("barrelRidingPointPerSec", barrelRidingPointPerSec);
 		jsonContainer.AddField ("timeToValidateBarrel"	, timeToValidateBarrel);
 		jsonContainer.AddField ("barrelLongMinDuration"	, barrelLongMinDuration);
@@ -89,6 +89,10 @@ public class RidingScoreGlobalConfigs : GlobalConfigSection
 		json.GetField(ref waveRidingPtsPerSec			, "waveRidingPtsPerSec");
 		json.GetField(ref barrelRidingPointPerSec		, "barrelRidingPointPerSec");
 		json.GetField(ref timeToValidateBarrel			, "timeToValidateBarrel");
+		json.GetField(ref barrelLongMinDuration			, "barrelLongMinDuration");
+		json.GetField(ref barrelSuperLongMinDuration	, "barrelSuperLongMinDuration");
+		json.GetField(ref bonusLong						, "bonusLong");
+		json.GetField(ref bonusSuperLong				, "bonusSuperLong");
 		json.GetField(ref deepDistance					, "depth2");
 		json.GetField(ref superDeepDistance				, "depth3");
 		json.GetField(ref bonusDeep						, "bonusDepth2");

@@ -52,7 +52,7 @@ public class TrickTimingsGlobalConfigs : GlobalConfigSection
 	{
 		// These three sections must all be present in the JSON object.
 		ImportClassification(json.GetField("timingClassifications"));
-		ImportIndication(json.GetField("maxTimingForIndication"));
+		ImportIndication(json);
 		ImportColors(json.GetField("timingsColors"));
 	}
 
@@ -76,8 +76,6 @@ public class TrickTimingsGlobalConfigs : GlobalConfigSection
 
 	private void ImportIndication(JSONObject json)
 	{
-		// This reads the maxTimingForIndication field from inside the object returned for the same
-		// key in InitFromJson.
 		json.GetField(ref maxTimingForIndication, "maxTimingForIndication");
 	}
 
