@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Serialization;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -56,7 +58,10 @@ namespace Player
 		public void RunFile(string path)
 		{
 			foreach (string line in File.ReadAllLines(path))
-				Run(line);
+			{
+				if (line.StartsWith("include ")) RunFile(Path.Combine(Path.GetDirectoryName(path), line.Substring(8).Trim()));
+				else Run(line);
+			}
 		}
 
 		public void RunLines(TextReader input)
@@ -96,10 +101,10 @@ namespace Player
 						Host.RunFrames(int.Parse(w[1]));
 						break;
 					case "key":
-						KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1]);
-						Host.SetKey(key, true);
+						KeyCode[] keys = Array.ConvertAll(w[1].Split('+'), k => (KeyCode)Enum.Parse(typeof(KeyCode), k));
+						foreach (KeyCode key in keys) Host.SetKey(key, true);
 						Host.RunFrames(w.Length > 2 ? int.Parse(w[2]) : 1);
-						Host.SetKey(key, false);
+						foreach (KeyCode key in keys) Host.SetKey(key, false);
 						break;
 					case "touch":
 						Touch t = new Touch();
@@ -222,8 +227,15 @@ namespace Player
 			throw new ArgumentException("no member " + name + " on " + type.Name);
 		}
 
+		// A member, or a member of a member with `a.b.c`.
 		private static object GetMember(object target, string name)
 		{
+			int dot = name.IndexOf('.');
+			if (dot >= 0)
+			{
+				object inner = GetMember(target, name.Substring(0, dot));
+				return inner == null ? null : GetMember(inner, name.Substring(dot + 1));
+			}
 			MemberInfo m = FindMember(target.GetType(), name);
 			return m is FieldInfo ? ((FieldInfo)m).GetValue(target) : ((PropertyInfo)m).GetValue(target, null);
 		}
@@ -269,6 +281,8 @@ namespace Player
 				return go.GetComponent(parts.Length > 1 ? RequireType(parts[1]) : type);
 			}
 			if (type == typeof(string)) return text;
+			// A plain serialisable class (Inspector data): its fields as JSON, enums by name.
+			if (text.StartsWith("{")) return JsonSerializer.Deserialize(text, type, new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } });
 			// An asset (material, texture, ...) by its resource path: a blank placeholder where the art isn't there.
 			if (typeof(Object).IsAssignableFrom(type)) return Resources.Load(text, type);
 			if (type.IsEnum) return Enum.Parse(type, text);
