@@ -70,12 +70,10 @@ public class UITrailerWaveScreen : MonoBehaviour {
         bottomColorSprite.color = wave.GetBottomColor();
         lipColorSprite.color = wave.GetLipColor();
 
-        // Shininess is shown divided by 500, while SetWaveShininess maps it back with a lerp from
-        // 0.3 to 500, so the round trip shifts slightly at low values.
-        shininess.sliderValue = wave.GetShininessFactor() / 500f;
-        // Shown as is, but set through a lerp from 0.05 to 1, so the shown and applied slider
-        // scales differ.
-        calmChoppy.sliderValue = wave.GetCalmVsChoppyFactor();
+        // The sliders show where the setters' lerps put the current values, so that showing them
+        // changes nothing.
+        shininess.sliderValue = Mathf.InverseLerp(0.3f, 500f, wave.GetShininessFactor());
+        calmChoppy.sliderValue = Mathf.InverseLerp(0.05f, 1f, wave.GetCalmVsChoppyFactor());
     }
 
 
