@@ -109,6 +109,7 @@ public class DebugHelpersTests : GameTest
 	[Fact]
 	public void ParseDebuggerSendsAnObjectAndReadsTheSpotScores()
 	{
+		ParseObject.ResetStoreForTest();
 		ParseObject result = new ParseObject("SpotResult");
 		result["SpotID"] = 0;
 		result["Score"] = 4321;
@@ -121,6 +122,7 @@ public class DebugHelpersTests : GameTest
 
 		Assert.Contains("[Log] DEBUG TASK SUCCESS", Log.ToString());
 		Assert.Contains("[Log] QUERYSPOTSCORES : 4321", Log.ToString());
+		ParseObject.ResetStoreForTest();
 	}
 
 	[Fact]
