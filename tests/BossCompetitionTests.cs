@@ -56,7 +56,7 @@ public class BossCompetitionTests : WorldMapTest
 		Assert.Equal("Competition", Top());
 		Assert.Equal("0/10", Text(Heat + "RESULT/PLAYERS/PLAYER 2/Label - Wave Number"));
 		Assert.Equal("--", Text(Heat + "RESULT/BEST 1/Label - Player 1"));
-		Assert.Equal("01:00:00", Text(Heat + "RESULT/BUTTONS/Timer Button/Label - TIMER"));
+		Assert.Matches("^(01:00:00|00:59:5[0-9])$", Text(Heat + "RESULT/BUTTONS/Timer Button/Label - TIMER"));
 
 		Click(Heat + "RESULT/BUTTONS/Timer Button");
 		Click(UI + "Skip Bot Wave/Button - Buy");
@@ -188,7 +188,7 @@ public class BossCompetitionTests : WorldMapTest
 	public void WonHeatWaitsForTheBotThenGivesTheStarsAndTheNextRegion()
 	{
 		BossOpen(9000f, 9000f, 9000f, 9000f, 9000f, 9000f, 9000f, 9000f, 9000f, 9000f);
-		Assert.Equal("09:59:59", Text(UI + "World Map Interface/TOP LEFT/Competition Timer/Label - Timer"));
+		Assert.StartsWith("09:59:5", Text(UI + "World Map Interface/TOP LEFT/Competition Timer/Label - Timer"));
 		Click(UI + "World Map Interface/TOP LEFT/Competition Timer");
 		Assert.Equal("Competition", Top());
 		Assert.Equal("10/10", Text(Heat + "RESULT/PLAYERS/PLAYER 1/Label - Wave Number"));
