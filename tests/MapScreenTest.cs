@@ -4,6 +4,7 @@ using System.IO;
 using Parse;
 using Player;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 // The world map of the scene folder tests/Scenes/game, reached by the new user's walk (input.txt), and what the
 // tests of the lives, boosters, tutorials and catalogue screens click and read there.
@@ -45,6 +46,18 @@ public abstract class MapScreenTest : GameTest
 		Scene = Player("game");
 		Scene.Start();
 		Run("frames 5", "click \"" + UI + "Login Screen/Button - Offline\"", "frames 30");
+	}
+
+	// The world map's tutorials marked read in the profile and the one under way skipped: the walk of a player who
+	// has read them, for the tests of the other jobs.
+	public static void ReadTheTutorials()
+	{
+		Host.Call(() =>
+		{
+			foreach (TutorialSequence sequence in Object.FindObjectsOfType(typeof(TutorialSequence)))
+				GameManager.Instance.UserProfile.FinishTutorial(sequence.TutorialSequenceId);
+			if (TutorialManager.InTutorial()) TutorialManager.SkipCurrentTutorial();
+		});
 	}
 
 	protected void Run(params string[] lines)

@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using Parse;
+using Player;
+using UnityEngine;
+using Xunit;
+
+// Analytics and in-app messages from the scene folder tests/Scenes/game: events to Parse, Swrve and Adjust,
+// Swrve's messages over the game and its resources overriding the game's values, and the crash reports of
+// earlier runs sent to Parse.
+public class AnalyticsTests : GameTest, IDisposable
+{
+	const string UI = "UI Root/";
+
+	public AnalyticsTests()
+	{
+		Social.Reset();
+		lock (ParseAnalytics.TrackedEvents)
+			ParseAnalytics.TrackedEvents.Clear();
+		Adjust.TrackedEvents.Clear();
+	}
+
+	void IDisposable.Dispose()
+	{
+		LifeManager.MaximumNumberOfLives = 20;
+		LifeManager.LifeEveryXSeconds = 100;
+		Dispose();
+	}
+
+	static SwrveSDK Swrve()
+	{
+		return SwrveComponent.Instance.SDK;
+	}
+
+	[Theory]
+	[InlineData(RuntimePlatform.Android, "ANDROID_TOKEN_NAV_WORLDMAP_SHOW")]
+	[InlineData(RuntimePlatform.IPhonePlayer, "IOS_TOKEN_NAV_WORLDMAP_SHOW")]
+	[InlineData(RuntimePlatform.LinuxPlayer, null)]
+	public void WorldMapVisitAndTheUserAreReportedToParseSwrveAndAdjust(RuntimePlatform platform, string adjustToken)
+	{
+		Host.SetPlatform(platform);
+
+		Social.PlayOffline(Player("game"));
+
+		Assert.Contains(ParseAnalytics.TrackedEvents, e => e.Key == "nav_worldmap_show");
+		Assert.Contains(Swrve().NamedEvents, e => e.Key == "nav_worldmap_show");
+		Assert.Equal(adjustToken, Adjust.TrackedEvents.Find(e => e.Token.Contains("NAV_WORLDMAP"))?.Token);
+		Assert.Equal(adjustToken == null, Log.ToString().Contains("[ADJUST-ERROR]: can't find token for nav_worldmap_show"));
+		Assert.Equal("1", Swrve().UserUpdates[Swrve().UserUpdates.Count - 1]["nb_sessions"]);
+	}
+
+	[Fact]
+	public void SwrveMessageLocksTheInputWhileItShows()
+	{
+		ScenePlayer player = Social.PlayOffline(Player("game"));
+
+		player.Run("call SwrveComponent ShowMessageForTest");
+		Assert.Equal("Input Lock", UIController.Instance.GetCurrentScreen().name);
+
+		player.Run("call SwrveComponent DismissMessageForTest");
+		Assert.Equal("World Map Interface", UIController.Instance.GetCurrentScreen().name);
+	}
+
+	[Fact]
+	public void SwrveResourcesOverrideSpotMissionsLivesAndTheSkipPrice()
+	{
+		ScenePlayer player = Social.Boot(Player("game"));
+		Swrve().ResourceManager.AddResourceForTest("r02_caribbean_101", new Dictionary<string, string> { { "ScoreForStar1", "4242" } });
+		Swrve().ResourceManager.AddResourceForTest("life_manager", new Dictionary<string, string> { { "MAX_LIVES", "25" }, { "TIME_BETWEEN_LIVES", "60" } });
+		Swrve().ResourceManager.AddResourceForTest("competition_skip_bot_wave", new Dictionary<string, string> { { "defaultPrice", "70" } });
+
+		player.Run("click \"" + UI + "Login Screen/Button - Offline\"");
+		player.Run("frames 30");
+		Host.Call(() => UIController.Instance.ShowSkipBotWaveScreen());
+		player.Run("frames 2");
+
+		Assert.Equal(4242, WorldMap.Instance.GetSpotFromID(101).Mission.ScoreForStar1);
+		Assert.Equal(2400, WorldMap.Instance.GetSpotFromID(102).Mission.ScoreForStar1);
+		Assert.Equal(25, LifeManager.MaximumNumberOfLives);
+		Assert.Equal(60, LifeManager.LifeEveryXSeconds);
+		Assert.Equal("-70", ScenePlayer.Find(UI + "Skip Bot Wave/Button - Buy Skip/Price Tag/Label - Total", false).GetComponent<UILabel>().text);
+	}
+
+	[Theory]
+	[InlineData(RuntimePlatform.IPhonePlayer, 2)]
+	[InlineData(RuntimePlatform.Android, 0)]
+	public void CrashReportsOfEarlierRunsGoToParseOnIOS(RuntimePlatform platform, int sent)
+	{
+		Host.SetPlatform(platform);
+		DateTime time = new DateTime(2015, 6, 1, 12, 30, 0);
+		Host.AddCrashReport(time, "NullReferenceException at YRGameEngine.Update");
+		Host.AddCrashReport(time.AddDays(1), "Out of memory");
+
+		Social.PlayOffline(Player("game"));
+
+		List<KeyValuePair<string, IDictionary<string, string>>> crashes = ParseAnalytics.TrackedEvents.FindAll(e => e.Key == "crash");
+		Assert.Equal(sent, crashes.Count);
+		if (sent > 0)
+		{
+			Assert.Equal(time.ToString(), crashes[0].Value["time"]);
+			Assert.Equal("NullReferenceException at YRGameEngine.Update", crashes[0].Value["text"]);
+			Assert.Equal("Out of memory", crashes[1].Value["text"]);
+		}
+	}
+}
