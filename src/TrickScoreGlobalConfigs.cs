@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Default score classifications for each bodyboard trick. Each constructor takes, in order: trick
@@ -114,6 +115,17 @@ public class TrickScoreGlobalConfigs : GlobalConfigSection
 		TrickRiderHeightClassification.MAX,
 		TrickWaveBreakingClassification.CURL,
 		TrickWaveHollowClassification.MEDIUM);
+
+	/// <summary>
+	/// The surf tricks' configs, each found by its trickName.
+	/// </summary>
+	[Space(5)]
+	public List<YRTrickScoreConfig> surfConfigs = new List<YRTrickScoreConfig>();
+
+	public YRTrickScoreConfig GetSurfConfig(YRTrickName trickName)
+	{
+		return surfConfigs.Find(config => config.trickName == trickName);
+	}
 
 	/// <summary>
 	/// The JSON keys are field names, not YRTrickName values, so renaming a field changes the file

@@ -36,6 +36,7 @@ public class YRLauncher_Surf : YRLauncher{
 		// dropped. Writing to the indexer instead of calling Add means a repeated trick name keeps
 		// its last definition without throwing.
 		tricks= new Dictionary<YRTrickName,YRTrick>();
+		TrickScoreGlobalConfigs trickScoreConfigs = GlobalConfigs.Instance.trickScoreConfigs;
 	
 		Hashtable tricks_props;
 		
@@ -75,7 +76,7 @@ public class YRLauncher_Surf : YRLauncher{
 		tricks_props["height_weight"]= 1f;
 		// SKILL_SNAP is read when this runs, so it must be set before InitTricks is called for a
 		// new value to take effect.
-		YRTrick trick = new YRTrick(YRTrickName.SNAP_SURF, "Snap", null, "snap", 
+		YRTrick trick = new YRTrick(YRTrickName.SNAP_SURF, "Snap", trickScoreConfigs.GetSurfConfig(YRTrickName.SNAP_SURF), "snap", 
 			.875f, 5000f,false,false, false,
 			YRLauncher_Surf.SKILL_SNAP, true, //1 - added for compability with editor (for which, only 7 first args were given)
 			-30 , 
@@ -113,7 +114,7 @@ public class YRLauncher_Surf : YRLauncher{
 		tricks_props["height_opti"]= 0.92f;
 		tricks_props["height_weight"]= 2f;
 		
-		tricks[YRTrickName.ROLLER_SURF] = new YRTrick(YRTrickName.ROLLER_SURF, "Roller", null, "roller", .96f, 8000f, 
+		tricks[YRTrickName.ROLLER_SURF] = new YRTrick(YRTrickName.ROLLER_SURF, "Roller", trickScoreConfigs.GetSurfConfig(YRTrickName.ROLLER_SURF), "roller", .96f, 8000f, 
 			false, false, false,  
 			YRLauncher_Surf.SKILL_ROLLER, true, //1 - added for compability with editor (for which, only 7 first args were given)
 			-45, 
@@ -149,7 +150,7 @@ public class YRLauncher_Surf : YRLauncher{
 		tricks_props["height_opti"]= 1f;
 		tricks_props["height_weight"]= 1f;
 		
-		tricks[YRTrickName.REVERSE_AIR_SURF] = new YRTrick(YRTrickName.REVERSE_AIR_SURF, "Reverse Air", null, "reverse_air", .67f, 12000f, 
+		tricks[YRTrickName.REVERSE_AIR_SURF] = new YRTrick(YRTrickName.REVERSE_AIR_SURF, "Reverse Air", trickScoreConfigs.GetSurfConfig(YRTrickName.REVERSE_AIR_SURF), "reverse_air", .67f, 12000f, 
 			true, true, false,  
 			YRLauncher_Surf.SKILL_REVERSE, true, //1 - added for compability with editor (for which, only 7 first args were given)
 			-30, 
@@ -185,7 +186,7 @@ public class YRLauncher_Surf : YRLauncher{
 		tricks_props["height_opti"]= 0.92f;
 		tricks_props["height_weight"]= 2f;
 		
-		tricks[YRTrickName.ROLLER_TAILSLIDE_SURF] = new YRTrick(YRTrickName.ROLLER_TAILSLIDE_SURF, "Roller Tailslide", null, "roller_tailslide", 1.46f, 10000f, 
+		tricks[YRTrickName.ROLLER_TAILSLIDE_SURF] = new YRTrick(YRTrickName.ROLLER_TAILSLIDE_SURF, "Roller Tailslide", trickScoreConfigs.GetSurfConfig(YRTrickName.ROLLER_TAILSLIDE_SURF), "roller_tailslide", 1.46f, 10000f, 
 			false, false, false,  
 			YRLauncher_Surf.SKILL_ROLLER_TAISLIDE, true, //1 - added for compability with editor (for which, only 7 first args were given)
 			-45, 
@@ -221,7 +222,7 @@ public class YRLauncher_Surf : YRLauncher{
 		tricks_props["height_opti"]= 1f;
 		tricks_props["height_weight"]= 1f;
 		
-		tricks[YRTrickName.AIR_GRAB_SURF] = new YRTrick(YRTrickName.AIR_GRAB_SURF, "Air Grab", null, "air_grab", .83f, 12000f, 
+		tricks[YRTrickName.AIR_GRAB_SURF] = new YRTrick(YRTrickName.AIR_GRAB_SURF, "Air Grab", trickScoreConfigs.GetSurfConfig(YRTrickName.AIR_GRAB_SURF), "air_grab", .83f, 12000f, 
 			true, false, false,  
 			YRLauncher_Surf.SKILL_AIRGRAB, true, //1 - added for compability with editor (for which, only 7 first args were given)
 			-45, 
@@ -259,7 +260,7 @@ public class YRLauncher_Surf : YRLauncher{
 		
 		// Carving 360 passes a literal 1 for skill instead of a SKILL_ constant, so changes to the
 		// static skill fields do not affect it.
-		tricks[YRTrickName.CARVING_360_SURF] = new YRTrick(YRTrickName.CARVING_360_SURF, "Carving 360", null, "carving360", 1f, 5000f, 
+		tricks[YRTrickName.CARVING_360_SURF] = new YRTrick(YRTrickName.CARVING_360_SURF, "Carving 360", trickScoreConfigs.GetSurfConfig(YRTrickName.CARVING_360_SURF), "carving360", 1f, 5000f, 
 			false, false, false,  
 			1, true, //1 - added for compability with editor (for which, only 7 first args were given)
 			-45, 
@@ -297,7 +298,7 @@ public class YRLauncher_Surf : YRLauncher{
 		
 		// Roundhouse takes its skill from SKILL_SNAP, so changing SKILL_SNAP changes both Snap and
 		// Roundhouse.
-		tricks[YRTrickName.ROUNDHOUSE_SURF] = new YRTrick(YRTrickName.ROUNDHOUSE_SURF, "Roudhouse", null, "roundhouse", .875f, 5000f, 
+		tricks[YRTrickName.ROUNDHOUSE_SURF] = new YRTrick(YRTrickName.ROUNDHOUSE_SURF, "Roudhouse", trickScoreConfigs.GetSurfConfig(YRTrickName.ROUNDHOUSE_SURF), "roundhouse", .875f, 5000f, 
 			false, false, false,  
 			YRLauncher_Surf.SKILL_SNAP, true, //1 - added for compability with editor (for which, only 7 first args were given)
 			-160, 
@@ -307,7 +308,7 @@ public class YRLauncher_Surf : YRLauncher{
 		
 		// Floater reuses the tricks_props object built for Roundhouse, not a copy, so both entries
 		// point to one table. A later write to that table changes both tricks.
-		YRTrick floaterTrick = new YRTrick(YRTrickName.FLOATER_SURF, "Floater", null, "floater", 
+		YRTrick floaterTrick = new YRTrick(YRTrickName.FLOATER_SURF, "Floater", trickScoreConfigs.GetSurfConfig(YRTrickName.FLOATER_SURF), "floater", 
 			.875f, 5000f,false,false, false,
 			50, true,
 			0,
@@ -361,7 +362,7 @@ public class YRLauncher_Surf : YRLauncher{
 		tricks_props["height_weight"]= 2f;
 		// Roller 360 uses the same props values and trailing arguments as Roller Tailslide, and it
 		// also reads SKILL_ROLLER_TAISLIDE.
-		tricks[YRTrickName.ROLLER_360_SURF] = new YRTrick(YRTrickName.ROLLER_360_SURF, "Roller 360", null, "roller360", 1.46f, 10000f, 
+		tricks[YRTrickName.ROLLER_360_SURF] = new YRTrick(YRTrickName.ROLLER_360_SURF, "Roller 360", trickScoreConfigs.GetSurfConfig(YRTrickName.ROLLER_360_SURF), "roller360", 1.46f, 10000f, 
 			false, false, false,  
 			YRLauncher_Surf.SKILL_ROLLER_TAISLIDE, true, //1 - added for compability with editor (for which, only 7 first args were given)
 			-45, 
@@ -400,7 +401,7 @@ public class YRLauncher_Surf : YRLauncher{
 		// Air Forward, Sushi Roll, Superman Air and Rodeo Flip all reuse SKILL_REVERSE and the
 		// same props values as Reverse Air, so they differ from it only in name, id and the -45
 		// argument.
-		tricks[YRTrickName.FORWARD_AIR_SURF] = new YRTrick(YRTrickName.FORWARD_AIR_SURF, "Air Forward", null, "air_forward", .67f, 12000f, 
+		tricks[YRTrickName.FORWARD_AIR_SURF] = new YRTrick(YRTrickName.FORWARD_AIR_SURF, "Air Forward", trickScoreConfigs.GetSurfConfig(YRTrickName.FORWARD_AIR_SURF), "air_forward", .67f, 12000f, 
 			true, true, false,  
 			YRLauncher_Surf.SKILL_REVERSE, true, //1 - added for compability with editor (for which, only 7 first args were given)
 			-45, 
@@ -436,7 +437,7 @@ public class YRLauncher_Surf : YRLauncher{
 		tricks_props["height_opti"]= 1f;
 		tricks_props["height_weight"]= 1f;
 		
-		tricks[YRTrickName.SUSHI_ROLL_SURF] = new YRTrick(YRTrickName.SUSHI_ROLL_SURF, "Sushi Roll", null, "sushi_roll", .67f, 12000f, 
+		tricks[YRTrickName.SUSHI_ROLL_SURF] = new YRTrick(YRTrickName.SUSHI_ROLL_SURF, "Sushi Roll", trickScoreConfigs.GetSurfConfig(YRTrickName.SUSHI_ROLL_SURF), "sushi_roll", .67f, 12000f, 
 			true, true, false,  
 			YRLauncher_Surf.SKILL_REVERSE, true, //1 - added for compability with editor (for which, only 7 first args were given)
 			-45, 
@@ -471,7 +472,7 @@ public class YRLauncher_Surf : YRLauncher{
 		tricks_props["height_opti"]= 1f;
 		tricks_props["height_weight"]= 1f;
 		
-		tricks[YRTrickName.SUPERMAN_AIR_SURF] = new YRTrick(YRTrickName.SUPERMAN_AIR_SURF, "Superman Air", null, "superman", .67f, 12000f, 
+		tricks[YRTrickName.SUPERMAN_AIR_SURF] = new YRTrick(YRTrickName.SUPERMAN_AIR_SURF, "Superman Air", trickScoreConfigs.GetSurfConfig(YRTrickName.SUPERMAN_AIR_SURF), "superman", .67f, 12000f, 
 			true, true, false,  
 			YRLauncher_Surf.SKILL_REVERSE, true, //1 - added for compability with editor (for which, only 7 first args were given)
 			-45, 
@@ -505,7 +506,7 @@ public class YRLauncher_Surf : YRLauncher{
 		tricks_props["height_max"]= 2f;
 		tricks_props["height_opti"]= 1f;
 		tricks_props["height_weight"]= 1f;
-		tricks[YRTrickName.RODEO_FLIP_SURF] = new YRTrick(YRTrickName.RODEO_FLIP_SURF, "Rodeo flip", null, "rodeoflip", .67f, 12000f, 
+		tricks[YRTrickName.RODEO_FLIP_SURF] = new YRTrick(YRTrickName.RODEO_FLIP_SURF, "Rodeo flip", trickScoreConfigs.GetSurfConfig(YRTrickName.RODEO_FLIP_SURF), "rodeoflip", .67f, 12000f, 
 			true, true, false,  
 			YRLauncher_Surf.SKILL_REVERSE, true, //1 - added for compability with editor (for which, only 7 first args were given)
 			-45, 
