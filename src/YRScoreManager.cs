@@ -513,7 +513,8 @@ public class YRScoreManager
 	public void launchTrick(YRTrick _trick)
 	{
 		if (AppParams.Instance.logScore) UnityEngine.Debug.Log("LAUNCH : " + _trick.getScreenName());
-		_trick.isCombo = false;
+		// A trick launched within the combo window of the last one finished joins its combo.
+		_trick.isCombo = __dtSinceLastTrick <= MAX_DELTAT_COMBO;
 		__inTrick = true;
 		bool tubeCombo = __currentTube != null;
 		string report = Localization.Localize(YRTrickTimingReport.GetTimingReportKey(_trick.GetTimingLimitingFactorType(),_trick.GetTimingLimitingFactorSign()));
@@ -617,7 +618,7 @@ public class YRScoreManager
         if (barrelCombo)
             extraText += "+Barrel Bonus ";
 
-        if (_trick.__score.repeatMalus > 1)
+        if (_trick.__score.repeatMalus > 0)
 			extraText += "-Repeated Trick";
 
         Color color = ColorSet.Instance.YRGreen;
@@ -743,7 +744,7 @@ public class YRScoreManager
             string moveReport = Localization.Localize("common_var_trickstep_" + trickName.ToLower() + "_" + _trick.endStepName);
             string extraText = string.Empty;
 
-            if (_trick.stepScore.repeatMalus > 1)
+            if (_trick.stepScore.repeatMalus > 0)
                 extraText += "-Repeated Trick";
 
             screenGameplay.ShowActionAlert(moveReport + " " + _trick.GetFinalClassificationName(), extraText, ColorSet.Instance.YROrange);

@@ -309,7 +309,7 @@ namespace Player
 			}
 			if (type == typeof(string)) return text;
 			// A plain serialisable class (Inspector data): its fields as JSON, enums by name.
-			if (text.StartsWith("{")) return JsonSerializer.Deserialize(text, type, new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } });
+			if (text.StartsWith("{")) return JsonSerializer.Deserialize(text, type, new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter(), new AssetConverter() } });
 			// An asset (material, texture, ...) by its resource path: a blank placeholder where the art isn't there.
 			if (typeof(Object).IsAssignableFrom(type)) return Resources.Load(text, type);
 			if (type.IsEnum) return Enum.Parse(type, text);
@@ -325,6 +325,23 @@ namespace Player
 				return new Vector4(x, y, z, f.Length > 3 ? f[3] : 0f);
 			}
 			return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+		}
+
+		// An asset inside JSON (a clip, a texture, ...): its resource path, as in a value of its own.
+		private class AssetConverter : JsonConverterFactory
+		{
+			public override bool CanConvert(Type type) { return typeof(Object).IsAssignableFrom(type); }
+
+			public override JsonConverter CreateConverter(Type type, JsonSerializerOptions options)
+			{
+				return (JsonConverter)Activator.CreateInstance(typeof(Asset<>).MakeGenericType(type));
+			}
+
+			private class Asset<T> : JsonConverter<T> where T : Object
+			{
+				public override T Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options) { return (T)Resources.Load(reader.GetString(), type); }
+				public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options) { throw new NotSupportedException(); }
+			}
 		}
 
 		// A message's value when no type is known: true/false, a vector, a number or text.
