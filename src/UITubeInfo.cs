@@ -123,8 +123,8 @@ public class UITubeInfo : MonoBehaviour
 	public void Update ()
 	{
 		
-		// A missing score or a finished tube forces UNDEFINED on every frame.
-		if (tubeScore == null || tubeOver) {
+		// A missing score forces UNDEFINED on every frame; a finished tube shows its result until it hides.
+		if (tubeScore == null) {
 			tubeInfoState = UITubeInfoState.UNDEFINED;
 			return;
 		}
@@ -200,7 +200,7 @@ public class UITubeInfo : MonoBehaviour
 			superDeepSprite.fillAmount = 1f;
 			depthBonusLbl.color = ColorSet.Instance.YRRed;
 		} else {
-			superDeepSprite.fillAmount = Mathf.Clamp (tubeScore.timeOverSuperDeepLevel / tubeConfigs.barrelDeepMinLength, 0f, 1f);
+			superDeepSprite.fillAmount = Mathf.Clamp (tubeScore.timeOverSuperDeepLevel / tubeConfigs.barrelSuperDeepMinLength, 0f, 1f);
 		}
 
 		// The label text follows any time spent past a level, not validation.

@@ -22,8 +22,8 @@ public class YRWaveStartInputLayout : YRInputlayout{
 	public void Awake(){
 		startLeft_btn   	= startLeft.GetComponentInChildren<UIButton>();
 		startRight_btn 		= startRight.GetComponentInChildren<UIButton>();
-		startBotLeft_btn   	= startLeft.GetComponentInChildren<UIButton>();
-		startBotRight_btn  	= startRight.GetComponentInChildren<UIButton>();
+		startBotLeft_btn   	= startBottomLeft.GetComponentInChildren<UIButton>();
+		startBotRight_btn  	= startBottomRight.GetComponentInChildren<UIButton>();
 		base.Awake();
 	}
 	

@@ -234,6 +234,15 @@ namespace Player
 		{
 			GameObject go = Find(path, false);
 			if (typeName == "GameObject") return go;
+			// `Type#n`: the object's n-th component of that type, in the order they were added.
+			int hash = typeName.IndexOf('#');
+			if (hash >= 0)
+			{
+				Component[] all = go.GetComponents(RequireType(typeName.Substring(0, hash)));
+				int n = int.Parse(typeName.Substring(hash + 1));
+				if (n < 1 || n > all.Length) throw new ArgumentException("no " + typeName + " on " + path);
+				return all[n - 1];
+			}
 			Component c = go.GetComponent(RequireType(typeName));
 			if (c == null) throw new ArgumentException("no " + typeName + " on " + path);
 			return c;
