@@ -1,5 +1,4 @@
 using UnityEngine;
-using Object = UnityEngine.Object;
 using Xunit;
 
 public class BodyboardRunTests : GameplayTest
@@ -75,22 +74,7 @@ public class GameplayLevelTests : GameplayTest
 	[Fact]
 	public void RunEndsWithTheSpotResultAndTheWorldMap()
 	{
-		Scene = Player("game");
-		Host.Call(() =>
-		{
-			Add<GameManager>("GameManager");
-			Spot spot = Add<Spot>("Spot");
-			spot.SpotUniqueID = 7;
-			spot.Region = Add<RegionMap>("Spot/Region");
-			spot.Mission = Add<Mission>("Spot/Mission");
-			spot.Mission.m_WaveID = "Supersuck";
-			spot.Mission.ScoreForStar1 = 1;
-			spot.Mission.m_Challenges.Add(new Challenge { challengeType = YRChallengeType.WAVE_LENGTH, thresholdValue = 1000f });
-			Object.DontDestroyOnLoad(spot.gameObject);
-			Singleton<GameManager>.Instance.CurrentSpot = spot;
-			Application.LoadLevel(SceneNames.Gameplay);
-		});
-		Run("frames 2");
+		StartLevel(1, 2, 3);
 		Assert.Equal(SceneNames.Gameplay, Application.loadedLevelName);
 
 		TakeOff();

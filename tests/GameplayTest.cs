@@ -1,6 +1,7 @@
 using System;
 using Player;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 // Tests of the gameplay level: the Player lays out tests/Scenes/<folder>/start.txt (the level of
 // tests/Scenes/game/Bodyboard_Gameplay.txt with the folder's changes) and runs it; the tests reach into
@@ -15,6 +16,35 @@ public abstract class GameplayTest : GameTest
 		Scene.Start();
 		Scene.Run("frames 2");
 		return Scene;
+	}
+
+	// The gameplay level as the game loads it from the world map: a beginner's profile, spot 7 with its mission
+	// on the Supersuck wave (the stars' scores given), then the level.
+	protected Mission StartLevel(int star1, int star2, int star3)
+	{
+		Scene = Player("game");
+		Mission mission = null;
+		Host.Call(() =>
+		{
+			Add<GameManager>("GameManager");
+			User beginner = new User();
+			beginner.InitializeBeginner(108);
+			Singleton<GameManager>.Instance.SetUserProfile(beginner);
+			Spot spot = Add<Spot>("Spot");
+			spot.SpotUniqueID = 7;
+			spot.Region = Add<RegionMap>("Spot/Region");
+			spot.Mission = mission = Add<Mission>("Spot/Mission");
+			mission.m_WaveID = "Supersuck";
+			mission.ScoreForStar1 = star1;
+			mission.ScoreForStar2 = star2;
+			mission.ScoreForStar3 = star3;
+			mission.m_Challenges.Add(new Challenge { challengeType = YRChallengeType.WAVE_LENGTH, thresholdValue = 1000f });
+			Object.DontDestroyOnLoad(spot.gameObject);
+			Singleton<GameManager>.Instance.CurrentSpot = spot;
+			Application.LoadLevel(SceneNames.Gameplay);
+		});
+		Run("frames 2");
+		return mission;
 	}
 
 	protected static YREngineController Controller { get { return YREngineController.Instance; } }
