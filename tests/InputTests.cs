@@ -70,16 +70,21 @@ public class InputTests : GameplayTest
 	}
 
 	[Fact]
-	public void BeginnersLayoutsHideTheBottomTakeOffAndDisableTheLockedMoves()
+	public void LayoutsShowOnlyTheMovesAndTricksTheProfileHasUnlocked()
 	{
 		StartLevel(1, 2, 3);
 		Assert.True(Find("GameplayManager/Controls/Start/Right").activeSelf);
 		Assert.False(Find("GameplayManager/Controls/Start/BottomRight").activeSelf);
+		Host.Call(() => Singleton<GameManager>.Instance.UserProfile.UnlockRegion(Enumerations.RegionID.r03_usa_norcal));
 		TakeOff("LeftArrow");
 		Assert.Same(Find("GameplayManager/Controls/Left").GetComponent<YRGameplayInputLayout>(), Layouts.currentLayout);
 		foreach (string button in new[] { "Camera", "Tube", "Cutback", "Stall" })
 			Assert.False(Find("GameplayManager/Controls/Left/" + button).GetComponent<BoxCollider>().enabled);
-		Assert.False(Find("GameplayManager/Controls/Left/TrickWheel").activeSelf);
+		// Only the forward spin (east) is open.
+		Assert.True(Find("GameplayManager/Controls/Left/TrickWheel/Active Zones/E").activeSelf);
+		Assert.False(Find("GameplayManager/Controls/Left/TrickWheel/Disabled Zones/E").activeSelf);
+		Assert.False(Find("GameplayManager/Controls/Left/TrickWheel/Active Zones/N").activeSelf);
+		Assert.True(Find("GameplayManager/Controls/Left/TrickWheel/Disabled Zones/N").activeSelf);
 	}
 
 	[Fact]
