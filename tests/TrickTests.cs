@@ -102,6 +102,11 @@ public class TrickTests : GameplayTest
 		Assert.Contains("Cutback - ", Controller.runLog.log);
 		GameObject gauge = global::Player.ScenePlayer.Find("GameplayManager/HUD/CutbackInfo/Gauge", false);
 		Assert.True(RunUntil(() => !gauge.activeSelf, 60));
+
+		// A second cutback to the same step is a repeat.
+		Run("key UpArrow 60", "key LeftArrow 60");
+		Assert.True(RunUntil(() => Controller.runLog.log.Split("Cutback - ").Length == 3, 60));
+		Assert.Contains("-Repeated Trick", Alert("Action Alert", "Subtitle"));
 	}
 
 	[Theory]
