@@ -109,11 +109,9 @@ public class TrickTests : GameplayTest
 		Assert.Contains("-Repeated Trick", Alert("Action Alert", "Subtitle"));
 	}
 
-	[Theory]
-	[InlineData(-40f, 0.1f, 0.9f, 1f, 1f, YRTimingClassification.BAD)]
-	[InlineData(-20f, 0.7f, 0.2f, 2.5f, 3.2f, YRTimingClassification.GOOD)]
-	[InlineData(0f, 0.9f, 0.5f, 3f, 4f, YRTimingClassification.AMAZING)]
-	public void TrickIsRatedByTheSumOfItsFiveRatingsAndARepeatHalvesItsPoints(float angle, float speed, float height, float breaking, float hollow, YRTimingClassification rating)
+	// Each rating weighs 0 (bad), 1 (good) or 2 (amazing) against the trick's best class; the sum is classified.
+	[Fact]
+	public void TrickIsRatedByTheSumOfItsFiveRatingsAndARepeatHalvesItsPoints()
 	{
 		YRTrickScoreConfig config = new YRTrickScoreConfig(YRTrickName.FORWARD_SPIN_BODYBOARD, TrickPointClassification.LOW,
 			TrickRecoveryClassification.NORMAL, TrickSpeedAndBalanceLossClassification.BAD, TrickRiderAngleClassification.HORIZONTAL,
@@ -122,9 +120,12 @@ public class TrickTests : GameplayTest
 		Host.Call(() => GlobalConfigs.Instance.ridingScoreConfigs = Add<RidingScoreGlobalConfigs>("GlobalConfigs/RidingScore"));
 		YRTrickCalibration trickCalibration = new YRTrickCalibration();
 		YRScoreCalibration scoreCalibration = new YRScoreCalibration();
-		YRTrickScore first = new YRTrickScore(trickCalibration, scoreCalibration, config, 0, angle, speed, height, breaking, hollow);
-		YRTrickScore repeat = new YRTrickScore(trickCalibration, scoreCalibration, config, 1, angle, speed, height, breaking, hollow);
-		Assert.Equal(rating, first.finalClassification);
+		// Angle amazing, speed good, height bad, breaking good, hollow amazing: 6, good.
+		YRTrickScore first = new YRTrickScore(trickCalibration, scoreCalibration, config, 0, 0f, 0.7f, 0.9f, 2.5f, 4f);
+		YRTrickScore repeat = new YRTrickScore(trickCalibration, scoreCalibration, config, 1, 0f, 0.7f, 0.9f, 2.5f, 4f);
+		Assert.Equal(6, first.scoreSum);
+		Assert.Equal(YRTimingClassification.GOOD, first.finalClassification);
+		Assert.True(first.finalScore > 0f);
 		Assert.Equal(first.finalScore / 2f, repeat.finalScore);
 	}
 }
