@@ -293,7 +293,7 @@ namespace Player
 		// default.
 		private static void CallStatic(string typeName, string name, string[] args)
 		{
-			foreach (MethodInfo m in RequireType(typeName).GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
+			foreach (MethodInfo m in RequireType(typeName).GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy))
 			{
 				ParameterInfo[] p = m.GetParameters();
 				if (m.Name != name || args.Length > p.Length || Array.FindAll(p, q => !q.IsOptional).Length > args.Length) continue;

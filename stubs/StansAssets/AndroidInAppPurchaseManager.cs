@@ -5,6 +5,9 @@
 using System;
 using System.Collections;
 
+// The paid purchase below is for the tests' own calls only: the Player's input can't reach it.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
+
 public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseManager>
 {
 	// Google Play Billing's response codes used here.
@@ -57,7 +60,7 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	}
 
 	// Test-only (not the plugin's API): the one way to a paid purchase; it is owned until consumed.
-	public static void SimulatePaidPurchaseForTest(string SKU)
+	internal static void SimulatePaidPurchaseForTest(string SKU)
 	{
 		GooglePurchaseTemplate bought = new GooglePurchaseTemplate();
 		bought.SKU = SKU;

@@ -42,7 +42,7 @@ public class IOSInAppPurchaseManager : SA_Singleton<IOSInAppPurchaseManager>
 	}
 
 	// Test-only (not the plugin's API): the one way to a purchased transaction.
-	public static void SimulatePaidPurchaseForTest(string productId)
+	internal static void SimulatePaidPurchaseForTest(string productId)
 	{
 		IOSStoreKitResponse response = new IOSStoreKitResponse();
 		response.productIdentifier = productId;
