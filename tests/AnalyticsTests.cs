@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Parse;
-using Player;
 using UnityEngine;
 using Xunit;
 
@@ -10,11 +9,9 @@ using Xunit;
 // earlier runs sent to Parse.
 public class AnalyticsTests : GameTest, IDisposable
 {
-	const string UI = "UI Root/";
-
 	public AnalyticsTests()
 	{
-		Social.Reset();
+		SocialTest.Reset();
 		lock (ParseAnalytics.TrackedEvents)
 			ParseAnalytics.TrackedEvents.Clear();
 		Adjust.TrackedEvents.Clear();
@@ -40,7 +37,7 @@ public class AnalyticsTests : GameTest, IDisposable
 	{
 		Host.SetPlatform(platform);
 
-		Social.PlayOffline(Player("game"));
+		WalkToWorldMap();
 
 		Assert.Contains(ParseAnalytics.TrackedEvents, e => e.Key == "nav_worldmap_show");
 		Assert.Contains(Swrve().NamedEvents, e => e.Key == "nav_worldmap_show");
@@ -52,33 +49,32 @@ public class AnalyticsTests : GameTest, IDisposable
 	[Fact]
 	public void SwrveMessageLocksTheInputWhileItShows()
 	{
-		ScenePlayer player = Social.PlayOffline(Player("game"));
+		WalkToWorldMap();
 
-		player.Run("call SwrveComponent ShowMessageForTest");
-		Assert.Equal("Input Lock", UIController.Instance.GetCurrentScreen().name);
+		Run("call SwrveComponent ShowMessageForTest");
+		Assert.Equal("Input Lock", Top());
 
-		player.Run("call SwrveComponent DismissMessageForTest");
-		Assert.Equal("World Map Interface", UIController.Instance.GetCurrentScreen().name);
+		Run("call SwrveComponent DismissMessageForTest");
+		Assert.Equal("World Map Interface", Top());
 	}
 
 	[Fact]
 	public void SwrveResourcesOverrideSpotMissionsLivesAndTheSkipPrice()
 	{
-		ScenePlayer player = Social.Boot(Player("game"));
+		Boot().Run("frames 5");
 		Swrve().ResourceManager.AddResourceForTest("r02_caribbean_101", new Dictionary<string, string> { { "ScoreForStar1", "4242" } });
 		Swrve().ResourceManager.AddResourceForTest("life_manager", new Dictionary<string, string> { { "MAX_LIVES", "25" }, { "TIME_BETWEEN_LIVES", "60" } });
 		Swrve().ResourceManager.AddResourceForTest("competition_skip_bot_wave", new Dictionary<string, string> { { "defaultPrice", "70" } });
 
-		player.Run("click \"" + UI + "Login Screen/Button - Offline\"");
-		player.Run("frames 30");
+		Click(UI + "Login Screen/Button - Offline");
 		Host.Call(() => UIController.Instance.ShowSkipBotWaveScreen());
-		player.Run("frames 2");
+		Run("frames 2");
 
 		Assert.Equal(4242, WorldMap.Instance.GetSpotFromID(101).Mission.ScoreForStar1);
 		Assert.Equal(2400, WorldMap.Instance.GetSpotFromID(102).Mission.ScoreForStar1);
 		Assert.Equal(25, LifeManager.MaximumNumberOfLives);
 		Assert.Equal(60, LifeManager.LifeEveryXSeconds);
-		Assert.Equal("-70", ScenePlayer.Find(UI + "Skip Bot Wave/Button - Buy Skip/Price Tag/Label - Total", false).GetComponent<UILabel>().text);
+		Assert.Equal("-70", Text(UI + "Skip Bot Wave/Button - Buy Skip/Price Tag/Label - Total"));
 	}
 
 	[Theory]
@@ -91,7 +87,7 @@ public class AnalyticsTests : GameTest, IDisposable
 		Host.AddCrashReport(time, "NullReferenceException at YRGameEngine.Update");
 		Host.AddCrashReport(time.AddDays(1), "Out of memory");
 
-		Social.PlayOffline(Player("game"));
+		WalkToWorldMap();
 
 		List<KeyValuePair<string, IDictionary<string, string>>> crashes = ParseAnalytics.TrackedEvents.FindAll(e => e.Key == "crash");
 		Assert.Equal(sent, crashes.Count);

@@ -20,9 +20,9 @@ public class BoosterTests : MapScreenTest
 			user.RemoveYRCash(500 - cash);
 		});
 		Walk();
-		Click("World Map/r01_usa_eastcoast/Region Pin/Unlocked/Image Button");
+		Click(R01 + "Region Pin/Unlocked/Image Button");
 		Run("frames 60");
-		Click("World Map/r01_usa_eastcoast/Panel/Spot 1/Unlocked/Image Button");
+		Click(R01 + "Panel/Spot 1/Unlocked/Image Button");
 		Assert.Equal("Location Challenge", Top());
 	}
 
@@ -33,7 +33,7 @@ public class BoosterTests : MapScreenTest
 		Click(Boosters + "Tube");
 		Click(Boosters + "Tube");
 		Assert.Equal("50", Text(Boosters + "Tube Detail/Price/Label - Booster Price"));
-		Assert.Equal("booster_tube_max", Obj(Boosters + "Tube/Sprite - Booster").GetComponent<UISprite>().spriteName);
+		Assert.Equal("booster_tube_max", Get<UISprite>(Boosters + "Tube/Sprite - Booster").spriteName);
 		Assert.Equal("-50", Text(Boosters + "Cost/Label - Total"));
 		Click(Boosters + "Trick");
 		Assert.True(Obj(Boosters + "Trick Detail/UNAVAILABLE").activeSelf);
@@ -43,7 +43,7 @@ public class BoosterTests : MapScreenTest
 		Run("frames 60");
 
 		Assert.Equal(SceneNames.Gameplay, Application.loadedLevelName);
-		Assert.Equal(450, UserProfile().GetYRCash());
+		Assert.Equal(450, Profile().GetYRCash());
 		Assert.Equal(50f, GameplayManager.Instance.gameplayBoosters.BOOST_TUBE);
 		Assert.True(Obj("GameplayManager/HUD/Boosters/Tube/Max").activeInHierarchy);
 		Assert.False(Obj("GameplayManager/HUD/Boosters/Trick").activeSelf);
@@ -51,7 +51,7 @@ public class BoosterTests : MapScreenTest
 		for (int i = 0; i < 300 && YREngineController.Instance.riderCtrl.currentArea != YRWaveArea.TUBE_AREA; i++)
 			Run("key S");
 		Run("key S");
-		Assert.True(Obj("GameplayManager/HUD/Boosters/Tube").GetComponent<TweenScale>().enabled);
+		Assert.True(Get<TweenScale>("GameplayManager/HUD/Boosters/Tube").enabled);
 	}
 
 	[Fact]
@@ -70,7 +70,7 @@ public class BoosterTests : MapScreenTest
 		Assert.Empty(BoosterManager.CurrentlySelectedBoosters);
 		Assert.False(Obj(Boosters + "Cost").activeSelf);
 		Assert.False(Obj(Boosters + "Tube Detail/Price").activeSelf);
-		Assert.Equal("booster_none", Obj(Boosters + "Tube/Sprite - Booster").GetComponent<UISprite>().spriteName);
+		Assert.Equal("booster_none", Get<UISprite>(Boosters + "Tube/Sprite - Booster").spriteName);
 	}
 
 	[Fact]
@@ -82,8 +82,8 @@ public class BoosterTests : MapScreenTest
 
 		Click(UI + "Location Challenge/PRESENTATION/Button - Play");
 
-		Assert.Equal("popup_buylives_needcash_title", Text(UI + "Popup/Label - Pop Up Title"));
-		Assert.Equal(40, UserProfile().GetYRCash());
+		Assert.Equal("popup_buylives_needcash_title", PopupTitle());
+		Assert.Equal(40, Profile().GetYRCash());
 		Assert.Equal(SceneNames.WorldMap, Application.loadedLevelName);
 		Click(UI + "Popup/Buttons/Button - 3");
 		Assert.Equal("Buy YRD", Top());

@@ -27,7 +27,7 @@ public class BossCompetitionTests : WorldMapTest
 	// these waves.
 	void BossOpen(params float[] waves)
 	{
-		SaveProfile(user =>
+		Profile(user =>
 		{
 			user.UnlockRegion(Enumerations.RegionID.r02_caribbean);
 			user.UnlockSpot(115);
@@ -61,7 +61,7 @@ public class BossCompetitionTests : WorldMapTest
 		Click(Heat + "RESULT/BUTTONS/Timer Button");
 		Click(UI + "Skip Bot Wave/Button - Buy");
 		Assert.Equal("Competition", Top());
-		Assert.Equal(450, Profile.GetYRCash());
+		Assert.Equal(450, Profile().GetYRCash());
 		Assert.Equal("1/10", Text(Heat + "RESULT/PLAYERS/PLAYER 2/Label - Wave Number"));
 		float bot = float.Parse(Text(Heat + "RESULT/SCORE/Label - Player 2"));
 		Assert.InRange(bot, 3f, 6f);
@@ -168,8 +168,7 @@ public class BossCompetitionTests : WorldMapTest
 		YRFullCompetition loaded = YRCompetitionLoader.LoadCompetitionFromString(saved);
 		Host.Call(() =>
 		{
-			User user = new User();
-			user.InitializeBeginner(108);
+			User user = Beginner();
 			user.CurrentCompetition = loaded;
 			user.SaveToXML();
 			loaded = User.CreateFromXML().CurrentCompetition;
@@ -188,8 +187,8 @@ public class BossCompetitionTests : WorldMapTest
 	public void WonHeatWaitsForTheBotThenGivesTheStarsAndTheNextRegion()
 	{
 		BossOpen(9000f, 9000f, 9000f, 9000f, 9000f, 9000f, 9000f, 9000f, 9000f, 9000f);
-		Assert.StartsWith("09:59:5", Text(UI + "World Map Interface/TOP LEFT/Competition Timer/Label - Timer"));
-		Click(UI + "World Map Interface/TOP LEFT/Competition Timer");
+		Assert.StartsWith("09:59:5", Text(WMI + "TOP LEFT/Competition Timer/Label - Timer"));
+		Click(WMI + "TOP LEFT/Competition Timer");
 		Assert.Equal("Competition", Top());
 		Assert.Equal("10/10", Text(Heat + "RESULT/PLAYERS/PLAYER 1/Label - Wave Number"));
 		Assert.True(Obj(Heat + "RESULT/BUTTONS/Wait Text").activeSelf);
@@ -204,13 +203,13 @@ public class BossCompetitionTests : WorldMapTest
 		Click(Heat + "FINAL/Button - End");
 
 		Assert.Null(Singleton<GameManager>.Instance.CurrentCompetition);
-		Assert.Equal(3, Profile.GetStarsInSpot(115));
-		Assert.True(Profile.IsRegionUnlocked(Enumerations.RegionID.r03_usa_norcal));
+		Assert.Equal(3, Profile().GetStarsInSpot(115));
+		Assert.True(Profile().IsRegionUnlocked(Enumerations.RegionID.r03_usa_norcal));
 		Assert.Contains("Won't show again : boss_success", Log.ToString());
-		Assert.False(Obj(UI + "World Map Interface/TOP LEFT/Competition Timer").activeSelf);
+		Assert.False(Obj(WMI + "TOP LEFT/Competition Timer").activeSelf);
 		Click(UI + "Popup/Buttons/Button - 2");
 		Click(Boss);
-		Assert.Equal("boss_heat_popup_replay_title", Text(UI + "Popup/Label - Pop Up Title"));
+		Assert.Equal("boss_heat_popup_replay_title", PopupTitle());
 	}
 
 	[Fact]
@@ -226,9 +225,9 @@ public class BossCompetitionTests : WorldMapTest
 		Assert.True(Obj(Heat + "FINAL/FAILURE").activeSelf);
 		Click(Heat + "FINAL/Button - End");
 
-		Assert.Equal(19, Profile.GetNbLives());
+		Assert.Equal(19, Profile().GetNbLives());
 		Assert.Null(Singleton<GameManager>.Instance.CurrentCompetition);
-		Assert.Equal(0, Profile.GetStarsInSpot(115));
+		Assert.Equal(0, Profile().GetStarsInSpot(115));
 		Assert.DoesNotContain("<Competition>", SavedProfile());
 		Assert.Contains("Won't show again : boss_fail", Log.ToString());
 	}

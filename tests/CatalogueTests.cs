@@ -88,10 +88,10 @@ public class CatalogueTests : MapScreenTest
 	public void SpotChallengeShowsItsRiderWhoseTipOpensOverIt()
 	{
 		Walk();
-		Click("World Map/r01_usa_eastcoast/Region Pin/Unlocked/Image Button");
+		Click(R01 + "Region Pin/Unlocked/Image Button");
 		Run("frames 60");
 		Ok();
-		Click("World Map/r01_usa_eastcoast/Panel/Spot 1/Unlocked/Image Button");
+		Click(R01 + "Panel/Spot 1/Unlocked/Image Button");
 		Ok("TOP LEFT");
 		Ok("TOP LEFT");
 		Assert.Equal("Sam Lee Parker ", Text(UI + "Location Challenge/PRESENTATION/TIP/Label - Rider Name"));
@@ -101,7 +101,7 @@ public class CatalogueTests : MapScreenTest
 		Assert.Equal("Rider Tip", Top());
 		Assert.Equal("Tip from Sam Lee Parker ", Text(UI + "Rider Tip/Label - Tip Title"));
 		Assert.Equal("challenge_tip_r01_01", Text(UI + "Rider Tip/Label - Tip Text"));
-		Assert.NotNull(Obj(UI + "Rider Tip/Texture - Rider Texture").GetComponent<UITexture>().mainTexture);
+		Assert.NotNull(Get<UITexture>(UI + "Rider Tip/Texture - Rider Texture").mainTexture);
 		Click(UI + "Rider Tip/Button - Close");
 		Assert.Equal("Location Challenge", Top());
 	}

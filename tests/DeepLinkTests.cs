@@ -1,52 +1,38 @@
-using System;
 using System.Collections.Generic;
-using Player;
 using UnityEngine;
 using Xunit;
 
 // Deep links from the scene folder tests/Scenes/game: a Swrve message's custom button names a level and an
 // action; the level's deep link node shows the way there, then runs the action once the level is in.
-public class DeepLinkTests : GameTest, IDisposable
+public class DeepLinkTests : SocialTest
 {
-	const string UI = "UI Root/";
-	const string Buttons = UI + "World Map Interface/BOTTOM LEFT/";
+	const string Buttons = WMI + "BOTTOM LEFT/";
 
 	public DeepLinkTests()
 	{
-		Social.Reset();
 		DeepLinkManager.SceneTarget = DLScene.DLSceneType.NOT_SET;
 		DeepLinkManager.CurrentTarget = DeepLinkManager.DeepLinkTarget.NONE;
 	}
 
-	void IDisposable.Dispose()
-	{
-		Social.Reset();
-		Dispose();
-	}
-
 	static bool Shown(string path)
 	{
-		return ScenePlayer.Find(path + "/Highlight", false).activeSelf;
+		return Obj(path + "/Highlight").activeSelf;
 	}
 
 	[Fact]
 	public void DeepLinkFromTheLoginShowsTheWayInThenItsActionOnTheWorldMapOnce()
 	{
-		ScenePlayer player = Social.Boot(Player("game"));
-
-		player.Run("call SwrveComponent PressCustomButtonForTest WorldMap.show_Tricks");
+		Boot();
+		Run("frames 5", "call SwrveComponent PressCustomButtonForTest WorldMap.show_Tricks");
 		Assert.True(Shown(UI + "Login Screen/Button - Offline"));
 		Assert.True(Shown(UI + "Login Screen/Button - Facebook"));
 
-		player.Run("click \"" + UI + "Login Screen/Button - Offline\"");
-		player.Run("frames 30");
+		Click(UI + "Login Screen/Button - Offline");
 		Assert.True(Shown(Buttons + "Button - Tricks"));
 		Assert.False(Shown(Buttons + "Button - Quiver"));
 
 		Host.Call(() => GameManager.Instance.ReturnToSplashscreen());
-		player.Run("frames 5");
-		player.Run("click \"" + UI + "Login Screen/Button - Offline\"");
-		player.Run("frames 30");
+		Run("frames 5", "click \"" + UI + "Login Screen/Button - Offline\"", "frames 30");
 		Assert.False(Shown(Buttons + "Button - Tricks"));
 	}
 
@@ -55,9 +41,9 @@ public class DeepLinkTests : GameTest, IDisposable
 	[InlineData("worldmap.show_tricks", Buttons + "Button - Tricks")]
 	public void DeepLinkOnTheWorldMapHighlightsItsButton(string action, string highlighted)
 	{
-		ScenePlayer player = Social.PlayOffline(Player("game"));
+		WalkToWorldMap();
 
-		player.Run("call SwrveComponent PressCustomButtonForTest " + action);
+		Run("call SwrveComponent PressCustomButtonForTest " + action);
 
 		Assert.True(Shown(highlighted));
 		Assert.Single(DeepLinkManager.Highlights.FindAll(h => h != null && h.gameObject.activeSelf));
@@ -66,28 +52,28 @@ public class DeepLinkTests : GameTest, IDisposable
 	[Fact]
 	public void DeepLinkToAnotherRegionShowsTheWayOutOfTheRegionShown()
 	{
-		ScenePlayer player = Social.PlayOffline(Player("game"));
+		WalkToWorldMap();
 		Host.Call(() =>
 		{
 			UIController.Instance.ShowRegionBackButton();
 			UICameraAnimator.Instance.InRegionMap = true;
 		});
 
-		player.Run("call SwrveComponent PressCustomButtonForTest WorldMap.regionmap.r02_caribbean");
+		Run("call SwrveComponent PressCustomButtonForTest WorldMap.regionmap.r02_caribbean");
 
-		Assert.True(Shown(UI + "World Map Interface/BOTTOM RIGHT/Region Back Button"));
-		Assert.False(ScenePlayer.Find("World Map/r02_caribbean/Region Pin/HIGHLIGHT", false).activeSelf);
+		Assert.True(Shown(WMI + "BOTTOM RIGHT/Region Back Button"));
+		Assert.False(Obj(R02 + "Region Pin/HIGHLIGHT").activeSelf);
 	}
 
 	[Fact]
 	public void DeepLinkToARegionFromTheWorldViewHighlightsItsPin()
 	{
-		ScenePlayer player = Social.PlayOffline(Player("game"));
+		WalkToWorldMap();
 		Host.Call(() => UICameraAnimator.Instance.InRegionMap = false);
 
-		player.Run("call DeepLinkManager TriggerCustomAction");
+		Run("call DeepLinkManager TriggerCustomAction");
 
-		Assert.True(ScenePlayer.Find("World Map/r01_usa_eastcoast/Region Pin/HIGHLIGHT", false).activeSelf);
+		Assert.True(Obj(R01 + "Region Pin/HIGHLIGHT").activeSelf);
 	}
 
 	[Theory]
@@ -96,10 +82,9 @@ public class DeepLinkTests : GameTest, IDisposable
 	public void InviteButtonOfAMessageInvitesOnceLoggedInToFacebook(bool facebook, int invites)
 	{
 		FB.AddFriendForTest("200", "Alice");
-		ScenePlayer player = facebook ? Social.LogInWithFacebook(Player("game")) : Social.PlayOffline(Player("game"));
+		WalkToWorldMap(facebook ? "Facebook" : "Offline");
 
-		player.Run("call SwrveComponent PressCustomButtonForTest invite_friends");
-		player.Run("frames 3");
+		Run("call SwrveComponent PressCustomButtonForTest invite_friends", "frames 3");
 
 		Assert.Equal(invites, FB.SentAppRequests.Count);
 		Assert.Equal(facebook ? DeepLinkManager.DeepLinkTarget.NONE : DeepLinkManager.DeepLinkTarget.INVITE_FRIENDS, DeepLinkManager.CurrentTarget);

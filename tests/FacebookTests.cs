@@ -1,54 +1,13 @@
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Parse;
-using Player;
 using UnityEngine;
 using Xunit;
 
 // Facebook from the scene folder tests/Scenes/game: the login through the Facebook button, and the app requests
 // (invites, shares, lives and bot-wave skips asked, given and received).
-public class FacebookTests : GameTest, IDisposable
+public class FacebookTests : SocialTest
 {
-	const string UI = "UI Root/";
 	const string Friend = "200";
-
-	public FacebookTests()
-	{
-		Social.Reset();
-	}
-
-	// Logged out of Facebook again for the tests that follow.
-	void IDisposable.Dispose()
-	{
-		Social.Reset();
-		Dispose();
-	}
-
-	ScenePlayer Boot()
-	{
-		return Social.Boot(Player("game"));
-	}
-
-	ScenePlayer LogInWithFacebook()
-	{
-		return Social.LogInWithFacebook(Player("game"));
-	}
-
-	static GameObject Obj(string path)
-	{
-		return ScenePlayer.Find(path, false);
-	}
-
-	static string Top()
-	{
-		return Singleton<UIController>.Instance.GetCurrentScreen().name;
-	}
-
-	static string PopupTitle()
-	{
-		return Obj(UI + "Popup/Label - Pop Up Title").GetComponent<UILabel>().text;
-	}
 
 	// ---- login ----
 
@@ -57,7 +16,7 @@ public class FacebookTests : GameTest, IDisposable
 	{
 		FB.AddFriendForTest(Friend, "Alice");
 
-		LogInWithFacebook();
+		WalkToWorldMap("Facebook");
 
 		Assert.Equal("Bodyboard_WorldMap", Application.loadedLevelName);
 		Assert.Equal("World Map Interface", Top());
@@ -73,12 +32,12 @@ public class FacebookTests : GameTest, IDisposable
 	{
 		FB.CancelNextLoginForTest();
 
-		ScenePlayer player = LogInWithFacebook();
+		WalkToWorldMap("Facebook");
 
 		Assert.Equal("mainScene_SplashLoading", Application.loadedLevelName);
 		Assert.Equal("login_popup_error_title", PopupTitle());
-		Assert.Equal(Color.white, Obj(UI + "Login Screen/Button - Facebook/Label").GetComponent<UILabel>().color);
-		Assert.Equal(new[] { "Popup", "Login Screen" }, Array.ConvertAll(UIController.Instance.m_Screens.ToArray(), s => s.name));
+		Assert.Equal(Color.white, Get<UILabel>(UI + "Login Screen/Button - Facebook/Label").color);
+		Assert.Equal(new[] { "Popup", "Login Screen" }, Screens());
 	}
 
 	[Theory]
@@ -88,15 +47,14 @@ public class FacebookTests : GameTest, IDisposable
 	{
 		FB.FailNextApiCallsForTest(failures);
 
-		ScenePlayer player = LogInWithFacebook();
+		WalkToWorldMap("Facebook");
 
 		Assert.Equal(level, Application.loadedLevelName);
 		if (level == "mainScene_SplashLoading")
 		{
 			Assert.Equal("login_popup_error_title", PopupTitle());
-			player.Run("click \"" + UI + "Popup/Buttons/Button - 2\"");
-			player.Run("click \"" + UI + "Login Screen/Button - Facebook\"");
-			player.Run("frames 30");
+			Run("click \"" + UI + "Popup/Buttons/Button - 2\"");
+			Click(UI + "Login Screen/Button - Facebook");
 			Assert.Equal("Bodyboard_WorldMap", Application.loadedLevelName);
 			Assert.NotNull(FacebookConnexionManager.profile);
 		}
@@ -105,11 +63,11 @@ public class FacebookTests : GameTest, IDisposable
 	[Fact]
 	public void GoingBackToTheSplashAfterAFacebookLoginShowsTheLogin()
 	{
-		ScenePlayer player = LogInWithFacebook();
-		player.Run("frames 90");
+		WalkToWorldMap("Facebook");
+		Run("frames 90");
 
 		Host.Call(() => GameManager.Instance.ReturnToSplashscreen());
-		player.Run("frames 5");
+		Run("frames 5");
 
 		Assert.Equal("mainScene_SplashLoading", Application.loadedLevelName);
 		Assert.Equal("Login Screen", Top());
@@ -117,14 +75,7 @@ public class FacebookTests : GameTest, IDisposable
 
 	// ---- app requests ----
 
-	const string Badge = UI + "World Map Interface/TOP RIGHT/Social Requests";
-
-	static int Lives()
-	{
-		System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
-		xml.Load(GameConfig.GetUserXMLPath());
-		return int.Parse(xml.DocumentElement.GetAttribute("nb_lives"));
-	}
+	const string Badge = WMI + "TOP RIGHT/Social Requests";
 
 	static int PendingRequests()
 	{
@@ -136,30 +87,30 @@ public class FacebookTests : GameTest, IDisposable
 	[Fact]
 	public void ReceivedLifeIsAddedAndSavedAndItsRequestDeleted()
 	{
-		ScenePlayer player = LogInWithFacebook();
+		WalkToWorldMap("Facebook");
 		FB.AddAppRequestForTest(Friend, "Alice", "SEND_LIFE");
-		player.Run("frames 200");
-		Assert.Equal("1", Obj(Badge + "/Label - Request Count").GetComponent<UILabel>().text);
+		Run("frames 200");
+		Assert.Equal("1", Text(Badge + "/Label - Request Count"));
 
-		player.Run("click \"" + Badge + "\"");
+		Run("click \"" + Badge + "\"");
 
-		Assert.Equal(21, Lives());
+		Assert.Equal(21, int.Parse(ProfileAttribute("nb_lives")));
 		Assert.Equal("social_popup_life_won_title", PopupTitle());
 		Assert.Equal(0, PendingRequests());
-		player.Run("frames 200");
+		Run("frames 200");
 		Assert.False(Obj(Badge + "/Label - Request Count").activeSelf);
 	}
 
 	[Fact]
 	public void RequestBadgeShowsNinePlusPastNine()
 	{
-		ScenePlayer player = LogInWithFacebook();
+		WalkToWorldMap("Facebook");
 		for (int i = 0; i < 10; i++)
 			FB.AddAppRequestForTest(Friend, "Alice", "SEND_LIFE");
 
-		player.Run("frames 200");
+		Run("frames 200");
 
-		Assert.Equal("9+", Obj(Badge + "/Label - Request Count").GetComponent<UILabel>().text);
+		Assert.Equal("9+", Text(Badge + "/Label - Request Count"));
 	}
 
 	[Theory]
@@ -167,13 +118,13 @@ public class FacebookTests : GameTest, IDisposable
 	[InlineData("ASK_SKIP_BOT_WAVE", "social_popup_botwave_title", "SEND_SKIP_BOT_WAVE", "YOUR_OG_SKIP_BOT_WAVE_OBJECT_ID")]
 	public void FriendsAskIsAnsweredWithAGiftToThem(string asked, string title, string given, string objectId)
 	{
-		ScenePlayer player = LogInWithFacebook();
+		WalkToWorldMap("Facebook");
 		FB.AddAppRequestForTest(Friend, "Alice", asked);
 
-		player.Run("click \"" + Badge + "\"");
+		Run("click \"" + Badge + "\"");
 		Assert.Equal(title, PopupTitle());
 		Assert.Equal(0, PendingRequests());
-		player.Run("click \"" + UI + "Popup/Buttons/Button - 3\"");
+		Run("click \"" + UI + "Popup/Buttons/Button - 3\"");
 
 		Dictionary<string, object> sent = FB.SentAppRequests[FB.SentAppRequests.Count - 1];
 		Assert.Equal(new[] { Friend }, sent["to"]);
@@ -185,16 +136,16 @@ public class FacebookTests : GameTest, IDisposable
 	[Fact]
 	public void ReceivedSkipCountsInTheCurrentCompetitionOnly()
 	{
-		ScenePlayer player = LogInWithFacebook();
+		WalkToWorldMap("Facebook");
 		FB.AddAppRequestForTest(Friend, "Alice", "SEND_SKIP_BOT_WAVE");
-		player.Run("click \"" + Badge + "\"");
+		Run("click \"" + Badge + "\"");
 		Assert.Equal(0, PendingRequests());
 		Assert.Equal("World Map Interface", Top());
 
-		Host.Call(() => GameManager.Instance.UserProfile.CurrentCompetition = YRCompetitionUtils.CreateFullCompetition(2, 1, 10000f, 3600, 1000f, 2000f));
+		Host.Call(() => Profile().CurrentCompetition = YRCompetitionUtils.CreateFullCompetition(2, 1, 10000f, 3600, 1000f, 2000f));
 		int played = GameManager.Instance.CurrentCompetition.GetBotPlayedWavesSinceStartTime(10);
 		FB.AddAppRequestForTest(Friend, "Alice", "SEND_SKIP_BOT_WAVE");
-		player.Run("click \"" + Badge + "\"");
+		Run("click \"" + Badge + "\"");
 
 		Assert.Equal(played + 1, GameManager.Instance.CurrentCompetition.GetBotPlayedWavesSinceStartTime(10));
 		Assert.Equal("social_popup_botwave_won_title", PopupTitle());
@@ -206,10 +157,10 @@ public class FacebookTests : GameTest, IDisposable
 	public void AskButtonsAskEveryFriend(string screen, string data, string objectId)
 	{
 		FB.AddFriendForTest(Friend, "Alice");
-		ScenePlayer player = LogInWithFacebook();
-		Host.Call(() => Obj(UI + screen).GetComponent<UIScreen>().PushScreen());
+		WalkToWorldMap("Facebook");
+		Host.Call(() => Get<UIScreen>(UI + screen).PushScreen());
 
-		player.Run("click \"" + UI + screen + "/Button - Ask Friends\"");
+		Run("click \"" + UI + screen + "/Button - Ask Friends\"");
 
 		Dictionary<string, object> sent = FB.SentAppRequests[0];
 		Assert.Equal(new[] { Friend }, sent["to"]);
@@ -222,20 +173,20 @@ public class FacebookTests : GameTest, IDisposable
 	public void InviteAndShareGoToFacebookAndAnalytics()
 	{
 		FB.AddFriendForTest(Friend, "Alice");
-		ScenePlayer player = LogInWithFacebook();
+		WalkToWorldMap("Facebook");
 		lock (ParseAnalytics.TrackedEvents)
 			ParseAnalytics.TrackedEvents.Clear();
 
-		player.Run("click \"" + UI + "World Map Interface/TOP RIGHT/Button - Invite Friends\"");
+		Run("click \"" + WMI + "TOP RIGHT/Button - Invite Friends\"");
 		Host.Call(() =>
 		{
 			GameManager.Instance.CurrentSpot = WorldMap.Instance.GetSpotFromID(1);
 			SpotResult result = new SpotResult(1);
 			result.Score = 1234;
 			GameManager.Instance.SetLastSpotResult(result);
-			Obj(UI + "Location Challenge").GetComponent<UIScreen>().PushScreen();
+			Get<UIScreen>(UI + "Location Challenge").PushScreen();
 		});
-		player.Run("click \"" + UI + "Location Challenge/RESULT/SUCCESS/Button - Share\"");
+		Run("click \"" + UI + "Location Challenge/RESULT/SUCCESS/Button - Share\"");
 
 		Assert.Equal(new[] { Friend }, FB.SentAppRequests[0]["to"]);
 		Assert.Equal("social_facebook_invite_title", FB.SentAppRequests[0]["title"]);
@@ -247,72 +198,19 @@ public class FacebookTests : GameTest, IDisposable
 	[Fact]
 	public void OfflinePlayerHasNoFacebookFeatures()
 	{
-		ScenePlayer player = Boot();
-		player.Run("click \"" + UI + "Login Screen/Button - Offline\"");
-		player.Run("frames 30");
-		MapScreenTest.ReadTheTutorials();
-		Host.Call(() => Obj(UI + "No More Lives").GetComponent<UIScreen>().PushScreen());
-		player.Run("frames 30");
+		WalkToWorldMap();
+		Host.Call(() => Get<UIScreen>(UI + "No More Lives").PushScreen());
+		Run("frames 30");
 
-		player.Run("click \"" + UI + "No More Lives/Button - Ask Friends\"");
-		Host.Call(() => Obj(UI + "No More Lives").GetComponent<UIScreen>().PopScreen());
-		player.Run("frames 30");
-		player.Run("click \"" + UI + "World Map Interface/TOP RIGHT/Button - Invite Friends\"");
-		Host.Call(() => Obj(UI + "Location Challenge").GetComponent<UIScreen>().PushScreen());
+		Run("click \"" + UI + "No More Lives/Button - Ask Friends\"");
+		Host.Call(() => Get<UIScreen>(UI + "No More Lives").PopScreen());
+		Run("frames 30", "click \"" + WMI + "TOP RIGHT/Button - Invite Friends\"");
+		Host.Call(() => Get<UIScreen>(UI + "Location Challenge").PushScreen());
 
 		Assert.Empty(FB.SentAppRequests);
-		Assert.Equal(Color.grey, Obj(UI + "No More Lives/Button - Ask Friends/Background").GetComponent<UISprite>().color);
+		Assert.Equal(Color.grey, Get<UISprite>(UI + "No More Lives/Button - Ask Friends/Background").color);
 		Assert.Equal("Connexion Required", PopupTitle());
 		Assert.Null(GameObject.Find(Badge));
 		Assert.False(Obj(UI + "Location Challenge/RESULT/SUCCESS/Button - Share").activeSelf);
-	}
-}
-
-// The steps the Facebook, friends and analytics tests share.
-static class Social
-{
-	public const string LocalUser = "100000000000001";
-
-	// The services' memory and the game's friend caches, which last as long as the process.
-	public static void Reset()
-	{
-		FB.ResetForTest();
-		ParseObject.ResetStoreForTest();
-		ParseConfig.SetServerValuesForTest(new Dictionary<string, object>());
-		foreach (string name in new[] { "m_FacebookFriends", "m_FriendsInCache", "m_FriendsUsersInCache" })
-		{
-			FieldInfo f = typeof(FriendManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
-			f.SetValue(null, f.FieldType == typeof(bool) ? (object)false : new Dictionary<string, FacebookFriend>());
-		}
-		FriendManager.FriendProfilePictures.Clear();
-		ParseQueries.CachedUsersPOFromParse.Clear();
-	}
-
-	// The splash level booted and showing the login screen.
-	public static ScenePlayer Boot(ScenePlayer player)
-	{
-		player.Start();
-		player.Run("frames 5");
-		return player;
-	}
-
-	// Boot, then the Facebook button: the world map comes in once the login and the profile fetch succeed.
-	public static ScenePlayer LogInWithFacebook(ScenePlayer player)
-	{
-		Boot(player);
-		player.Run("click \"UI Root/Login Screen/Button - Facebook\"");
-		player.Run("frames 30");
-		MapScreenTest.ReadTheTutorials();
-		return player;
-	}
-
-	// Boot, then the offline button.
-	public static ScenePlayer PlayOffline(ScenePlayer player)
-	{
-		Boot(player);
-		player.Run("click \"UI Root/Login Screen/Button - Offline\"");
-		player.Run("frames 30");
-		MapScreenTest.ReadTheTutorials();
-		return player;
 	}
 }

@@ -2,29 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Parse;
-using Player;
 using UnityEngine;
 using Xunit;
 
 // Friends from the scene folder tests/Scenes/game: their progress read from Parse, their markers on the world
 // map's regions and spots, and the leaderboard of a spot.
-public class FriendsTests : GameTest, IDisposable
+public class FriendsTests : SocialTest
 {
-	const string UI = "UI Root/";
-	const string Caribbean = "World Map/r02_caribbean/";
 	const string Leaderboard = UI + "Leaderboard/Leaderboard/MOVING PARTS/";
-
-	public FriendsTests()
-	{
-		Social.Reset();
-	}
-
-	// Logged out of Facebook again for the tests that follow.
-	void IDisposable.Dispose()
-	{
-		Social.Reset();
-		Dispose();
-	}
 
 	// A friend's user on the server: their user id, the last region and spot unlocked, and their progression
 	// (the regions unlocked and a result per spot: score and stars). No progression when results is null.
@@ -60,14 +45,9 @@ public class FriendsTests : GameTest, IDisposable
 		user.SaveAsync().Wait();
 	}
 
-	static GameObject Obj(string path)
-	{
-		return ScenePlayer.Find(path, false);
-	}
-
 	static FriendRegionMiniature Miniature(string path, int n)
 	{
-		return Obj(path + "Friend Miniatures/Friend Miniature " + n).GetComponent<FriendRegionMiniature>();
+		return Get<FriendRegionMiniature>(path + "Friend Miniatures/Friend Miniature " + n);
 	}
 
 	static string SpotPath(int spotId)
@@ -87,14 +67,14 @@ public class FriendsTests : GameTest, IDisposable
 		FB.AddFriendForTest("200", "Alice", "file://" + picture);
 		SaveUser("200", 2, 101, new[] { 101, 3000, 2 });
 
-		ScenePlayer player = Social.LogInWithFacebook(Player("game"));
-		player.Run("frames 90");
+		WalkToWorldMap("Facebook");
+		Run("frames 90");
 
-		Assert.True(Miniature(Caribbean + "Region Pin/", 1).IsSet);
-		Assert.False(Miniature(Caribbean + "Region Pin/", 2).IsSet);
+		Assert.True(Miniature(R02 + "Region Pin/", 1).IsSet);
+		Assert.False(Miniature(R02 + "Region Pin/", 2).IsSet);
 		Assert.True(Miniature(SpotPath(101), 1).IsSet);
-		Assert.Equal("200.png", Obj(Caribbean + "Region Pin/Friend Miniatures/Friend Miniature 1/Texture - Picture").GetComponent<UITexture>().mainTexture.name);
-		Assert.True(Obj(Caribbean + "Region Pin/Friend Miniatures/Friend Miniature 1/Sprite - Cadre").activeSelf);
+		Assert.Equal("200.png", Get<UITexture>(R02 + "Region Pin/Friend Miniatures/Friend Miniature 1/Texture - Picture").mainTexture.name);
+		Assert.True(Obj(R02 + "Region Pin/Friend Miniatures/Friend Miniature 1/Sprite - Cadre").activeSelf);
 		Assert.False(Obj(UI + "Loading Icon").activeSelf);
 	}
 
@@ -107,13 +87,13 @@ public class FriendsTests : GameTest, IDisposable
 		SaveUser("200", 2, 101, new[] { 101, 3000, 2 });
 		SaveUser("300", 1, 3, null);
 
-		ScenePlayer player = Social.LogInWithFacebook(Player("game"));
-		player.Run("frames 90");
+		WalkToWorldMap("Facebook");
+		Run("frames 90");
 
 		Assert.True(FriendManager.Ready);
-		Assert.True(Miniature(Caribbean + "Region Pin/", 1).IsSet);
-		Assert.True(Miniature("World Map/r01_usa_eastcoast/Region Pin/", 1).IsSet);
-		Assert.False(Miniature("World Map/r01_usa_eastcoast/Region Pin/", 2).IsSet);
+		Assert.True(Miniature(R02 + "Region Pin/", 1).IsSet);
+		Assert.True(Miniature(R01 + "Region Pin/", 1).IsSet);
+		Assert.False(Miniature(R01 + "Region Pin/", 2).IsSet);
 		Assert.False(Obj(UI + "Loading Icon").activeSelf);
 	}
 
@@ -128,20 +108,19 @@ public class FriendsTests : GameTest, IDisposable
 		SaveUser("300", 2, 101, new[] { 101, 9000, 3 });
 		SaveUser("400", 2, 101, new[] { 101, 1000, 1 });
 		SaveUser("500", 2, 100, new[] { 100, 9000, 3 });
-		SaveUser(Social.LocalUser, 2, 101, new[] { 101, 0, 0 });
-		ScenePlayer player = Social.LogInWithFacebook(Player("game"));
-		player.Run("frames 90");
+		SaveUser(LocalUser, 2, 101, new[] { 101, 0, 0 });
+		WalkToWorldMap("Facebook");
+		Run("frames 90");
 		Host.Call(() =>
 		{
 			SpotResult mine = new SpotResult(101);
 			mine.Score = 7000;
 			mine.Stars = 2;
-			GameManager.Instance.UserProfile.SetSpotResult(Enumerations.RegionID.r02_caribbean, 101, mine);
-			Obj(UI + "Leaderboard").GetComponent<UIScreenLeaderboard>().ShowLeaderBoardAt(Obj(UI + "Location Challenge/LEADERBOARD X MARKER").transform, WorldMap.Instance.GetSpotFromID(101));
+			Profile().SetSpotResult(Enumerations.RegionID.r02_caribbean, 101, mine);
+			Get<UIScreenLeaderboard>(UI + "Leaderboard").ShowLeaderBoardAt(Obj(UI + "Location Challenge/LEADERBOARD X MARKER").transform, WorldMap.Instance.GetSpotFromID(101));
 		});
 
-		player.Run("click \"" + Leaderboard + "Image Button - Display Leaderboard\"");
-		player.Run("frames 30");
+		Click(Leaderboard + "Image Button - Display Leaderboard");
 
 		List<string> rows = new List<string>();
 		foreach (Transform row in Obj(Leaderboard + "Scroll View/Items Grid").transform)
@@ -149,16 +128,16 @@ public class FriendsTests : GameTest, IDisposable
 				+ " " + row.Find("Label - Score").GetComponent<UILabel>().text + (row.Find("Sprite - Selector").gameObject.activeSelf ? " *" : ""));
 		rows.Sort();
 		Assert.Equal(new[] { "1 Bob 9000", "2 Player 7000 *", "3 Alice 5000" }, rows);
-		Assert.Equal("challenge_ranking_btn_hide", Obj(Leaderboard + "Image Button - Display Leaderboard/Label").GetComponent<UILocalize>().key);
+		Assert.Equal("challenge_ranking_btn_hide", Get<UILocalize>(Leaderboard + "Image Button - Display Leaderboard/Label").key);
 	}
 
 	[Fact]
 	public void LeaderboardOfAnOfflinePlayerShowsTheOfflineWarning()
 	{
-		ScenePlayer player = Social.PlayOffline(Player("game"));
-		Host.Call(() => Obj(UI + "Leaderboard").GetComponent<UIScreenLeaderboard>().ShowLeaderBoardAt(Obj(UI + "Location Challenge/LEADERBOARD X MARKER").transform, WorldMap.Instance.GetSpotFromID(101)));
+		WalkToWorldMap();
+		Host.Call(() => Get<UIScreenLeaderboard>(UI + "Leaderboard").ShowLeaderBoardAt(Obj(UI + "Location Challenge/LEADERBOARD X MARKER").transform, WorldMap.Instance.GetSpotFromID(101)));
 
-		player.Run("click \"" + Leaderboard + "Image Button - Display Leaderboard\"");
+		Run("click \"" + Leaderboard + "Image Button - Display Leaderboard\"");
 
 		Assert.True(Obj(Leaderboard + "Label - Offline Warning").activeSelf);
 		Assert.Equal(0, Obj(Leaderboard + "Scroll View/Items Grid").transform.childCount);
@@ -172,7 +151,7 @@ public class FriendsTests : GameTest, IDisposable
 		SaveUser("200", 2, 101, new[] { 101, 5000, 2 }, new[] { 102, 8000, 3 });
 		SaveUser("300", 2, 101, new[] { 101, 9000, 3 });
 		SaveUser("400", 2, 101, new[] { 101, 9500, 3 });
-		Social.LogInWithFacebook(Player("game"));
+		WalkToWorldMap("Facebook");
 
 		Host.Call(() => Singleton<LeaderboardGetter>.Instance.GetAllFriendScoresForSpot(101));
 

@@ -8,8 +8,6 @@ using Object = UnityEngine.Object;
 // the engine that the level's launcher starts.
 public abstract class GameplayTest : GameTest
 {
-	protected ScenePlayer Scene;
-
 	protected ScenePlayer StartScene(string folder)
 	{
 		Scene = Player(folder);
@@ -27,9 +25,7 @@ public abstract class GameplayTest : GameTest
 		Host.Call(() =>
 		{
 			Add<GameManager>("GameManager");
-			User beginner = new User();
-			beginner.InitializeBeginner(108);
-			Singleton<GameManager>.Instance.SetUserProfile(beginner);
+			Singleton<GameManager>.Instance.SetUserProfile(Beginner());
 			Spot spot = Add<Spot>("Spot");
 			spot.SpotUniqueID = 7;
 			spot.Region = Add<RegionMap>("Spot/Region");
@@ -50,12 +46,6 @@ public abstract class GameplayTest : GameTest
 	protected static YREngineController Controller { get { return YREngineController.Instance; } }
 	protected static YRGameEngine Engine { get { return Controller.engine; } }
 	protected static YRRiderCtrl Rider { get { return Controller.riderCtrl; } }
-
-	protected void Run(params string[] lines)
-	{
-		foreach (string line in lines)
-			Scene.Run(line);
-	}
 
 	// Runs frames, holding the keys (`A+B`, or none), until the condition holds; false if it never does.
 	protected bool RunUntil(Func<bool> done, int maxFrames, string keys = null)

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Player;
 using UnityEngine;
 using Xunit;
 
@@ -29,7 +28,7 @@ public class GearShopTests : ShopTest
 
 		Assert.Equal("Bodyboard_WorldMap", Application.loadedLevelName);
 		Assert.Contains("SendEvent: nav_moreyrc_show", Log.ToString());
-		Assert.Equal("400", Text(UI + "World Map Interface/TOP LEFT/Money Widget/Label - Money Counter"));
+		Assert.Equal("400", Text(WMI + "TOP LEFT/Money Widget/Label - Money Counter"));
 		User saved = null;
 		Host.Call(() => saved = User.CreateFromXML());
 		Assert.Equal(400, saved.GetYRCash());
@@ -42,15 +41,14 @@ public class GearShopTests : ShopTest
 	[Fact]
 	public void CategoriesListTheirItemsByOrderWithPriceOwnedAndWornBadges()
 	{
-		ScenePlayer player = WalkToQuiver();
-		player.Run("frames 30");
+		WalkToQuiver();
+		Run("frames 30");
 
 		Assert.Equal("shop_category_bodyboard", Text(Quiver + "STORE TAB GROUP/TOP RIGHT/Label - Top Title"));
 		Assert.Equal(new List<string> { "bodyboard_zalnonor_yr_bodyboard_crescent_tail Equipped",
 			"bodyboard_zalnonor_yr_bodyboard_bat_tail 300", "bodyboard_zalnonor_pro_bodyboard_bat_tail 900" }, Listed());
 
-		player.Run("click \"" + UI + "Part Selectors/Tops\"");
-		player.Run("frames 60");
+		Click(UI + "Part Selectors/Tops", 60);
 		Assert.Equal("shop_category_tops", Text(Quiver + "STORE TAB GROUP/TOP RIGHT/Label - Top Title"));
 		Assert.Equal("3", Text(Quiver + "STORE TAB GROUP/TOP RIGHT/Label - Item Count"));
 		Assert.Equal(new List<string> { TopItem + " 100", "wetsuit_zalnonor_yr_top_top_longsleeve 120",
@@ -60,13 +58,12 @@ public class GearShopTests : ShopTest
 	[Fact]
 	public void ServerPricesAndOrderOverrideTheFileAndOrderMinus99HidesAProduct()
 	{
-		ScenePlayer player = Walk();
+		Walk();
 		Swrve.ResourceManager.SwrveResourceManager resources = SwrveComponent.Instance.SDK.ResourceManager;
 		resources.AddResourceForTest("bodyboard_zalnonor_yr_bodyboard_bat_tail", new Dictionary<string, string> { { "price", "0" }, { "weight", "0" } });
 		resources.AddResourceForTest("bodyboard_zalnonor_pro_bodyboard_bat_tail", new Dictionary<string, string> { { "weight", "-99" } });
 
-		player.Run("click \"" + UI + "World Map Interface/BOTTOM LEFT/Button - Quiver\"");
-		player.Run("frames 60");
+		Click(WMI + "BOTTOM LEFT/Button - Quiver", 60);
 
 		Assert.Equal(new List<string> { "bodyboard_zalnonor_yr_bodyboard_bat_tail Free",
 			"bodyboard_zalnonor_yr_bodyboard_crescent_tail Equipped" }, Listed());
@@ -75,12 +72,11 @@ public class GearShopTests : ShopTest
 	[Fact]
 	public void SelectedItemIsShownOnTheRiderWithoutBeingWorn()
 	{
-		ScenePlayer player = WalkToQuiver();
+		WalkToQuiver();
 		Assert.True(Obj("Rider/Boardshort").activeSelf);
 		Assert.False(Obj("Rider/Tshirt").activeSelf);
 
-		player.Run("click \"" + UI + "Part Selectors/Tops\"");
-		player.Run("frames 30");
+		Click(UI + "Part Selectors/Tops");
 		Host.Call(() => Items()[2].OnClick());
 		Assert.True(Obj("Rider/Tshirt").activeSelf);
 		Host.Call(() => Items()[0].OnClick());
@@ -93,7 +89,7 @@ public class GearShopTests : ShopTest
 	[Fact]
 	public void BuyingAnItemAlreadyOwnedFailsWithItsPopupAndCostsNothing()
 	{
-		ScenePlayer player = WalkToQuiver();
+		WalkToQuiver();
 		Host.Call(() => QuiverManager.Instance.TryBuySelectedProduct());
 		Assert.Contains("[QuiverManager] No selected product to buy", Log.ToString());
 
@@ -103,7 +99,7 @@ public class GearShopTests : ShopTest
 			QuiverManager.Instance.TryBuySelectedProduct();
 		});
 
-		Assert.Equal("shop_popup_error_title", Text(UI + "Popup/Label - Pop Up Title"));
+		Assert.Equal("shop_popup_error_title", PopupTitle());
 		Assert.Equal(500, Profile().GetYRCash());
 		Assert.Single(SavedTransactions());
 		Assert.False(Obj(Quiver + "STORE TAB GROUP/TOP RIGHT/Loading Icon").activeSelf);
@@ -112,13 +108,13 @@ public class GearShopTests : ShopTest
 	[Fact]
 	public void PartSelectorsFollowTheRiderAndTheirDragTurnsIt()
 	{
-		ScenePlayer player = WalkToQuiver();
+		WalkToQuiver();
 		Transform board = Obj("Rider/Board").transform;
-		Camera ui = Obj(UI + "Camera").GetComponent<Camera>();
+		Camera ui = Get<Camera>(UI + "Camera");
 		Vector3 expected = ui.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(board.position));
 		Assert.Equal(new Vector3(expected.x, expected.y, 0f), Obj(UI + "Part Selectors/Board").transform.position);
 
-		player.Run("send \"" + UI + "Part Selectors/Board\" OnDrag 40,0");
+		Run("send \"" + UI + "Part Selectors/Board\" OnDrag 40,0");
 
 		Assert.Equal(340f, Obj("Rider").transform.eulerAngles.y, 3);
 	}

@@ -3,15 +3,14 @@ using Xunit;
 
 public class InputTests : GameplayTest
 {
-	private static GameObject Find(string path) { return global::Player.ScenePlayer.Find(path, false); }
-	private static YRInputLayoutManager Layouts { get { return Find("GameplayManager/Controls").GetComponent<YRInputLayoutManager>(); } }
+	private static YRInputLayoutManager Layouts { get { return Get<YRInputLayoutManager>("GameplayManager/Controls"); } }
 
 	// A finger over a button: NGUI says so each frame while it stays there.
 	private void Hover(string button, int frames)
 	{
 		for (int i = 0; i < frames; i++)
 		{
-			UICamera.hoveredObject = Find("GameplayManager/ButtonsInputs/" + button);
+			UICamera.hoveredObject = Obj("GameplayManager/ButtonsInputs/" + button);
 			Run("frames 1");
 		}
 	}
@@ -26,18 +25,18 @@ public class InputTests : GameplayTest
 	public void TouchRunTakesOffTurnsSwipesATrickStallsAndSwitchesTheCamera()
 	{
 		StartScene("touch");
-		Assert.Same(Find("GameplayManager/Controls/Start").GetComponent<YRWaveStartInputLayout>(), Layouts.currentLayout);
+		Assert.Same(Get<YRWaveStartInputLayout>("GameplayManager/Controls/Start"), Layouts.currentLayout);
 		Run("click GameplayManager/Controls/Start/Right", "frames 40");
 		Assert.Equal(YRRiderState.ON_WAVE, Rider.GetState());
-		Assert.Same(Find("GameplayManager/Controls/Right").GetComponent<YRGameplayInputLayout>(), Layouts.currentLayout);
-		Assert.False(Find("GameplayManager/Controls/Start").activeSelf);
+		Assert.Same(Get<YRGameplayInputLayout>("GameplayManager/Controls/Right"), Layouts.currentLayout);
+		Assert.False(Obj("GameplayManager/Controls/Start").activeSelf);
 
 		float rotation = Rider.rotationY;
 		Hover("RightUp", 10);
 		Assert.True(Rider.rotationY < rotation);
 
 		Swipe(800, 360, 900, 370);
-		Assert.Equal(YRSwipeDirection.E, Find("GameplayManager/Controls/Swipes").GetComponent<YRAnalogInputsController>().swipeDirection);
+		Assert.Equal(YRSwipeDirection.E, Get<YRAnalogInputsController>("GameplayManager/Controls/Swipes").swipeDirection);
 		Run("frames 80");
 		Assert.Contains("Nb FORWARD_SPIN_BODYBOARD performed 1", Log.ToString());
 
@@ -50,7 +49,7 @@ public class InputTests : GameplayTest
 		Assert.NotEqual(camera, Controller.cameraCtrl.getActiveCam());
 
 		// The stick (shown at its place) and the touch area follow a finger on the left of the screen.
-		Assert.True(Find("GameplayManager/Stick/Joystick/Background").activeSelf);
+		Assert.True(Obj("GameplayManager/Stick/Joystick/Background").activeSelf);
 		Run("touch 2 130 150 Began", "frames 1", "touch 2 200 150 Moved", "frames 1");
 		Assert.True(StickTouchInputManager.Instance.GetRightValue() > 0.5f);
 		Assert.True(AreaTouchInputManager.Instance.GetLeftValue() > 0f);
@@ -73,27 +72,27 @@ public class InputTests : GameplayTest
 	public void LayoutsShowOnlyTheMovesAndTricksTheProfileHasUnlocked()
 	{
 		StartLevel(1, 2, 3);
-		Assert.True(Find("GameplayManager/Controls/Start/Right").activeSelf);
-		Assert.False(Find("GameplayManager/Controls/Start/BottomRight").activeSelf);
-		Host.Call(() => Singleton<GameManager>.Instance.UserProfile.UnlockRegion(Enumerations.RegionID.r03_usa_norcal));
+		Assert.True(Obj("GameplayManager/Controls/Start/Right").activeSelf);
+		Assert.False(Obj("GameplayManager/Controls/Start/BottomRight").activeSelf);
+		Host.Call(() => Profile().UnlockRegion(Enumerations.RegionID.r03_usa_norcal));
 		TakeOff("LeftArrow");
-		Assert.Same(Find("GameplayManager/Controls/Left").GetComponent<YRGameplayInputLayout>(), Layouts.currentLayout);
+		Assert.Same(Get<YRGameplayInputLayout>("GameplayManager/Controls/Left"), Layouts.currentLayout);
 		foreach (string button in new[] { "Camera", "Tube", "Cutback", "Stall" })
-			Assert.False(Find("GameplayManager/Controls/Left/" + button).GetComponent<BoxCollider>().enabled);
+			Assert.False(Get<BoxCollider>("GameplayManager/Controls/Left/" + button).enabled);
 		// Only the forward spin (east) is open.
-		Assert.True(Find("GameplayManager/Controls/Left/TrickWheel/Active Zones/E").activeSelf);
-		Assert.False(Find("GameplayManager/Controls/Left/TrickWheel/Disabled Zones/E").activeSelf);
-		Assert.False(Find("GameplayManager/Controls/Left/TrickWheel/Active Zones/N").activeSelf);
-		Assert.True(Find("GameplayManager/Controls/Left/TrickWheel/Disabled Zones/N").activeSelf);
+		Assert.True(Obj("GameplayManager/Controls/Left/TrickWheel/Active Zones/E").activeSelf);
+		Assert.False(Obj("GameplayManager/Controls/Left/TrickWheel/Disabled Zones/E").activeSelf);
+		Assert.False(Obj("GameplayManager/Controls/Left/TrickWheel/Active Zones/N").activeSelf);
+		Assert.True(Obj("GameplayManager/Controls/Left/TrickWheel/Disabled Zones/N").activeSelf);
 	}
 
 	[Fact]
 	public void TakeOffLayoutClearsTheHoverOfItsBottomButtonsWhenShown()
 	{
 		StartScene("touch");
-		Host.Call(() => Singleton<GameManager>.Instance.UserProfile.UnlockSpot(13));
+		Host.Call(() => Profile().UnlockSpot(13));
 		Run("key F4", "send GameplayManager/Controls/Start/BottomRight OnHover true");
-		UISprite bottom = Find("GameplayManager/Controls/Start/BottomRight").GetComponent<UISprite>();
+		UISprite bottom = Get<UISprite>("GameplayManager/Controls/Start/BottomRight");
 		Color hover = bottom.color;
 		Run("frames 1", "key F4");
 		Assert.True(bottom.gameObject.activeSelf);
@@ -105,7 +104,7 @@ public class InputTests : GameplayTest
 	public void SwipeIsOneOfEightDirectionsBeyondItsDeadZone()
 	{
 		StartScene("touch");
-		YRAnalogInputsController swipes = Find("GameplayManager/Controls/Swipes").GetComponent<YRAnalogInputsController>();
+		YRAnalogInputsController swipes = Get<YRAnalogInputsController>("GameplayManager/Controls/Swipes");
 		int[][] moves = { new[] { 100, 0 }, new[] { 70, 70 }, new[] { 0, 100 }, new[] { -70, -70 }, new[] { 8, 8 } };
 		YRSwipeDirection[] directions = { YRSwipeDirection.E, YRSwipeDirection.NE, YRSwipeDirection.N, YRSwipeDirection.SW, YRSwipeDirection.NONE };
 		for (int i = 0; i < moves.Length; i++)

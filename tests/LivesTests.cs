@@ -8,7 +8,6 @@ using Xunit;
 public class LivesTests : MapScreenTest
 {
 	const string Widget = WMI + "TOP LEFT/Lives Widget/";
-	const string PopupTitle = UI + "Popup/Label - Pop Up Title";
 
 	// The seconds the widget's timer shows, "m:ss".
 	static int Timer()
@@ -36,11 +35,11 @@ public class LivesTests : MapScreenTest
 		Assert.Equal("Buy Lives", Top());
 		Click(UI + "Buy Lives/Button - Small Pack");
 
-		Assert.Equal("popup_buylives_confirmation_title", Text(PopupTitle));
+		Assert.Equal("popup_buylives_confirmation_title", PopupTitle());
 		Click(UI + "Popup/Buttons/Button - 2");
 		Assert.Equal("Buy Lives", Top());
-		Assert.Equal(25, UserProfile().GetNbLives());
-		Assert.Equal(450, UserProfile().GetYRCash());
+		Assert.Equal(25, Profile().GetNbLives());
+		Assert.Equal(450, Profile().GetYRCash());
 		Assert.True(Obj(UI + "Buy Lives/Button - Small Pack/Active").activeSelf);
 	}
 
@@ -52,12 +51,12 @@ public class LivesTests : MapScreenTest
 		OpenBuyLives();
 
 		Click(UI + "Buy Lives/Button - Small Pack");
-		Assert.Equal("popup_buylives_needcash_title", Text(PopupTitle));
+		Assert.Equal("popup_buylives_needcash_title", PopupTitle());
 		Click(UI + "Popup/Buttons/Button - 3");
 
-		Assert.Equal(new[] { "Buy YRD", "World Map Interface" }, Array.ConvertAll(UIController.Instance.m_Screens.ToArray(), s => s.name));
-		Assert.Equal(20, UserProfile().GetNbLives());
-		Assert.Equal(40, UserProfile().GetYRCash());
+		Assert.Equal(new[] { "Buy YRD", "World Map Interface" }, Screens());
+		Assert.Equal(20, Profile().GetNbLives());
+		Assert.Equal(40, Profile().GetYRCash());
 		Assert.True(Obj(UI + "Buy Lives/Button - Small Pack/Active").activeSelf);
 	}
 
@@ -102,7 +101,7 @@ public class LivesTests : MapScreenTest
 	{
 		try
 		{
-			Walk(() => SwrveComponent.Instance.SDK.ResourceManager.AddResourceForTest("life_manager",
+			Walk(atStart: () => SwrveComponent.Instance.SDK.ResourceManager.AddResourceForTest("life_manager",
 				new Dictionary<string, string> { { "TIME_BETWEEN_LIVES", "30" }, { "MAX_LIVES", "25" } }));
 			Assert.InRange(Timer(), 28, 30);
 
@@ -121,11 +120,11 @@ public class LivesTests : MapScreenTest
 	{
 		Profile(user => user.RemoveLives(20));
 		Walk();
-		Click("World Map/r01_usa_eastcoast/Region Pin/Unlocked/Image Button");
+		Click(R01 + "Region Pin/Unlocked/Image Button");
 		Run("frames 60");
 		Ok();
 
-		Click("World Map/r01_usa_eastcoast/Panel/Spot 1/Unlocked/Image Button");
+		Click(R01 + "Panel/Spot 1/Unlocked/Image Button");
 
 		Assert.Equal("No More Lives", Top());
 		Assert.Equal("0", Text(Widget + "Label - Lives Count"));

@@ -6,7 +6,7 @@ using Xunit;
 
 public class LookToolTests : GameTest
 {
-	private static readonly string Scene = Path.Combine(AppContext.BaseDirectory, "Scenes", "tools", "looks");
+	private static readonly string Looks = Path.Combine(AppContext.BaseDirectory, "Scenes", "tools", "looks");
 
 	// Runs the action in a fresh working folder that holds a copy of the scene's Colors/, Waves/ and Sky/ (or
 	// nothing), then goes back to the working folder of the tests; gives the folder.
@@ -16,9 +16,9 @@ public class LookToolTests : GameTest
 		string folder = Path.Combine(Path.GetTempPath(), "surf-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
 		if (withFiles)
-			foreach (string file in Directory.GetFiles(Path.Combine(Scene, "files"), "*", SearchOption.AllDirectories))
+			foreach (string file in Directory.GetFiles(Path.Combine(Looks, "files"), "*", SearchOption.AllDirectories))
 			{
-				string copy = Path.Combine(folder, Path.GetRelativePath(Path.Combine(Scene, "files"), file));
+				string copy = Path.Combine(folder, Path.GetRelativePath(Path.Combine(Looks, "files"), file));
 				Directory.CreateDirectory(Path.GetDirectoryName(copy));
 				File.Copy(file, copy);
 			}
@@ -48,7 +48,7 @@ public class LookToolTests : GameTest
 		string folder = InWorkingFolder(true, () =>
 		{
 			player.Start();
-			player.RunFile(Path.Combine(Scene, "input.txt"));
+			player.RunFile(Path.Combine(Looks, "input.txt"));
 		});
 
 		string log = Log.ToString();

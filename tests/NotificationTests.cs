@@ -12,7 +12,7 @@ public class NotificationTests : GameTest
 
 	public NotificationTests()
 	{
-		Social.Reset();
+		SocialTest.Reset();
 		AndroidJavaObject.s_Calls.Clear();
 	}
 
@@ -25,8 +25,8 @@ public class NotificationTests : GameTest
 	public void LivesToComeAreNotifiedWhenTheGameLosesFocusAndClearedWhenItComesBack()
 	{
 		Host.SetPlatform(RuntimePlatform.Android);
-		Social.PlayOffline(Player("game"));
-		Host.Call(() => GameManager.Instance.UserProfile.RemoveLives(3));
+		WalkToWorldMap();
+		Host.Call(() => Profile().RemoveLives(3));
 		AndroidJavaObject.s_Calls.Clear();
 
 		Host.Call(() => Host.SendApplicationFocus(false));
@@ -40,8 +40,8 @@ public class NotificationTests : GameTest
 	public void EachBotWaveToComeIsNotifiedAtItsTime()
 	{
 		Host.SetPlatform(RuntimePlatform.Android);
-		Social.PlayOffline(Player("game"));
-		Host.Call(() => GameManager.Instance.UserProfile.CurrentCompetition = YRCompetitionUtils.CreateFullCompetition(2, 1, 10000f, 3600, 1000f, 2000f));
+		WalkToWorldMap();
+		Host.Call(() => Profile().CurrentCompetition = YRCompetitionUtils.CreateFullCompetition(2, 1, 10000f, 3600, 1000f, 2000f));
 
 		Host.Call(() => Host.SendApplicationFocus(false));
 

@@ -7,7 +7,7 @@ public class ScoringTests : GameplayTest
 	private static YRScoreManager Scores { get { return Engine.getScoreManager(); } }
 	private static T Hud<T>(string path) where T : Component
 	{
-		return global::Player.ScenePlayer.Find("GameplayManager/HUD/" + path, false).GetComponent<T>();
+		return Get<T>("GameplayManager/HUD/" + path);
 	}
 
 	private static List<YRScoreEventType> Events()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Parse;
-using Player;
 using UnityEngine;
 using Xunit;
 
@@ -26,10 +25,10 @@ public class ServerBalanceTests : ShopTest
 	[Fact]
 	public void DeviceBalanceIsMadeOnTheServerAndReadBack()
 	{
-		ScenePlayer player = Walk();
+		Walk();
 
 		Host.Call(() => UserBalance.GetUserBalanceObjectId());
-		player.Run("frames 30");
+		Run("frames 30");
 
 		ParseObject saved = Saved("UserBalance", "DeviceID", UserBalance.DeviceUniqueId);
 		Assert.Equal(saved.ObjectId, UserBalance.ObjectId);
@@ -42,16 +41,16 @@ public class ServerBalanceTests : ShopTest
 	[Fact]
 	public void FacebookBalanceKeepsItsAmountWhenTheDeviceLinksToItAgain()
 	{
-		ScenePlayer player = Walk();
+		Walk();
 		FB.Login("", null);
 		Host.Call(() => UserBalance.GetUserBalanceObjectId());
-		player.Run("frames 30");
+		Run("frames 30");
 		ParseObject unique = Saved("UniqueBalance", "FacebookID", FB.UserId);
 		unique["CurrentBalance"] = 800;
 		Host.Call(() => unique.SaveAsync());
 
 		Host.Call(() => UserBalance.GetUniqueBalanceObjectId());
-		player.Run("frames 30");
+		Run("frames 30");
 
 		Assert.Equal(unique.ObjectId, UserBalance.ObjectId);
 		Assert.Equal(800, UserBalance.CachedUserBalance.CurrentBalance);
@@ -62,7 +61,7 @@ public class ServerBalanceTests : ShopTest
 	[Fact]
 	public void OfflineBalanceIsKeptInItsFileAndPaysForProductsAndLives()
 	{
-		ScenePlayer player = Walk();
+		Walk();
 		List<string> answers = new List<string>();
 		Host.Call(() =>
 		{
@@ -71,7 +70,7 @@ public class ServerBalanceTests : ShopTest
 			UserBalanceOffline.TryBuyLives("lives_pack_small", 5, () => answers.Add("lives"), () => answers.Add("no lives"));
 			UserBalanceOffline.TryBuyProduct("wetsuit_zalnonor_yr_tshirt_tshirt", 1, () => answers.Add("tshirt"), () => answers.Add("no tshirt"));
 		});
-		player.Run("frames 15");
+		Run("frames 15");
 
 		Assert.Equal(new List<string> { "top", "lives", "no tshirt" }, answers);
 		Assert.Equal(25, Profile().GetNbLives());

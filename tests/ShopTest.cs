@@ -1,56 +1,17 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Xml;
-using Parse;
-using Player;
 using UnityEngine;
 
 // The walks of the shop's jobs through the scene folder tests/Scenes/game, and what their tests read back.
 public abstract class ShopTest : GameTest
 {
-	protected const string UI = "UI Root/";
 	protected const string Quiver = UI + "Quiver/";
 	protected const string Table = Quiver + "STORE TAB GROUP/RIGHT SIDE/STORE TAB/SUBPANEL/Table";
 
-	// Boots the game folder against a server with no config, then plays an input file of the folder (the new
-	// user's walk to the world map by default).
-	protected ScenePlayer Walk(string input = "input.txt")
+	protected void WalkToQuiver()
 	{
-		ParseConfig.SetServerValuesForTest(new Dictionary<string, object>());
-		ScenePlayer player = Player("game");
-		player.Start();
-		using (StreamReader lines = File.OpenText(Path.Combine(AppContext.BaseDirectory, "Scenes", "game", input)))
-			player.RunLines(lines);
-		return player;
-	}
-
-	protected ScenePlayer WalkToQuiver()
-	{
-		ScenePlayer player = Walk();
-		player.Run("click \"" + UI + "World Map Interface/BOTTOM LEFT/Button - Quiver\"");
-		player.Run("frames 30");
-		return player;
-	}
-
-	protected static GameObject Obj(string path)
-	{
-		return ScenePlayer.Find(path, false);
-	}
-
-	protected static string Text(string path)
-	{
-		return Obj(path).GetComponent<UILabel>().text;
-	}
-
-	protected static string Top()
-	{
-		return Singleton<UIController>.Instance.GetCurrentScreen().name;
-	}
-
-	protected static User Profile()
-	{
-		return GameManager.Instance.UserProfile;
+		Walk();
+		Click(WMI + "BOTTOM LEFT/Button - Quiver");
 	}
 
 	// The shop items listed, in their order.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Parse;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -29,12 +28,9 @@ public class StoreTests : ShopTest
 	// The store's walk, on the given phone instead of the Android one it names.
 	ScenePlayer StoreWalk(string platform)
 	{
-		ParseConfig.SetServerValuesForTest(new Dictionary<string, object>());
-		ScenePlayer player = Player("game");
-		player.Start();
 		string input = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Scenes", "game", "input-store.txt"));
-		player.RunLines(new StringReader(input.Replace("SetPlatform Android", "SetPlatform " + platform)));
-		return player;
+		Boot().RunLines(new StringReader(input.Replace("SetPlatform Android", "SetPlatform " + platform)));
+		return Scene;
 	}
 
 	static void PayForTest(string platform, string productId)
@@ -73,15 +69,15 @@ public class StoreTests : ShopTest
 	public void PaidPackIsCreditedShownAndReportedToTheUnreachableBank(string platform, string bank)
 	{
 		OnPlatform(platform);
-		ScenePlayer player = Walk();
+		Walk();
 
 		PayForTest(platform, "yrc_pack_medium");
-		player.Run("frames 2");
+		Run("frames 2");
 
 		Assert.Equal(1700, Profile().GetYRCash());
 		Assert.Equal(25, Profile().GetNbLives());
 		Assert.Equal("1 1200 yrc_pack_medium", SavedTransactions()[1]);
-		Assert.Equal("popup_getmoreyrc_confirmation_title", Text(UI + "Popup/Label - Pop Up Title"));
+		Assert.Equal("popup_getmoreyrc_confirmation_title", PopupTitle());
 		Assert.Contains("[ISCOMMUNITY] Bank Validation: Query sent to http://bank.payments.example/bank/" + bank, Log.ToString());
 		Assert.Contains("[ISCOMMUNITY] Bank Validation: ERROR: Server return is null", Log.ToString());
 		Assert.Contains("---- ANALYTICS ---- SENDING IAP EVENT for product: yrc_pack_medium", Log.ToString());
@@ -91,14 +87,10 @@ public class StoreTests : ShopTest
 	public void PurchasePaidBeforeTheStoreStartsIsCreditedWhenItSetsUp()
 	{
 		OnPlatform("Android");
-		Parse.ParseConfig.SetServerValuesForTest(new Dictionary<string, object>());
-		ScenePlayer player = Player("game");
-		player.Start();
+		Boot();
 		PayForTest("Android", "yrc_pack_small");
 
-		player.Run("frames 5");
-		player.Run("click \"" + UI + "Login Screen/Button - Offline\"");
-		player.Run("frames 30");
+		Run("frames 5", "click \"" + UI + "Login Screen/Button - Offline\"", "frames 30");
 
 		Assert.Equal(1000, Profile().GetYRCash());
 		Assert.Equal("Popup", Top());
@@ -107,13 +99,12 @@ public class StoreTests : ShopTest
 	[Fact]
 	public void OnTheDesktopTheStoreDoesNotStartAndAPackClickBuysNothing()
 	{
-		ScenePlayer player = Walk();
+		Walk();
 		Assert.Contains("[IAPManager] INIT STORE: failed: not Android or iOS!", Log.ToString());
 
 		Host.Call(() => UIController.Instance.ShowBuyYRD());
-		player.Run("frames 30");
-		player.Run("click \"" + SmallPack + "\"");
-		player.Run("frames 30");
+		Run("frames 30");
+		Click(SmallPack);
 
 		Assert.True(Obj(SmallPack + "/Selected").activeSelf);
 		Assert.True(Obj(UI + "Loading Icon").activeSelf);

@@ -55,9 +55,7 @@ public class TrickTests : GameplayTest
 		Assert.Contains("NOPE TUBE !", Log.ToString());
 		Host.Call(() =>
 		{
-			User beginner = new User();
-			beginner.InitializeBeginner(108);
-			Singleton<GameManager>.Instance.SetUserProfile(beginner);
+			Singleton<GameManager>.Instance.SetUserProfile(Beginner());
 			AppParams.Instance.ignoreLockedTricks = false;
 		});
 		Run("key E", "frames 1", "key R");
@@ -100,7 +98,7 @@ public class TrickTests : GameplayTest
 		Assert.Equal(new[] { "Start", "Top", "Vertical", "Back", "ReleaseFull", "Exit", "Start" }, phases);
 		Assert.Contains("a full cutback", Alert("Action Alert", "Title"));
 		Assert.Contains("Cutback - ", Controller.runLog.log);
-		GameObject gauge = global::Player.ScenePlayer.Find("GameplayManager/HUD/CutbackInfo/Gauge", false);
+		GameObject gauge = Obj("GameplayManager/HUD/CutbackInfo/Gauge");
 		Assert.True(RunUntil(() => !gauge.activeSelf, 60));
 
 		// A second cutback to the same step is a repeat.

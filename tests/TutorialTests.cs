@@ -78,7 +78,7 @@ public class TutorialTests : MapScreenTest
 		IntoTheThirdRegion();
 
 		Click(Right + "Button - Skip");
-		Assert.Equal(Color.white, Obj(Right + "Button - Skip/Background").GetComponent<UISprite>().color);
+		Assert.Equal(Color.white, Get<UISprite>(Right + "Button - Skip/Background").color);
 		Assert.True(Obj(Right).activeSelf);
 		Assert.True(Obj(Tricks + "/Highlight").activeSelf);
 		Click(Right + "Button - Skip");
@@ -100,9 +100,9 @@ public class TutorialTests : MapScreenTest
 			user.UnlockSpot(3);
 		});
 		Walk();
-		Click("World Map/r01_usa_eastcoast/Region Pin/Unlocked/Image Button");
+		Click(R01 + "Region Pin/Unlocked/Image Button");
 		Run("frames 60");
-		Click("World Map/r01_usa_eastcoast/Panel/Spot 4/Unlocked/Image Button");
+		Click(R01 + "Panel/Spot 4/Unlocked/Image Button");
 		const string Left = UI + "GUI Tutorial/TOP LEFT/";
 		Assert.Equal("tutorial_challenge_star_1", Text(Left + "Label - Text"));
 
@@ -123,9 +123,9 @@ public class TutorialTests : MapScreenTest
 			user.FinishTutorial("challenge_welcome");
 		});
 		Walk();
-		Click("World Map/r01_usa_eastcoast/Region Pin/Unlocked/Image Button");
+		Click(R01 + "Region Pin/Unlocked/Image Button");
 		Run("frames 60");
-		Click("World Map/r01_usa_eastcoast/Panel/Spot 1/Unlocked/Image Button");
+		Click(R01 + "Panel/Spot 1/Unlocked/Image Button");
 		Click(UI + "Location Challenge/PRESENTATION/Button - Play");
 		Run("frames 60", "key RightArrow", "frames 40", "key Y", "frames 400");
 		Assert.Equal(SceneNames.WorldMap, Application.loadedLevelName);

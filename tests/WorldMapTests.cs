@@ -36,19 +36,18 @@ public class WorldMapTests : WorldMapTest
 	{
 		Scene = Player("game");
 		Scene.Start();
-		using (StreamReader input = File.OpenText(Path.Combine(AppContext.BaseDirectory, "Inputs", "spot-run.txt")))
-			Scene.RunLines(input);
+		Scene.RunFile(Path.Combine(AppContext.BaseDirectory, "Inputs", "spot-run.txt"));
 
 		string log = Log.ToString();
 		Assert.Contains("World Map/r02_caribbean RegionMap.IsLocked = True", log);
 		Assert.Contains("Challenge(Clone)/Label - Challenge UILabel.text = Ride the wave for 10s", log);
 		Assert.Contains("RESULT/FAILURE GameObject.activeSelf = True", log);
 		Assert.Contains("RESULT/SUCCESS GameObject.activeSelf = True", log);
-		Assert.Equal(19, Profile.GetNbLives());
-		Assert.Equal(2, Profile.GetStarsInSpot(0));
-		Assert.True(Profile.GetScoreInSpot(0) >= 1000);
-		Assert.True(Profile.IsSpotUnlocked(1));
-		Assert.Contains("<SpotResult spot_unique_id=\"0\" score=\"" + Profile.GetScoreInSpot(0) + "\" nb_stars=\"2\" />", SavedProfile());
+		Assert.Equal(19, Profile().GetNbLives());
+		Assert.Equal(2, Profile().GetStarsInSpot(0));
+		Assert.True(Profile().GetScoreInSpot(0) >= 1000);
+		Assert.True(Profile().IsSpotUnlocked(1));
+		Assert.Contains("<SpotResult spot_unique_id=\"0\" score=\"" + Profile().GetScoreInSpot(0) + "\" nb_stars=\"2\" />", SavedProfile());
 	}
 
 	// ---- spot results ----
@@ -64,11 +63,11 @@ public class WorldMapTests : WorldMapTest
 		Assert.True(Obj(Result + "SUCCESS").activeSelf);
 		Assert.Equal("1200", Text(Result + "SCORE/Label - Score"));
 		Assert.True(Get<UISprite>(Challenge + "Stars/Sprite - Star2").enabled);
-		Assert.Equal(2, Profile.GetStarsInSpot(0));
+		Assert.Equal(2, Profile().GetStarsInSpot(0));
 		Assert.Equal("2 / 45", Text(R01 + "Region Pin/Unlocked/Icon/Label - Stars"));
-		Assert.True(Profile.IsSpotUnlocked(1));
+		Assert.True(Profile().IsSpotUnlocked(1));
 		Assert.True(Obj(R01 + "Panel/Spot 2/Unlocked").activeSelf);
-		Assert.Equal(20, Profile.GetNbLives());
+		Assert.Equal(20, Profile().GetNbLives());
 		Assert.Contains("Won't show again : challenge_success", Log.ToString());
 	}
 
@@ -88,23 +87,23 @@ public class WorldMapTests : WorldMapTest
 		Click(Result + "Button - Close");
 		ComeBackFrom("Spot 1", 400);
 
-		Assert.Equal(1600, Profile.GetScoreInSpot(0));
-		Assert.Equal(3, Profile.GetStarsInSpot(0));
-		Assert.Equal(18, Profile.GetNbLives());
+		Assert.Equal(1600, Profile().GetScoreInSpot(0));
+		Assert.Equal(3, Profile().GetStarsInSpot(0));
+		Assert.Equal(18, Profile().GetNbLives());
 		Assert.Contains("Won't show again : challenge_fail", Log.ToString());
 	}
 
 	[Fact]
 	public void LastSpotOfARegionOpensTheNextRegionOnce()
 	{
-		SaveProfile(user => user.UnlockSpot(14));
+		Profile(user => user.UnlockSpot(14));
 		WalkToWorldMap();
 
 		ComeBackFrom("Spot 15", 2000);
-		Assert.True(Profile.IsRegionUnlocked(Enumerations.RegionID.r02_caribbean));
-		Assert.True(Profile.IsSpotUnlocked(100));
+		Assert.True(Profile().IsRegionUnlocked(Enumerations.RegionID.r02_caribbean));
+		Assert.True(Profile().IsSpotUnlocked(100));
 		Assert.False(Get<RegionMap>(R02.TrimEnd('/')).IsLocked);
-		Assert.Equal("regionmap_popup_newregion_title", Text(UI + "Popup/Label - Pop Up Title"));
+		Assert.Equal("regionmap_popup_newregion_title", PopupTitle());
 		Assert.True(Singleton<UIController>.Instance.StackContainsScreen(Get<UIScreen>(UI + "Popup")));
 
 		Click(Result + "Button - Close");
@@ -117,7 +116,7 @@ public class WorldMapTests : WorldMapTest
 	[Fact]
 	public void ChallengeAndResultExitsClearTheRunAndGoOn()
 	{
-		SaveProfile(user => user.RemoveLives(1));
+		Profile(user => user.RemoveLives(1));
 		WalkToWorldMap();
 		ComeBackFrom("Spot 1", 1200);
 
@@ -130,7 +129,7 @@ public class WorldMapTests : WorldMapTest
 		ComeBackFrom("Spot 2", 300);
 		Click(Result + "Button - Close");
 		Assert.Equal("World Map Interface", Top());
-		Assert.True(Obj(UI + "World Map Interface/BOTTOM RIGHT/Region Back Button").activeSelf);
+		Assert.True(Obj(WMI + "BOTTOM RIGHT/Region Back Button").activeSelf);
 		Assert.Null(Singleton<GameManager>.Instance.LastSpotResult);
 
 		Click(R01 + "Panel/Spot 1/Unlocked/Button - Challenge");
@@ -152,13 +151,13 @@ public class WorldMapTests : WorldMapTest
 		Assert.True(Obj(R02 + "Region Pin/Locked").activeSelf);
 		Click(R02 + "Region Pin/Locked/Image Button");
 		Assert.Equal("Popup", Top());
-		Assert.Equal("worldmap_popup_locked_title", Text(UI + "Popup/Label - Pop Up Title"));
+		Assert.Equal("worldmap_popup_locked_title", PopupTitle());
 		Click(UI + "Popup/Buttons/Button - 2");
 
 		Click(R01 + "Region Pin/Overlay");
 		Click(R01 + "Region Pin/Overlay");
 		Click(R01 + "Panel/Spot 3/Locked/Image Button");
-		Assert.Equal("regionmap_popup_locked_title", Text(UI + "Popup/Label - Pop Up Title"));
+		Assert.Equal("regionmap_popup_locked_title", PopupTitle());
 		Assert.Equal(240f, Camera.main.transform.position.x);
 	}
 
@@ -166,7 +165,7 @@ public class WorldMapTests : WorldMapTest
 	public void ArrowsStepThroughRegionsOnTheMapAndThroughSpotsInARegion()
 	{
 		WalkToWorldMap();
-		const string Arrows = UI + "World Map Interface/BOTTOM LEFT/";
+		const string Arrows = WMI + "BOTTOM LEFT/";
 
 		Click(Arrows + "Button - Next");
 		Click(Arrows + "Button - Next");
@@ -186,11 +185,11 @@ public class WorldMapTests : WorldMapTest
 		Click(Arrows + "Button - Previous");
 		Assert.Equal(160f, Camera.main.transform.position.x);
 
-		Click(UI + "World Map Interface/BOTTOM RIGHT/Region Back Button");
+		Click(WMI + "BOTTOM RIGHT/Region Back Button");
 		Assert.False(UICameraAnimator.Instance.InRegionMap);
 		Assert.True(Obj(R01 + "Region Pin").activeSelf);
 		Assert.False(Obj(R01 + "Panel/Spot 1").activeSelf);
-		Assert.False(Obj(UI + "World Map Interface/BOTTOM RIGHT/Region Back Button").activeSelf);
+		Assert.False(Obj(WMI + "BOTTOM RIGHT/Region Back Button").activeSelf);
 	}
 
 	[Fact]
@@ -212,7 +211,7 @@ public class WorldMapTests : WorldMapTest
 	[Fact]
 	public void PlayChecksTheLivesThenBuysTheBoostersAndLoadsTheSpotsWave()
 	{
-		SaveProfile(user => user.UnlockSpot(104));
+		Profile(user => user.UnlockSpot(104));
 		WalkToWorldMap();
 		Host.Layout(() =>
 		{
@@ -227,17 +226,17 @@ public class WorldMapTests : WorldMapTest
 			tube.SelectableBoosters.Add(new Booster("boost_tube_1") { Price = 30, BOOST_TUBE = 0.2f });
 		});
 		OpenSpot(R01, "Spot 1");
-		Host.Call(() => Profile.RemoveLives(20));
+		Host.Call(() => Profile().RemoveLives(20));
 		Click(Challenge + "PRESENTATION/Button - Play");
 		Assert.Equal("No More Lives", Top());
 		Assert.Equal(SceneNames.WorldMap, Application.loadedLevelName);
 
-		Host.Call(() => Profile.AddLives(1));
+		Host.Call(() => Profile().AddLives(1));
 		Host.Call(() => Get<UIScreen>(UI + "No More Lives").PopScreen());
 		Click(Challenge + "BOOSTERS/Booster Tube");
 		Click(Challenge + "PRESENTATION/Button - Play", 90);
 		Assert.Equal(SceneNames.Gameplay, Application.loadedLevelName);
-		Assert.Equal(470, Profile.GetYRCash());
+		Assert.Equal(470, Profile().GetYRCash());
 		Assert.Equal(0.2f, GameplayManager.Instance.gameplayBoosters.BOOST_TUBE);
 		Assert.Equal("Supersuck", GameplayManager.Instance.GetWaveIDFromSelectedSpot());
 	}

@@ -30,7 +30,7 @@ public class YRCashTests : ShopTest
 	public void LivesPackBoughtOnTheWorldMapIsPaidRecordedAndShownByTheMoneyWidget()
 	{
 		Walk();
-		const string Money = UI + "World Map Interface/TOP LEFT/Money Widget/Label - Money Counter";
+		const string Money = WMI + "TOP LEFT/Money Widget/Label - Money Counter";
 		Assert.Equal("500", Text(Money));
 		List<string> answers = new List<string>();
 
