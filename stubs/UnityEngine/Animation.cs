@@ -14,19 +14,9 @@ namespace UnityEngine
 		StopAll = 4
 	}
 
-	public enum WrapMode
-	{
-		Default = 0,
-		Once = 1,
-		Loop = 2,
-		PingPong = 4,
-		ClampForever = 8
-	}
-
 	public sealed class AnimationClip : Object
 	{
 		public float length;
-		public WrapMode wrapMode;
 	}
 
 	public sealed class AnimationState
@@ -37,7 +27,6 @@ namespace UnityEngine
 		public float speed = 1f;
 		public float weight;
 		public bool enabled;
-		public WrapMode wrapMode;
 		public AnimationClip clip;
 		public float length { get { return clip != null ? clip.length : 0f; } }
 	}
@@ -48,8 +37,6 @@ namespace UnityEngine
 		private string m_Playing;
 
 		public AnimationClip clip;
-		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 
 		public AnimationState this[string name]
 		{
@@ -72,7 +59,6 @@ namespace UnityEngine
 		public bool IsPlaying(string name) { return m_Playing == name; }
 
 		public AnimationClip GetClip(string name) { return this[name].clip; }
-		public void AddClip(AnimationClip clip, string newName) { this[newName].clip = clip; }
 
 		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(PlayMode mode) { return Play(); }
@@ -149,7 +135,6 @@ namespace UnityEngine
 	{
 		internal string m_Name;
 
-		public int nameHash { get { return m_Name == null ? 0 : Animator.StringToHash(m_Name); } }
 		public float normalizedTime;
 		public float length { get { return 0f; } }
 
@@ -163,7 +148,6 @@ namespace UnityEngine
 	{
 		internal string m_Name;
 
-		public int nameHash { get { return m_Name == null ? 0 : Animator.StringToHash(m_Name); } }
 		public float normalizedTime;
 
 		public bool IsName(string name)
@@ -200,22 +184,11 @@ namespace UnityEngine
 			}
 		}
 
-		public static int StringToHash(string name)
-		{
-			int hash = 0;
-			foreach (char ch in name)
-				hash = hash * 31 + ch;
-			return hash;
-		}
-
 		public void SetBool(string name, bool value) { m_Parameters[name] = value; }
 		public bool GetBool(string name) { object v; return m_Parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
 		public void SetTrigger(string name) { m_Parameters[name] = true; }
-		public void ResetTrigger(string name) { m_Parameters[name] = false; }
 		public void SetFloat(string name, float value) { m_Parameters[name] = value; }
 		public float GetFloat(string name) { object v; return m_Parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
-		public void SetInteger(string name, int value) { m_Parameters[name] = value; }
-		public int GetInteger(string name) { object v; return m_Parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
 
 		public void Play(string stateName)
 		{

@@ -44,18 +44,14 @@ namespace UnityEngine
 		private static int s_LoadedLevel;
 
 		public static int targetFrameRate = -1;
-		public static bool runInBackground;
 
 		internal static RuntimePlatform s_Platform = RuntimePlatform.LinuxPlayer;
 
 		public static RuntimePlatform platform { get { return s_Platform; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isWebPlayer { get { return false; } }
-		public static bool isMobilePlatform { get { return false; } }
 		public static bool isPlaying { get { return true; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
-		public static string unityVersion { get { return "4.6.0"; } }
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 
 		public static string persistentDataPath
 		{
@@ -69,12 +65,8 @@ namespace UnityEngine
 			}
 		}
 
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
-		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
 
 		public static string loadedLevelName { get { return s_LoadedLevelName; } }
-		public static int loadedLevel { get { return s_LoadedLevel; } }
-		public static bool isLoadingLevel { get { return Runtime.s_PendingLevel != null || Runtime.s_LevelLoads.Count > 0; } }
 
 		public static void LoadLevel(string name)
 		{
@@ -123,11 +115,5 @@ namespace UnityEngine
 			targetFrameRate = -1;
 			s_Platform = RuntimePlatform.LinuxPlayer;
 		}
-	}
-
-	public enum SystemLanguage
-	{
-		English = 10,
-		French = 14
 	}
 }

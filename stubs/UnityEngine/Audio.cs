@@ -8,15 +8,7 @@ namespace UnityEngine
 	{
 		public float length;
 		public int samples;
-		public int frequency = 44100;
 		public int channels = 1;
-	}
-
-	public enum AudioRolloffMode
-	{
-		Logarithmic,
-		Linear,
-		Custom
 	}
 
 	public sealed class AudioSource : Behaviour
@@ -34,11 +26,6 @@ namespace UnityEngine
 		public float time;
 		public int priority = 128;
 		public float minDistance = 1f;
-		public float maxDistance = 500f;
-		public float panLevel = 1f;
-		public float spatialBlend;
-		public AudioRolloffMode rolloffMode;
-		public bool ignoreListenerVolume;
 		public AudioClip lastOneShot;
 
 		public bool isPlaying { get { return m_Playing; } }
@@ -77,10 +64,6 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
 			lastOneShot = clip;
-		}
-
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
-		{
 		}
 
 		internal static void EndFrame()

@@ -29,8 +29,6 @@ namespace UnityEngine
 			set { m_GameObject.tag = value; }
 		}
 
-		public bool CompareTag(string tag) { return m_GameObject.tag == tag; }
-
 		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
@@ -60,7 +58,6 @@ namespace UnityEngine
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 	}
 
 	public class Behaviour : Component
@@ -89,8 +86,6 @@ namespace UnityEngine
 		internal bool m_Awoken;
 		internal bool m_Started;
 		internal bool m_EnableSent;
-
-		public bool useGUILayout = true;
 
 		public static void print(object message)
 		{
@@ -153,15 +148,6 @@ namespace UnityEngine
 			Runtime.StopCoroutines(this, null, routine);
 		}
 
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null) routine.m_Stopped = true;
-		}
-
-		public void StopAllCoroutines()
-		{
-			Runtime.StopCoroutines(this, null, null);
-		}
 	}
 
 	public class ScriptableObject : Object

@@ -6,8 +6,6 @@ namespace UnityEngine
 {
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
-
 		private static void Write(string level, object message)
 		{
 			string text = message == null ? "Null" : message.ToString();
@@ -22,7 +20,6 @@ namespace UnityEngine
 		public static void LogError(object message, Object context) { Write("Error", message); }
 		public static void LogException(Exception exception) { Write("Exception", exception.GetType().Name + ": " + exception.Message + " " + exception.StackTrace); }
 		public static void LogException(Exception exception, Object context) { LogException(exception); }
-		public static void LogFormat(string format, params object[] args) { Write("Log", string.Format(format, args)); }
 
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
@@ -30,6 +27,5 @@ namespace UnityEngine
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void Break() { }
 	}
 }

@@ -31,7 +31,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 		public int layer;
-		public bool isStatic;
 
 		public GameObject() : this("New Game Object")
 		{
@@ -76,17 +75,6 @@ namespace UnityEngine
 			if (m_ActiveSelf == value) return;
 			m_ActiveSelf = value;
 			Runtime.UpdateActivation(this);
-		}
-
-		public void SetActiveRecursively(bool state)
-		{
-			foreach (Transform t in m_Transform.GetComponentsInChildren<Transform>(true))
-				t.gameObject.SetActive(state);
-		}
-
-		public bool CompareTag(string tag)
-		{
-			return this.tag == tag;
 		}
 
 		public Component AddComponent(Type componentType)
@@ -254,28 +242,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject go in Runtime.AllGameObjects())
-				if (go.tag == tag && go.activeInHierarchy)
-					return go;
-			return null;
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> found = new List<GameObject>();
-			foreach (GameObject go in Runtime.AllGameObjects())
-				if (go.tag == tag && go.activeInHierarchy)
-					found.Add(go);
-			return found.ToArray();
-		}
-
 		public static GameObject CreatePrimitive(PrimitiveType type)
 		{
 			GameObject go = new GameObject(type.ToString());
@@ -293,6 +259,5 @@ namespace UnityEngine
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 	}
 }

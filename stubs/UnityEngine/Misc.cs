@@ -96,9 +96,7 @@ namespace UnityEngine
 	{
 		public static string deviceUniqueIdentifier { get { return Environment.MachineName.ToLowerInvariant() + "-device"; } }
 		public static string deviceModel { get { return "Desktop"; } }
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
 		public static int graphicsPixelFillrate { get { return -1; } }
-		public static int systemMemorySize { get { return 4096; } }
 	}
 
 	// No crash was ever reported on this player.

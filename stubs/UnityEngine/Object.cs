@@ -6,20 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	[Flags]
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61
-	}
-
 	public class Object
 	{
 		private static int s_NextInstanceID;
@@ -27,8 +13,6 @@ namespace UnityEngine
 		private string m_Name = "";
 		internal bool m_Destroyed;
 		internal bool m_DestroyPending;
-
-		public HideFlags hideFlags;
 
 		public Object()
 		{
@@ -53,9 +37,7 @@ namespace UnityEngine
 
 		public override bool Equals(object other)
 		{
-			Object o = other as Object;
-			if (o == null && other != null) return false;
-			return this == o;
+			return other is Object ? this == (Object)other : other == null && this == null;
 		}
 
 		public override int GetHashCode()

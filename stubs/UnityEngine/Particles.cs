@@ -23,14 +23,12 @@ namespace UnityEngine
 
 		public bool enabled = true;
 		public bool emit = true;
-		public bool useWorldSpace = true;
 		public float minSize = 0.1f;
 		public float maxSize = 0.1f;
 		public float minEnergy = 3f;
 		public float maxEnergy = 3f;
 		public float minEmission = 50f;
 		public float maxEmission = 50f;
-		public float emitterVelocityScale = 0.05f;
 		public Vector3 worldVelocity;
 		public Vector3 localVelocity;
 		public Vector3 rndVelocity;
@@ -109,10 +107,6 @@ namespace UnityEngine
 	public sealed class ParticleAnimator : Component
 	{
 		public Vector3 force;
-		public Vector3 rndForce;
-		public float damping = 1f;
-		public bool autodestruct;
-		public Color[] colorAnimation = new Color[0];
 	}
 
 	public sealed class ParticleRenderer : Renderer

@@ -19,8 +19,6 @@ namespace UnityEngine
 		public static int width = 1280;
 		public static int height = 720;
 		public static float dpi = 132f;
-		public static int sleepTimeout;
-		public static bool fullScreen;
 	}
 
 	public sealed class Camera : Behaviour
@@ -47,11 +45,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static Camera[] allCameras { get { return Object.FindObjectsOfType<Camera>(); } }
-
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
-		public float pixelWidth { get { return pixelRect.width; } }
-		public float pixelHeight { get { return pixelRect.height; } }
 		public float aspect { get { return pixelRect.height > 0f ? pixelRect.width / pixelRect.height : 1f; } }
 
 		// Half the view's height at distance 1 (perspective) or in world units (orthographic).
@@ -88,18 +82,6 @@ namespace UnityEngine
 			return ViewportToWorldPoint(new Vector3((position.x - r.x) / r.width, (position.y - r.y) / r.height, position.z));
 		}
 
-		public Vector3 ScreenToViewportPoint(Vector3 position)
-		{
-			Rect r = pixelRect;
-			return new Vector3((position.x - r.x) / r.width, (position.y - r.y) / r.height, position.z);
-		}
-
-		public Ray ScreenPointToRay(Vector3 position)
-		{
-			Vector3 near = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-			Vector3 far = ScreenToWorldPoint(new Vector3(position.x, position.y, farClipPlane));
-			return new Ray(near, far - near);
-		}
 	}
 
 	public class Shader : Object
@@ -116,30 +98,6 @@ namespace UnityEngine
 	{
 		public int width = 2;
 		public int height = 2;
-		public int anisoLevel;
-		public TextureWrapMode wrapMode;
-		public FilterMode filterMode;
-	}
-
-	public enum TextureWrapMode
-	{
-		Repeat,
-		Clamp
-	}
-
-	public enum FilterMode
-	{
-		Point,
-		Bilinear,
-		Trilinear
-	}
-
-	public enum TextureFormat
-	{
-		Alpha8 = 1,
-		RGB24 = 3,
-		RGBA32 = 4,
-		ARGB32 = 5
 	}
 
 	public class Texture2D : Texture
@@ -156,10 +114,6 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height)
-		{
-		}
-
 		// Keeps the encoded image; reads the size of a PNG from its header.
 		public bool LoadImage(byte[] data)
 		{
@@ -170,11 +124,6 @@ namespace UnityEngine
 				height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
 			}
 			return data != null;
-		}
-
-		public byte[] EncodeToPNG()
-		{
-			return m_Data ?? new byte[0];
 		}
 
 		public void Apply()
@@ -219,7 +168,6 @@ namespace UnityEngine
 			return m_Properties.TryGetValue(name, out value) && value is T ? (T)value : defaultValue;
 		}
 
-		public bool HasProperty(string propertyName) { return m_Properties.ContainsKey(propertyName); }
 		public void SetFloat(string propertyName, float value) { m_Properties[propertyName] = value; }
 		public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
 		public void SetColor(string propertyName, Color color) { m_Properties[propertyName] = color; }
@@ -236,7 +184,6 @@ namespace UnityEngine
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 	}
 
 	public class Renderer : Component
@@ -245,9 +192,6 @@ namespace UnityEngine
 		private bool m_Instanced;
 
 		public bool enabled = true;
-		public bool castShadows = true;
-		public bool receiveShadows = true;
-		public int sortingOrder;
 
 		public bool isVisible { get { return false; } }
 
@@ -322,7 +266,6 @@ namespace UnityEngine
 		public void SetVertexCount(int count) { Array.Resize(ref m_Positions, count); }
 		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
 		public Vector3 GetPosition(int index) { return m_Positions[index]; }
-		public int positionCount { get { return m_Positions.Length; } }
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
 	}
@@ -337,8 +280,6 @@ namespace UnityEngine
 		public Color[] colors = new Color[0];
 		public int[] triangles = new int[0];
 		public Bounds bounds;
-
-		public int vertexCount { get { return vertices.Length; } }
 
 		internal override Object CloneAsset()
 		{
@@ -453,11 +394,6 @@ namespace UnityEngine
 			return Array.IndexOf(s_Names, layerName);
 		}
 
-		public static string LayerToName(int layer)
-		{
-			return layer >= 0 && layer < s_Names.Length ? s_Names[layer] : "";
-		}
-
 		public static implicit operator int(LayerMask mask) { return mask.value; }
 		public static implicit operator LayerMask(int intVal) { LayerMask m; m.value = intVal; return m; }
 	}
@@ -465,7 +401,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 
 		public virtual Bounds bounds
 		{

@@ -101,9 +101,6 @@ namespace UnityEngine
 			return op;
 		}
 
-		public static void UnloadAsset(Object assetToUnload)
-		{
-		}
 	}
 
 	public sealed class WWWForm

@@ -14,14 +14,8 @@ namespace UnityEngine
 		public static float time { get { return s_Time; } }
 		public static float deltaTime { get { return Step * s_TimeScale; } }
 		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float unscaledDeltaTime { get { return Step; } }
-		public static float unscaledTime { get { return s_UnscaledTime; } }
-		public static float fixedTime { get { return s_Time; } }
-		public static float fixedDeltaTime { get { return Step * s_TimeScale; } set { } }
 		public static float realtimeSinceStartup { get { return s_UnscaledTime; } }
-		public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
 		public static int frameCount { get { return s_FrameCount; } }
-		public static float maximumDeltaTime { get { return 0.333333343f; } set { } }
 
 		public static float timeScale
 		{

@@ -79,38 +79,6 @@ namespace UnityEngine
 			return new List<Transform>(m_Children).GetEnumerator();
 		}
 
-		public void DetachChildren()
-		{
-			foreach (Transform child in new List<Transform>(m_Children))
-				child.parent = null;
-		}
-
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.m_Parent)
-				if (t == parent) return true;
-			return false;
-		}
-
-		public int GetSiblingIndex()
-		{
-			return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
-		}
-
-		public void SetAsFirstSibling()
-		{
-			if (m_Parent == null) return;
-			m_Parent.m_Children.Remove(this);
-			m_Parent.m_Children.Insert(0, this);
-		}
-
-		public void SetAsLastSibling()
-		{
-			if (m_Parent == null) return;
-			m_Parent.m_Children.Remove(this);
-			m_Parent.m_Children.Add(this);
-		}
-
 		// Finds a child by name or by path ("A/B/C"), inactive ones included.
 		public Transform Find(string name)
 		{
@@ -203,11 +171,6 @@ namespace UnityEngine
 			set { rotation = Quaternion.LookRotation(value); }
 		}
 
-		public Matrix4x4 localToWorldMatrix
-		{
-			get { return Matrix4x4.TRS(position, rotation, lossyScale); }
-		}
-
 		public Vector3 TransformPoint(Vector3 point)
 		{
 			Vector3 p = rotation * Vector3.Scale(lossyScale, point);
@@ -234,16 +197,6 @@ namespace UnityEngine
 		public Vector3 TransformDirection(float x, float y, float z)
 		{
 			return TransformDirection(new Vector3(x, y, z));
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 direction)
-		{
-			return Quaternion.Inverse(rotation) * direction;
-		}
-
-		public Vector3 TransformVector(Vector3 vector)
-		{
-			return rotation * Vector3.Scale(lossyScale, vector);
 		}
 
 		public void Translate(Vector3 translation)
@@ -303,13 +256,6 @@ namespace UnityEngine
 		{
 			if (relativeTo == Space.Self) m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
 			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
 		}
 
 		public void LookAt(Transform target)
