@@ -6,15 +6,12 @@ using UnityEngine;
 /// </summary>
 public class AdManager : Singleton<AdManager>
 {
-	protected string __userId = string.Empty;
-	
 	/// <summary>
 	/// Called at login (with no id) and by UserBalance (with its Parse object id).
 	/// </summary>
 	public void InitAdvertisers(string _userId)
 	{
-		__userId = _userId;
-		Debug.Log("[AdManager] InitAdvertisers for user '" + __userId + "'");
+		Debug.Log("[AdManager] InitAdvertisers for user '" + _userId + "'");
 	}
 	
 	/// <summary>
