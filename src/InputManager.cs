@@ -18,7 +18,6 @@ public class InputManager : MonoBehaviour
 	public bool accelKeyIsDown;
 	public bool stallKeyIsDown;
 	public bool cutbackKeyIsDown;
-	private bool tricksKeyIsDown;
 	public bool takeOffBottomKeyIsDown { get; set; }
 
 	public float leftFactor;
@@ -63,24 +62,16 @@ public class InputManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Debug keys of the engine launcher, one per action: F1 to F6 in the order of KeyAction for
-	/// the engine and camera actions (they clash with none of the launcher's own keys P, T, L and
-	/// the keypad), and the arrows for the rider moves.
+	/// Debug keys of the engine launcher, for the actions it asks about: F1 plays, F3 steps and F4
+	/// resets (they clash with none of the launcher's own keys P, T, L and the keypad).
 	/// </summary>
 	public static bool GetKeyActionDown(KeyAction action)
 	{
 		switch (action)
 		{
 			case KeyAction.EnginePlay:			return Input.GetKeyDown(KeyCode.F1);
-			case KeyAction.EnginePause:			return Input.GetKeyDown(KeyCode.F2);
 			case KeyAction.EngineStep:			return Input.GetKeyDown(KeyCode.F3);
 			case KeyAction.EngineReset:			return Input.GetKeyDown(KeyCode.F4);
-			case KeyAction.SelectFaceCamera:	return Input.GetKeyDown(KeyCode.F5);
-			case KeyAction.SelectGoProCamera:	return Input.GetKeyDown(KeyCode.F6);
-			case KeyAction.RiderGoLeft:			return Input.GetKeyDown(KeyCode.LeftArrow);
-			case KeyAction.RiderGoRight:		return Input.GetKeyDown(KeyCode.RightArrow);
-			case KeyAction.RiderGoUp:			return Input.GetKeyDown(KeyCode.UpArrow);
-			case KeyAction.RiderGoDown:			return Input.GetKeyDown(KeyCode.DownArrow);
 		}
 		return false;
 	}
@@ -117,9 +108,12 @@ public class InputManager : MonoBehaviour
 		tubeKeyIsDown = isDown;
 	}
 
+	/// <summary>
+	/// The tricks button: nothing in the engine reads it, the tricks come from the key sequences
+	/// and the swipes.
+	/// </summary>
 	public void SetTricks(bool isDown)
 	{
-		tricksKeyIsDown = isDown;
 	}
 
 	/// <summary>
@@ -235,7 +229,6 @@ public class InputManager : MonoBehaviour
 		accelKeyIsDown = false;
 		stallKeyIsDown = false;
 		cutbackKeyIsDown = false;
-		tricksKeyIsDown = false;
 		takeOffBottomKeyIsDown = false;
 		PrepareForNextLoop();
 		ConsumeSwipe();
