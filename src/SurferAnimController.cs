@@ -4,13 +4,10 @@ using System;
 /// <summary>
 /// Surf twin of BodyboarderAnimController. The surf rider plays its trick clips through the rider
 /// display, so a trick here only marks isInTrick for its duration; every landing plays recep_ok and
-/// every crash falls back to DEFAULT_CRASH (chute_glisse). Clip names get the stance and side
-/// prefix YRRiderCtrlSurf.getName uses, e.g. "R_FS_rame".
+/// every crash falls back to DEFAULT_CRASH (chute_glisse). Clip names get the side prefix
+/// YRRiderCtrlSurf.getName gives a regular rider, the stance it starts with, e.g. "R_FS_rame".
 /// </summary>
 public class SurferAnimController: RiderAnimController  {
-
-	// Regular unless set otherwise, as YRRiderCtrlSurf starts.
-	public bool isRegular = true;
 
 	// ####################################################
 	// ## Tricks
@@ -83,14 +80,9 @@ public class SurferAnimController: RiderAnimController  {
 		crashLength = riderAnim.GetClip(SideAnimation() + "chute_glisse").length;
 	}
 
-	// R or G for the stance, then BS or FS: regular going left is backside, goofy going left is
-	// frontside.
+	// Regular going left is backside.
 	protected override string SideAnimation() {
-		if(isRegular)
-		{
-			return isGoingLeft ? "R_BS_" : "R_FS_";
-		}
-		return isGoingLeft ? "G_FS_" : "G_BS_";
+		return isGoingLeft ? "R_BS_" : "R_FS_";
 	}
 
 
