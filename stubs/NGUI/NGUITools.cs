@@ -40,18 +40,16 @@ public static class NGUITools
 	}
 
 	/// <summary>
-	/// Stand-in helper: the children of parent in order, only the active ones when activeOnly, sorted
-	/// by name when sortByName.
+	/// Stand-in helper: the active children of parent, in order.
 	/// </summary>
-	internal static List<Transform> GetChildren(Transform parent, bool activeOnly, bool sortByName)
+	internal static List<Transform> GetActiveChildren(Transform parent)
 	{
 		List<Transform> list = new List<Transform>();
 		for (int i = 0; i < parent.childCount; ++i)
 		{
 			Transform t = parent.GetChild(i);
-			if (!activeOnly || t.gameObject.activeSelf) list.Add(t);
+			if (t.gameObject.activeSelf) list.Add(t);
 		}
-		if (sortByName) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		return list;
 	}
 

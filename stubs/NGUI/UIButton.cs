@@ -1,17 +1,16 @@
-// Stand-in for NGUI 2.x's UIButton: enabled while its collider is; while enabled, on hover it tints the widget of
-// its tween target (itself by default) with the hover colour, and back to defaultColor after.
+// Stand-in for NGUI 2.x's UIButton: enabled while its collider is; while enabled, on hover it tints the widget on
+// its GameObject with the hover colour, and back to defaultColor after.
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-	public GameObject tweenTarget;
 	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
 
 	Color mDefaultColor = Color.white;
 	bool mInitDone;
 
 	/// <summary>
-	/// The colour the target has when nothing hovers it: the widget's colour when first asked.
+	/// The colour the widget has when nothing hovers it: its colour when first asked.
 	/// </summary>
 	public Color defaultColor
 	{
@@ -20,7 +19,7 @@ public class UIButton : MonoBehaviour
 			if (!mInitDone)
 			{
 				mInitDone = true;
-				UIWidget w = TargetWidget();
+				UIWidget w = GetComponent<UIWidget>();
 				if (w != null) mDefaultColor = w.color;
 			}
 			return mDefaultColor;
@@ -41,13 +40,7 @@ public class UIButton : MonoBehaviour
 	{
 		if (!enabled || !isEnabled) return;
 		Color c = defaultColor;
-		UIWidget w = TargetWidget();
+		UIWidget w = GetComponent<UIWidget>();
 		if (w != null) w.color = isOver ? hover : c;
-	}
-
-	UIWidget TargetWidget()
-	{
-		GameObject go = tweenTarget != null ? tweenTarget : gameObject;
-		return go.GetComponent<UIWidget>();
 	}
 }

@@ -1,24 +1,11 @@
-// Stand-in for NGUI 2.x's UIGrid: places its active children in cells of cellWidth by cellHeight,
-// maxPerLine to a line (0: one line), sorted by name when sorted is set; on Start, on Reposition,
-// and on the next Update after repositionNow is set.
-using System.Collections.Generic;
+// Stand-in for NGUI 2.x's UIGrid: places its active children in one line, cellWidth apart, on Start,
+// on Reposition, and on the next Update after repositionNow is set.
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement
-	{
-		Horizontal,
-		Vertical,
-	}
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine = 0;
 	public float cellWidth = 200f;
-	public float cellHeight = 200f;
 	public bool repositionNow = false;
-	public bool sorted = false;
-	public bool hideInactive = true;
 
 	void Start()
 	{
@@ -36,20 +23,11 @@ public class UIGrid : MonoBehaviour
 
 	public void Reposition()
 	{
-		List<Transform> children = NGUITools.GetChildren(transform, hideInactive, sorted);
 		int x = 0;
-		int y = 0;
-		foreach (Transform t in children)
+		foreach (Transform t in NGUITools.GetActiveChildren(transform))
 		{
-			float depth = t.localPosition.z;
-			t.localPosition = (arrangement == Arrangement.Horizontal) ?
-				new Vector3(cellWidth * x, 0f - cellHeight * y, depth) :
-				new Vector3(cellWidth * y, 0f - cellHeight * x, depth);
-			if (++x >= maxPerLine && maxPerLine > 0)
-			{
-				x = 0;
-				++y;
-			}
+			t.localPosition = new Vector3(cellWidth * x, 0f, t.localPosition.z);
+			++x;
 		}
 	}
 }
