@@ -4,7 +4,6 @@ namespace Facebook
 	public enum HttpMethod
 	{
 		GET,
-		POST,
 		DELETE
 	}
 }

@@ -4,7 +4,6 @@ namespace Facebook
 	public enum OGActionType
 	{
 		Send,
-		AskFor,
-		Turn
+		AskFor
 	}
 }

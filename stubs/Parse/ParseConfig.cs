@@ -32,20 +32,7 @@ namespace Parse
 
 		public bool TryGetValue<T>(string key, out T result)
 		{
-			object value;
-			if (m_Values.TryGetValue(key, out value))
-			{
-				try
-				{
-					result = ParseObject.ConvertTo<T>(value);
-					return true;
-				}
-				catch (System.InvalidCastException)
-				{
-				}
-			}
-			result = default(T);
-			return false;
+			return ParseObject.TryGetValue(m_Values, key, out result);
 		}
 
 		// Test-only (not Parse's API): sets what the server's config holds; the next GetAsync fetches it.

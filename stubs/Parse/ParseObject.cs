@@ -45,20 +45,7 @@ namespace Parse
 
 		public bool TryGetValue<T>(string key, out T result)
 		{
-			object value;
-			if (m_Values.TryGetValue(key, out value))
-			{
-				try
-				{
-					result = ConvertTo<T>(value);
-					return true;
-				}
-				catch (InvalidCastException)
-				{
-				}
-			}
-			result = default(T);
-			return false;
+			return TryGetValue(m_Values, key, out result);
 		}
 
 		public void AddUniqueToList(string key, object value)
@@ -202,6 +189,25 @@ namespace Parse
 		internal static bool IsNumber(object o)
 		{
 			return o != null && o.GetType().IsPrimitive && !(o is bool) && !(o is char);
+		}
+
+		// The value of key in values as a T; false when it is missing or doesn't convert.
+		internal static bool TryGetValue<T>(Dictionary<string, object> values, string key, out T result)
+		{
+			object value;
+			if (values.TryGetValue(key, out value))
+			{
+				try
+				{
+					result = ConvertTo<T>(value);
+					return true;
+				}
+				catch (InvalidCastException)
+				{
+				}
+			}
+			result = default(T);
+			return false;
 		}
 
 		// Conversions as Parse makes them: numbers to any number type, enums from numbers, lists to

@@ -1,15 +1,14 @@
 // Stand-in for Stan's Assets Android Native's AndroidInventory (what Google Play billing reports as owned and
-// on sale): the stand-in store fills neither list.
+// on sale): the purchases owned; the stand-in store sells no product.
 using System.Collections.Generic;
 
 public class AndroidInventory
 {
 	public List<GooglePurchaseTemplate> purchases = new List<GooglePurchaseTemplate>();
-	public List<GoogleProductTemplate> products = new List<GoogleProductTemplate>();
 
-	// The product's details, or null when the store doesn't sell it.
+	// The product's details: none, as the store sells nothing.
 	public GoogleProductTemplate GetProductDetails(string SKU)
 	{
-		return products.Find(p => p.SKU == SKU);
+		return null;
 	}
 }

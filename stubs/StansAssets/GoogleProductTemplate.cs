@@ -2,7 +2,6 @@
 // data, the prices as the store's text.
 public class GoogleProductTemplate
 {
-	public string SKU;
 	public string price;
 	public string priceAmountMicros;
 	public string priceCurrencyCode;
