@@ -205,7 +205,7 @@ public class YRScoreManager
 			{
 				float ptsAdd = 0f;
 				float sizeCoef = _riderCtrl.getSpeed()/_riderCtrl.getMaxSpeed();
-				// A cutback in water area after 5 seconds in the current state earns nothing.
+				// A cutback in the foam area after 5 seconds in the current state earns nothing.
 				if (_riderCtrl.currentArea == YRWaveArea.FOAM_AREA && _riderCtrl.getStateAndTime() >= 5.0f)
 				{
 					ptsAdd = 0;

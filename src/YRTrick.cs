@@ -158,7 +158,7 @@ public class YRTrick
 
         __risk = (hollowRisk + heightRisk)*0.5f;
 
-        // Five or more units of state time on the wave in the normal area removes the risk bonus.
+        // Five or more units of state time on the wave in the foam area removes the risk bonus.
         if (_riderCtrl.GetState()==YRRiderState.ON_WAVE && _riderCtrl.getStateAndTime()>=5 && _riderCtrl.currentArea == YRWaveArea.FOAM_AREA)
         {
             __risk = 0;
