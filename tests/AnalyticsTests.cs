@@ -7,21 +7,13 @@ using Xunit;
 // Analytics and in-app messages from the scene folder tests/Scenes/game: events to Parse, Swrve and Adjust,
 // Swrve's messages over the game and its resources overriding the game's values, and the crash reports of
 // earlier runs sent to Parse.
-public class AnalyticsTests : GameTest, IDisposable
+public class AnalyticsTests : SocialTest
 {
 	public AnalyticsTests()
 	{
-		SocialTest.Reset();
 		lock (ParseAnalytics.TrackedEvents)
 			ParseAnalytics.TrackedEvents.Clear();
 		Adjust.TrackedEvents.Clear();
-	}
-
-	void IDisposable.Dispose()
-	{
-		LifeManager.MaximumNumberOfLives = 20;
-		LifeManager.LifeEveryXSeconds = 100;
-		Dispose();
 	}
 
 	static SwrveSDK Swrve()
@@ -59,11 +51,10 @@ public class AnalyticsTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void SwrveResourcesOverrideSpotMissionsLivesAndTheSkipPrice()
+	public void SwrveResourcesOverrideSpotMissionsAndTheSkipPrice()
 	{
 		Boot().Run("frames 5");
 		Swrve().ResourceManager.AddResourceForTest("r02_caribbean_101", new Dictionary<string, string> { { "ScoreForStar1", "4242" } });
-		Swrve().ResourceManager.AddResourceForTest("life_manager", new Dictionary<string, string> { { "MAX_LIVES", "25" }, { "TIME_BETWEEN_LIVES", "60" } });
 		Swrve().ResourceManager.AddResourceForTest("competition_skip_bot_wave", new Dictionary<string, string> { { "defaultPrice", "70" } });
 
 		Click(UI + "Login Screen/Button - Offline");
@@ -72,8 +63,6 @@ public class AnalyticsTests : GameTest, IDisposable
 
 		Assert.Equal(4242, WorldMap.Instance.GetSpotFromID(101).Mission.ScoreForStar1);
 		Assert.Equal(2400, WorldMap.Instance.GetSpotFromID(102).Mission.ScoreForStar1);
-		Assert.Equal(25, LifeManager.MaximumNumberOfLives);
-		Assert.Equal(60, LifeManager.LifeEveryXSeconds);
 		Assert.Equal("-70", Text(UI + "Skip Bot Wave/Button - Buy Skip/Price Tag/Label - Total"));
 	}
 

@@ -66,23 +66,8 @@ public class BodyboardRunTests : GameplayTest
 		}, 600, "S"));
 		Assert.True(tube);
 		Assert.Equal("TOO DEEP", GameObject.Find("Action Alert/Labels/Label - Subtitle").GetComponent<UILabel>().text);
-	}
-}
-
-public class GameplayLevelTests : GameplayTest
-{
-	[Fact]
-	public void RunEndsWithTheSpotResultAndTheWorldMap()
-	{
-		StartLevel(1, 2, 3);
-		Assert.Equal(SceneNames.Gameplay, Application.loadedLevelName);
-
-		TakeOff();
-		Run("key Y", "frames 1");
-		SpotResult result = Singleton<GameManager>.Instance.LastSpotResult;
-		Assert.Equal(7, result.SpotUniqueID);
-		Assert.Equal("FALL", result.ExitReason);
-		Assert.True(GameObject.Find("GameplayManager/GameOver").activeSelf);
-		Assert.True(RunUntil(() => Application.loadedLevelName == SceneNames.WorldMap, 400));
+		Run("frames 1");
+		Assert.Equal("Too Deep!", Text("GameplayManager/HUD/TubeInfo/Panel/Score"));
+		Assert.Equal("0", Text("GameplayManager/HUD/TubeInfo/Panel/TimeBonus"));
 	}
 }

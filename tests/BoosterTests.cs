@@ -1,11 +1,9 @@
-using Player;
 using UnityEngine;
-using Object = UnityEngine.Object;
 using Xunit;
 
 // Boosters: the catalogue of Resources/Default_Boosters, their selection on a spot's challenge screen, the
 // purchase when play starts, and what they change in the run.
-public class BoosterTests : MapScreenTest
+public class BoosterTests : GameplayTest
 {
 	const string Boosters = UI + "Location Challenge/BOOSTERS/";
 
@@ -48,8 +46,7 @@ public class BoosterTests : MapScreenTest
 		Assert.True(Obj("GameplayManager/HUD/Boosters/Tube/Max").activeInHierarchy);
 		Assert.False(Obj("GameplayManager/HUD/Boosters/Trick").activeSelf);
 		Run("key RightArrow", "frames 70");
-		for (int i = 0; i < 300 && YREngineController.Instance.riderCtrl.currentArea != YRWaveArea.TUBE_AREA; i++)
-			Run("key S");
+		RunUntil(() => Rider.currentArea == YRWaveArea.TUBE_AREA, 300, "S");
 		Run("key S");
 		Assert.True(Get<TweenScale>("GameplayManager/HUD/Boosters/Tube").enabled);
 	}
@@ -94,32 +91,20 @@ public class BoosterTests : MapScreenTest
 	float BalanceAfter(bool tube, string boosterId)
 	{
 		Host.Reset();
-		Scene = Player("game");
-		Host.Call(() =>
+		StartLevel(m =>
 		{
-			Add<GameManager>("GameManager");
 			Add<SwrveComponent>("GameManager");
-			Spot spot = Add<Spot>("Spot");
-			spot.Region = Add<RegionMap>("Spot/Region");
-			spot.Mission = Add<Mission>("Spot/Mission");
-			spot.Mission.m_WaveID = "Supersuck";
-			spot.Mission.m_Challenges.Add(new Challenge { challengeType = YRChallengeType.WAVE_LENGTH, thresholdValue = 1000f });
-			Object.DontDestroyOnLoad(spot.gameObject);
-			GameManager.Instance.CurrentSpot = spot;
 			if (boosterId != null) GameManager.Instance.ActiveBoosters.Add(BoosterManager.GetBoosterFromId(boosterId));
-			Application.LoadLevel(SceneNames.Gameplay);
 		});
-		Run("frames 2", "set AppParams AppParams ignoreLockedTricks true", "frames 30", "key RightArrow", "frames 70");
-		YRRiderCtrl rider = YREngineController.Instance.riderCtrl;
+		Run("set AppParams AppParams ignoreLockedTricks true", "frames 30", "key RightArrow", "frames 70");
 		if (tube)
 		{
-			for (int i = 0; i < 300 && rider.currentArea != YRWaveArea.TUBE_AREA; i++)
-				Run("key S");
+			RunUntil(() => Rider.currentArea == YRWaveArea.TUBE_AREA, 300, "S");
 			Run("key S 75");
 		}
 		else
 			Run("key E", "frames 1", "key R", "frames 1");
-		return rider.__balance;
+		return Rider.__balance;
 	}
 
 	[Theory]

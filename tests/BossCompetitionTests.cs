@@ -166,11 +166,9 @@ public class BossCompetitionTests : WorldMapTest
 		Assert.Equal(saved, YRCompetitionLoader.Instance.SaveCompetition(competition));
 
 		YRFullCompetition loaded = YRCompetitionLoader.LoadCompetitionFromString(saved);
+		Profile(user => user.CurrentCompetition = loaded);
 		Host.Call(() =>
 		{
-			User user = Beginner();
-			user.CurrentCompetition = loaded;
-			user.SaveToXML();
 			loaded = User.CreateFromXML().CurrentCompetition;
 			loaded.SubmitScore(1000f);
 		});

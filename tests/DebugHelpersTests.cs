@@ -6,43 +6,16 @@ using Parse;
 using UnityEngine;
 using Xunit;
 
-public class DebugHelpersTests : GameTest
+public class DebugHelpersTests : ToolTest
 {
-	// Lays out tools/<folder>/start.txt and runs its input.txt, as the Player does.
-	private void Run(string folder)
+	// The tool run in a fresh working folder that holds the given file.
+	private void RunToolWith(string folder, string file, string text)
 	{
-		Player.ScenePlayer player = Player("tools/" + folder);
-		player.Start();
-		player.RunFile(Path.Combine(AppContext.BaseDirectory, "Scenes", "tools", folder, "input.txt"));
-	}
-
-	// The values that the input's `print <path> <Type> <member>` lines gave, in order.
-	private string[] Printed(string member)
-	{
-		MatchCollection found = Regex.Matches(Log.ToString(), Regex.Escape(member) + " = (.*)");
-		string[] values = new string[found.Count];
-		for (int i = 0; i < found.Count; i++)
-			values[i] = found[i].Groups[1].Value.TrimEnd('\r');
-		return values;
-	}
-
-	// Runs the action with a fresh working folder that holds the given file (the tools' fixed "C:/..." paths
-	// are relative ones here), then goes back to the working folder of the tests.
-	private static void InFolderWith(string file, string text, Action action)
-	{
-		string previous = Directory.GetCurrentDirectory();
-		string folder = Path.Combine(Path.GetTempPath(), "surf-tests", Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(folder, file)));
-		File.WriteAllText(Path.Combine(folder, file), text);
-		Directory.SetCurrentDirectory(folder);
-		try
+		InNewFolder(f =>
 		{
-			action();
-		}
-		finally
-		{
-			Directory.SetCurrentDirectory(previous);
-		}
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(f, file)));
+			File.WriteAllText(Path.Combine(f, file), text);
+		}, () => RunTool(folder));
 	}
 
 	[Fact]
@@ -50,7 +23,7 @@ public class DebugHelpersTests : GameTest
 	{
 		Console.show = false;
 		File.WriteAllText(Path.Combine(DataPath, "user_config.xml"), "<user/>");
-		Run("debug_button");
+		RunTool("debug_button");
 		Assert.Equal(new[] { "DeleteXML" }, Printed("UILabel.text"));
 		Assert.False(File.Exists(Path.Combine(DataPath, "user_config.xml")));
 		Assert.True(Console.show);
@@ -60,15 +33,10 @@ public class DebugHelpersTests : GameTest
 		User user = new User();
 		Host.Call(() => Singleton<GameManager>.Instance.SetUserProfile(user));
 		int lives = user.GetNbLives();
-		Player.ScenePlayer player = Player();
-		player.Run("add DebugMenu/AddOneLife/Label UILabel");
-		player.Run("add DebugMenu/AddOneLife DebugButton");
-		player.Run("set DebugMenu/AddOneLife DebugButton m_Function AddOneLife");
-		player.Run("click DebugMenu/AddOneLife");
-		player.Run("click DebugMenu/AddOneLife");
-		player.Run("set DebugMenu/AddOneLife DebugButton m_Function RetireOneLife");
-		player.Run("click DebugMenu/AddOneLife");
-		player.Run("click DebugMenu/ShowConsole");
+		Scene = Player();
+		Run("add DebugMenu/AddOneLife/Label UILabel", "add DebugMenu/AddOneLife DebugButton",
+			"set DebugMenu/AddOneLife DebugButton m_Function AddOneLife", "click DebugMenu/AddOneLife", "click DebugMenu/AddOneLife",
+			"set DebugMenu/AddOneLife DebugButton m_Function RetireOneLife", "click DebugMenu/AddOneLife", "click DebugMenu/ShowConsole");
 		Assert.Equal(lives + 1, user.GetNbLives());
 		Assert.False(Console.show);
 	}
@@ -76,7 +44,7 @@ public class DebugHelpersTests : GameTest
 	[Fact]
 	public void AppParamsKeyAndSwitchesSetTheirFlags()
 	{
-		Run("app_params");
+		RunTool("app_params");
 		Assert.Equal(new[] { "Wave", "WaveDebug" }, Printed("YRWaveShaderPilot.waveMaterial"));
 		Assert.Equal(new[] { "True", "False" }, Printed("AppParams.ShowLog"));
 		Assert.Equal(new[] { "True", "False" }, Printed("AppParams.PauseBetweenEachWave"));
@@ -87,7 +55,7 @@ public class DebugHelpersTests : GameTest
 	[Fact]
 	public void DebugModesSwitchTheSettingsAndTheUIs()
 	{
-		Run("debug_modes");
+		RunTool("debug_modes");
 		Assert.Equal(new[] { "True", "False" }, Printed("AppParams.engineOnly"));
 		Assert.Equal(new[] { "False", "True" }, Printed("CameraRatioEnforcer.enabled"));
 		Assert.Equal(new[] { "False", "True" }, Printed("UI/Gameplay GameObject.activeSelf"));
@@ -101,7 +69,7 @@ public class DebugHelpersTests : GameTest
 	[Fact]
 	public void GCCallerCollectsEvery300Frames()
 	{
-		Run("gc_caller");
+		RunTool("gc_caller");
 		Assert.Equal(2, Regex.Matches(Log.ToString(), @"\[Log\] GC Collect").Count);
 		Assert.Contains("[Log] GC Huge Collect", Log.ToString());
 	}
@@ -118,7 +86,7 @@ public class DebugHelpersTests : GameTest
 			result["Challenge" + i] = i == 1;
 		result.SaveAsync().Wait();
 
-		Run("parse_debugger");
+		RunTool("parse_debugger");
 
 		Assert.Contains("[Log] DEBUG TASK SUCCESS", Log.ToString());
 		Assert.Contains("[Log] QUERYSPOTSCORES : 4321", Log.ToString());
@@ -128,7 +96,7 @@ public class DebugHelpersTests : GameTest
 	[Fact]
 	public void MissionTestsKeysFeedTheMission()
 	{
-		Run("mission_tests");
+		RunTool("mission_tests");
 		MissionTests tests = UnityEngine.Object.FindObjectOfType<MissionTests>();
 		YRMission mission = (YRMission)typeof(MissionTests).GetField("mission", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tests);
 		Assert.Equal(0.5f, mission.challenges[YRChallengeType.WAVE_LENGTH][0].value, 3);
@@ -139,7 +107,7 @@ public class DebugHelpersTests : GameTest
 	{
 		YRFullCompetition saved = YRCompetitionUtils.CreateFullCompetition(2, 1, 10f, 15, 3f, 6f);
 		string xml = YRCompetitionLoader.Instance.SaveCompetition(saved);
-		InFolderWith("C:/xml.xml", xml, () => Run("competition_tester"));
+		RunToolWith("competition_tester", "C:/xml.xml", xml);
 		CompetitionTester tester = UnityEngine.Object.FindObjectOfType<CompetitionTester>();
 		Assert.NotNull(tester.yrCompet);
 		Assert.Equal(2, tester.yrCompet.nbPlayers);
@@ -149,14 +117,14 @@ public class DebugHelpersTests : GameTest
 	[Fact]
 	public void RunLogTestShowsTheJsonOfOneTube()
 	{
-		Run("run_log");
+		RunTool("run_log");
 		Assert.Matches("^\\[\\{\"date\":.*\"type\":\"TUBE\",\"content\":\\{\"Score\":\"0\",\"Length\":\"0\"", Printed("GUIText.text")[0]);
 	}
 
 	[Fact]
 	public void ImportMeshTestReadsTheObjFileOnSpace()
 	{
-		InFolderWith("C:/TEST/teddy.obj", "v 0 0 0\nv 1 0 0\nv 0 1 0\nf 1 2 3\n", () => Run("import_mesh"));
+		RunToolWith("import_mesh", "C:/TEST/teddy.obj", "v 0 0 0\nv 1 0 0\nv 0 1 0\nf 1 2 3\n");
 		Mesh mesh = GameObject.Find("Teddy").GetComponent<MeshFilter>().mesh;
 		Assert.Equal("teddy", mesh.name);
 		Assert.Equal(3, mesh.vertices.Length);
@@ -165,7 +133,7 @@ public class DebugHelpersTests : GameTest
 	[Fact]
 	public void WaveMeshDebugMarksTheNormalAndRaisesTheRidge()
 	{
-		Run("wave_mesh_debug");
+		RunTool("wave_mesh_debug");
 		Assert.Contains("[Log] YRWaveMeshDebug - normal : 0, 0.70710677, -0.70710677", Log.ToString());
 		YRWaveMeshCtrl mesh = GameObject.Find("WaveMesh").GetComponent<YRWaveMeshCtrl>();
 		Assert.Equal(4f, mesh.__vertices[18 * 50 + 7].y);
@@ -177,7 +145,7 @@ public class DebugHelpersTests : GameTest
 	[Fact]
 	public void TubeDebugShowsTheTubeBeingScored()
 	{
-		Run("tube_debug");
+		RunTool("tube_debug");
 		Assert.Equal(new[] { "(0.0, 100.0, 0.0)", "(0.0, -1000.0, 0.0)", "(0.0, 100.0, 0.0)", "(0.0, 100.0, 0.0)" }, Printed("Transform.localPosition"));
 		Assert.Contains("[Log] Cant display Tube Debug : enabled AppParams.LogTube First", Log.ToString());
 

@@ -17,8 +17,8 @@ public abstract class GameplayTest : GameTest
 	}
 
 	// The gameplay level as the game loads it from the world map: a beginner's profile, spot 7 with its mission
-	// on the Supersuck wave (the stars' scores given), then the level.
-	protected Mission StartLevel(int star1, int star2, int star3)
+	// on the Supersuck wave (a ride of 1000 to do), changed by the action, then the level.
+	protected Mission StartLevel(Action<Mission> change = null)
 	{
 		Scene = Player("game");
 		Mission mission = null;
@@ -31,12 +31,10 @@ public abstract class GameplayTest : GameTest
 			spot.Region = Add<RegionMap>("Spot/Region");
 			spot.Mission = mission = Add<Mission>("Spot/Mission");
 			mission.m_WaveID = "Supersuck";
-			mission.ScoreForStar1 = star1;
-			mission.ScoreForStar2 = star2;
-			mission.ScoreForStar3 = star3;
 			mission.m_Challenges.Add(new Challenge { challengeType = YRChallengeType.WAVE_LENGTH, thresholdValue = 1000f });
 			Object.DontDestroyOnLoad(spot.gameObject);
 			Singleton<GameManager>.Instance.CurrentSpot = spot;
+			if (change != null) change(mission);
 			Application.LoadLevel(SceneNames.Gameplay);
 		});
 		Run("frames 2");

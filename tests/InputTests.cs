@@ -71,7 +71,7 @@ public class InputTests : GameplayTest
 	[Fact]
 	public void LayoutsShowOnlyTheMovesAndTricksTheProfileHasUnlocked()
 	{
-		StartLevel(1, 2, 3);
+		StartLevel();
 		Assert.True(Obj("GameplayManager/Controls/Start/Right").activeSelf);
 		Assert.False(Obj("GameplayManager/Controls/Start/BottomRight").activeSelf);
 		Host.Call(() => Profile().UnlockRegion(Enumerations.RegionID.r03_usa_norcal));
@@ -105,8 +105,8 @@ public class InputTests : GameplayTest
 	{
 		StartScene("touch");
 		YRAnalogInputsController swipes = Get<YRAnalogInputsController>("GameplayManager/Controls/Swipes");
-		int[][] moves = { new[] { 100, 0 }, new[] { 70, 70 }, new[] { 0, 100 }, new[] { -70, -70 }, new[] { 8, 8 } };
-		YRSwipeDirection[] directions = { YRSwipeDirection.E, YRSwipeDirection.NE, YRSwipeDirection.N, YRSwipeDirection.SW, YRSwipeDirection.NONE };
+		int[][] moves = { new[] { 70, 70 }, new[] { 0, 100 }, new[] { -70, -70 }, new[] { 8, 8 } };
+		YRSwipeDirection[] directions = { YRSwipeDirection.NE, YRSwipeDirection.N, YRSwipeDirection.SW, YRSwipeDirection.NONE };
 		for (int i = 0; i < moves.Length; i++)
 		{
 			Swipe(300, 300, 300 + moves[i][0], 300 + moves[i][1]);

@@ -60,29 +60,14 @@ public class LivesTests : MapScreenTest
 		Assert.True(Obj(UI + "Buy Lives/Button - Small Pack/Active").activeSelf);
 	}
 
-	[Theory]
-	[InlineData(5, 250, 17)]
-	[InlineData(1, 1000, 20)]
-	public void LivesEarnedWhileAwayAreGivenUpToTheMaximum(int lost, int secondsAway, int lives)
-	{
-		Profile(user =>
-		{
-			user.RemoveLives(lost);
-			user.SetTimeSinceLastLifeManually(DateTime.Now.AddSeconds(-secondsAway));
-		});
-
-		Walk();
-
-		Assert.Equal(lives.ToString(), Text(Widget + "Label - Lives Count"));
-	}
-
+	// Away for 140 s at 100 s a life: one life earned, the next in 60 s.
 	[Fact]
-	public void CountdownGivesTheNextLifeThenShowsTheMaximum()
+	public void LivesEarnedWhileAwayAreGivenThenTheCountdownGivesTheNextUpToTheMaximum()
 	{
 		Profile(user =>
 		{
-			user.RemoveLives(1);
-			user.SetTimeSinceLastLifeManually(DateTime.Now.AddSeconds(-40));
+			user.RemoveLives(2);
+			user.SetTimeSinceLastLifeManually(DateTime.Now.AddSeconds(-140));
 		});
 		Walk();
 		Assert.Equal("19", Text(Widget + "Label - Lives Count"));

@@ -6,13 +6,12 @@ using Xunit;
 
 // Local notifications from the scene folder tests/Scenes/game, on the device stand-in: scheduled through the
 // Android activity when the game loses focus, cleared when it comes back.
-public class NotificationTests : GameTest
+public class NotificationTests : SocialTest
 {
 	const string Activity = "com.unity3d.player.UnityPlayer.currentActivity.";
 
 	public NotificationTests()
 	{
-		SocialTest.Reset();
 		AndroidJavaObject.s_Calls.Clear();
 	}
 

@@ -21,7 +21,7 @@ public class ScoringTests : GameplayTest
 	[Fact]
 	public void RidingScoresEverySecondAndTheHudShowsTheScoreItsStarsAndTheBalance()
 	{
-		Mission mission = StartLevel(200, 400, 100000);
+		Mission mission = StartLevel(m => { m.ScoreForStar1 = 200; m.ScoreForStar2 = 400; m.ScoreForStar3 = 100000; });
 		TakeOff();
 		Assert.Contains(YRScoreEventType.TAKE_OFF, Events());
 		Run("frames 120");
@@ -67,18 +67,6 @@ public class ScoringTests : GameplayTest
 		List<YRScoreEventType> events = Events();
 		Assert.True(events.IndexOf(YRScoreEventType.TUBE_IN) < events.IndexOf(YRScoreEventType.TUBE_SCORE));
 		Assert.Equal(YRScoreEventType.TUBE_OUT, events[events.Count - 1]);
-	}
-
-	[Fact]
-	public void TubeThatThrowsTheRiderEndsTooDeepOnItsPanel()
-	{
-		StartScene("run");
-		TakeOff();
-		Run("frames 30");
-		Assert.True(RunUntil(() => Rider.isFalling(), 600, "S"));
-		Run("frames 1");
-		Assert.Equal("Too Deep!", Hud<UILabel>("TubeInfo/Panel/Score").text);
-		Assert.Equal("0", Hud<UILabel>("TubeInfo/Panel/TimeBonus").text);
 	}
 
 	// Long and super long replace each other, deep and super deep each need their own time past their distance,

@@ -7,14 +7,8 @@ using Xunit;
 
 // The YR cash balance on the server (UserBalance, through the Parse stand-in) and in its offline XML file
 // (UserBalanceOffline), and the shop orders kept on the server (ShopOrder, ShopOrderHistory, ShopOrderManager).
-public class ServerBalanceTests : ShopTest
+public class ServerBalanceTests : SocialTest
 {
-	public ServerBalanceTests()
-	{
-		ParseObject.ResetStoreForTest();
-		FB.ResetForTest();
-	}
-
 	static ParseObject Saved(string className, string key, object value)
 	{
 		ParseObject found = null;
@@ -55,7 +49,6 @@ public class ServerBalanceTests : ShopTest
 		Assert.Equal(unique.ObjectId, UserBalance.ObjectId);
 		Assert.Equal(800, UserBalance.CachedUserBalance.CurrentBalance);
 		Assert.Equal(new List<object> { UserBalance.DeviceUniqueId }, Saved("UniqueBalance", "FacebookID", FB.UserId).Get<List<object>>("LinkedDeviceIds"));
-		FB.ResetForTest();
 	}
 
 	[Fact]
@@ -99,6 +92,5 @@ public class ServerBalanceTests : ShopTest
 		Assert.True(ShopOrderManager.IsProductPurchased("wetsuit_zalnonor_yr_top_top"));
 		Assert.False(ShopOrderManager.IsProductPurchased("wetsuit_zalnonor_yr_fullsuit_fullsuit"));
 		Assert.Equal(new List<string> { "wetsuit_zalnonor_yr_top_top" }, ShopOrderManager.CacheOrderHistory.GetPurchasedItemIds());
-		FB.ResetForTest();
 	}
 }

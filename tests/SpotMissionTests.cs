@@ -1,32 +1,23 @@
 using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 using Xunit;
 
 // The spot's mission: its challenges built from the spot's Mission, fed by the score manager's calls, shown in
 // the run by UIChallengesDisplayGameplay and before and after it by UIChallengeDisplayer.
-public class SpotMissionTests : WorldMapTest
+public class SpotMissionTests : GameplayTest
 {
+	const string Challenge = UI + "Location Challenge/";
 	const string Hud = "GameplayManager/HUD/Challenges/";
 
-	// The gameplay level on a spot whose mission holds these challenges (no profile, as in the engine-only runs):
-	// the run's mission, which the tests feed as the score manager does.
+	// The gameplay level on a spot whose mission holds these challenges: the run's mission, which the tests feed
+	// as the score manager does.
 	YRMission PlayMission(params Challenge[] challenges)
 	{
-		Scene = Player("game");
-		Host.Call(() =>
+		StartLevel(m =>
 		{
-			Add<GameManager>("GameManager");
-			Spot spot = Add<Spot>("Spot");
-			spot.Region = Add<RegionMap>("Spot/Region");
-			spot.Mission = Add<Mission>("Spot/Mission");
-			spot.Mission.m_WaveID = "Supersuck";
-			spot.Mission.m_Challenges.AddRange(challenges);
-			Object.DontDestroyOnLoad(spot.gameObject);
-			Singleton<GameManager>.Instance.CurrentSpot = spot;
-			Application.LoadLevel(SceneNames.Gameplay);
+			m.m_Challenges.Clear();
+			m.m_Challenges.AddRange(challenges);
 		});
-		Run("frames 2");
 		return GameplayManager.Instance.engineMission;
 	}
 
@@ -42,16 +33,12 @@ public class SpotMissionTests : WorldMapTest
 		return display.challengeWidgetList[display.challengeWidgetMatcher[challenge.idChallenge]];
 	}
 
-	static void Feed(Action action)
-	{
-		Host.Call(action);
-	}
-
 	[Fact]
 	public void SpotsMissionIsShownBeforeDuringAndAfterTheRun()
 	{
 		WalkToWorldMap();
-		OpenSpot(R01, "Spot 1");
+		Click(R01 + "Region Pin/Unlocked/Image Button", 80);
+		Click(R01 + "Panel/Spot 1/Unlocked/Image Button", 80);
 		const string Row = Challenge + "CHALLENGES/Challenge Displayer/Challenge(Clone)/";
 		Assert.Equal("Ride the wave for 10s", Text(Row + "Label - Challenge"));
 		Assert.Equal("wave-length", Get<UISprite>(Row + "Sprite - Icon").spriteName);
@@ -83,7 +70,7 @@ public class SpotMissionTests : WorldMapTest
 		Assert.Equal("barrel-number-2", Widget(number).sprite.spriteName);
 
 		// A 2 s barrel, scoring 200, deep: the 3 s goal misses and hands its 2 s to the 1 s one.
-		Feed(() =>
+		Host.Call(() =>
 		{
 			mission.UpdateBarrelLength(2f);
 			mission.SetBarrelScore(200f);
@@ -101,7 +88,7 @@ public class SpotMissionTests : WorldMapTest
 		Assert.Equal(YRChallengeState.INACTIVE, longOne.challengeState);
 
 		// A 4 s barrel, scoring 350, super deep: every goal is reached.
-		Feed(() =>
+		Host.Call(() =>
 		{
 			mission.UpdateBarrelLength(4f);
 			mission.SetBarrelScore(350f);
@@ -128,7 +115,7 @@ public class SpotMissionTests : WorldMapTest
 		Assert.Equal("Reverse spin  with a good timing", Widget(timing).label.text);
 		Assert.Equal("trick-timing", Widget(timing).sprite.spriteName);
 
-		Feed(() =>
+		Host.Call(() =>
 		{
 			mission.AddCompleteTrick(YRTrickName.FORWARD_SPIN_BODYBOARD, (int)YRTimingClassification.BAD, false);
 			mission.AddCompleteTrick(YRTrickName.REVERSE_SPIN_BODYBOARD, (int)YRTimingClassification.BAD, true);
@@ -139,7 +126,7 @@ public class SpotMissionTests : WorldMapTest
 		Assert.Equal(YRChallengeState.INACTIVE, bonus.challengeState);
 		Assert.Equal(YRChallengeState.INACTIVE, step.challengeState);
 
-		Feed(() =>
+		Host.Call(() =>
 		{
 			mission.AddCompleteTrick(YRTrickName.REVERSE_SPIN_BODYBOARD, (int)YRTimingClassification.GOOD, false);
 			mission.AddCompleteTrick(YRTrickName.FORWARD_SPIN_BODYBOARD, (int)YRTimingClassification.AMAZING, true);

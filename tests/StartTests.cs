@@ -61,10 +61,8 @@ public class StartTests : GameTest
 	[Fact]
 	public void ProfileReadBackFromItsXmlIsSavedTheSame()
 	{
-		Host.Call(() =>
+		Profile(user =>
 		{
-			User user = new User();
-			user.InitializeBeginner(108);
 			user.RemoveLives(3);
 			user.UnlockSpot(1);
 		});

@@ -1,4 +1,3 @@
-using System.Xml;
 using UnityEngine;
 using Xunit;
 
@@ -8,13 +7,6 @@ public class TutorialTests : MapScreenTest
 {
 	const string Right = UI + "GUI Tutorial/TOP RIGHT/";
 	const string Tricks = WMI + "BOTTOM LEFT/Button - Tricks";
-
-	static bool SavedAsRead(string key)
-	{
-		XmlDocument xml = new XmlDocument();
-		xml.Load(GameConfig.GetUserXMLPath());
-		return xml.DocumentElement.InnerXml.Contains(key);
-	}
 
 	[Fact]
 	public void WelcomeTutorialShowsItsStepsHoldsTheOtherButtonsAndRunsOnce()
@@ -30,7 +22,7 @@ public class TutorialTests : MapScreenTest
 		Ok();
 
 		Assert.False(Obj(Right).activeSelf);
-		Assert.True(SavedAsRead("world_welcome"));
+		Assert.Contains("world_welcome", SavedProfile());
 		Click(WMI + "BOTTOM LEFT/Button - Keys");
 		Assert.Equal("Keys", Top());
 
@@ -67,7 +59,7 @@ public class TutorialTests : MapScreenTest
 		Click(Tricks);
 
 		Assert.False(Obj(Tricks + "/Highlight").activeSelf);
-		Assert.True(SavedAsRead("worldmap_trick"));
+		Assert.Contains("worldmap_trick", SavedProfile());
 		Assert.Equal("Tricks", Top());
 		Assert.Equal("tutorial_trick_welcome_1", Text(UI + "GUI Tutorial/TOP LEFT/Label - Text"));
 	}
@@ -85,7 +77,7 @@ public class TutorialTests : MapScreenTest
 
 		Assert.False(Obj(Right).activeSelf);
 		Assert.False(Obj(Tricks + "/Highlight").activeSelf);
-		Assert.True(SavedAsRead("worldmap_trick"));
+		Assert.Contains("worldmap_trick", SavedProfile());
 		Click(WMI + "BOTTOM LEFT/Button - Keys");
 		Assert.Equal("Keys", Top());
 	}
@@ -134,6 +126,6 @@ public class TutorialTests : MapScreenTest
 		Assert.True(Obj(Right).activeSelf);
 		Ok();
 		Assert.False(Obj(Right).activeSelf);
-		Assert.True(SavedAsRead("challenge_fail"));
+		Assert.Contains("challenge_fail", SavedProfile());
 	}
 }

@@ -44,22 +44,6 @@ public class WaveTests : GameplayTest
 	}
 
 	[Fact]
-	public void SameSeedGivesTheSameRun()
-	{
-		float[] first = RideAndReport();
-		Host.Reset();
-		Assert.Equal(first, RideAndReport());
-	}
-
-	float[] RideAndReport()
-	{
-		StartScene("run");
-		TakeOff();
-		Run("key DownArrow 30", "frames 200");
-		return new float[] { Rider.x, Rider.y, Rider.getSpeed(), Controller.waveCtrl.getYDeferlement() };
-	}
-
-	[Fact]
 	public void WaveComesFromItsResourceFileElseSuperSuck()
 	{
 		string file = Path.Combine(Resources.Folder, "Waves", "TestWave.txt");

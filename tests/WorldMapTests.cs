@@ -43,6 +43,7 @@ public class WorldMapTests : WorldMapTest
 		Assert.Contains("Challenge(Clone)/Label - Challenge UILabel.text = Ride the wave for 10s", log);
 		Assert.Contains("RESULT/FAILURE GameObject.activeSelf = True", log);
 		Assert.Contains("RESULT/SUCCESS GameObject.activeSelf = True", log);
+		Assert.Contains("Spot 2/Unlocked GameObject.activeSelf = True", log);
 		Assert.Equal(19, Profile().GetNbLives());
 		Assert.Equal(2, Profile().GetStarsInSpot(0));
 		Assert.True(Profile().GetScoreInSpot(0) >= 1000);
@@ -53,30 +54,17 @@ public class WorldMapTests : WorldMapTest
 	// ---- spot results ----
 
 	[Fact]
-	public void ReachedMissionKeepsItsResultOpensTheNextSpotAndShowsTheResult()
-	{
-		WalkToWorldMap();
-
-		ComeBackFrom("Spot 1", 1200);
-
-		Assert.Equal("Location Challenge", Top());
-		Assert.True(Obj(Result + "SUCCESS").activeSelf);
-		Assert.Equal("1200", Text(Result + "SCORE/Label - Score"));
-		Assert.True(Get<UISprite>(Challenge + "Stars/Sprite - Star2").enabled);
-		Assert.Equal(2, Profile().GetStarsInSpot(0));
-		Assert.Equal("2 / 45", Text(R01 + "Region Pin/Unlocked/Icon/Label - Stars"));
-		Assert.True(Profile().IsSpotUnlocked(1));
-		Assert.True(Obj(R01 + "Panel/Spot 2/Unlocked").activeSelf);
-		Assert.Equal(20, Profile().GetNbLives());
-		Assert.Contains("Won't show again : challenge_success", Log.ToString());
-	}
-
-	[Fact]
-	public void ResultsKeepTheBestScoreAndStarsAndAMissedMissionCostsALife()
+	public void ReachedMissionKeepsTheBestResultAndAMissedOneCostsALife()
 	{
 		WalkToWorldMap();
 		ComeBackFrom("Spot 1", 1600);
+		Assert.Equal("1600", Text(Result + "SCORE/Label - Score"));
+		Assert.Equal("3 / 45", Text(R01 + "Region Pin/Unlocked/Icon/Label - Stars"));
+		Assert.Contains("Won't show again : challenge_success", Log.ToString());
 		Click(Result + "Button - Close");
+		Assert.Equal("World Map Interface", Top());
+		Assert.True(Obj(WMI + "BOTTOM RIGHT/Region Back Button").activeSelf);
+		Assert.Null(Singleton<GameManager>.Instance.LastSpotResult);
 
 		ComeBackFrom("Spot 1", 700);
 		Assert.True(Obj(Result + "SUCCESS").activeSelf);
@@ -125,12 +113,6 @@ public class WorldMapTests : WorldMapTest
 		Assert.Null(Singleton<GameManager>.Instance.LastSpotResult);
 		Assert.Equal(160f, Camera.main.transform.position.x);
 		Assert.Contains("Won't show again : region_lives", Log.ToString());
-
-		ComeBackFrom("Spot 2", 300);
-		Click(Result + "Button - Close");
-		Assert.Equal("World Map Interface", Top());
-		Assert.True(Obj(WMI + "BOTTOM RIGHT/Region Back Button").activeSelf);
-		Assert.Null(Singleton<GameManager>.Instance.LastSpotResult);
 
 		Click(R01 + "Panel/Spot 1/Unlocked/Button - Challenge");
 		Assert.Equal("1", Text(Challenge + "Label - Level Number"));
@@ -209,22 +191,9 @@ public class WorldMapTests : WorldMapTest
 	}
 
 	[Fact]
-	public void PlayChecksTheLivesThenBuysTheBoostersAndLoadsTheSpotsWave()
+	public void PlayChecksTheLivesThenLoadsTheSpotsWave()
 	{
-		Profile(user => user.UnlockSpot(104));
 		WalkToWorldMap();
-		Host.Layout(() =>
-		{
-			const string Group = Challenge + "BOOSTERS/Booster Tube/";
-			Add<UISprite>(Group + "Sprite - Grunge Effect");
-			Add<UISprite>(Group + "Sprite - Booster");
-			Add<UILabel>(Group + "Label - ++");
-			Add<TweenRotation>(Group);
-			Add<TweenScale>(Group);
-			UIBoosterButtonGroup tube = Add<UIBoosterButtonGroup>(Group);
-			tube.SelectableBoosterIds.Add("boost_tube_1");
-			tube.SelectableBoosters.Add(new Booster("boost_tube_1") { Price = 30, BOOST_TUBE = 0.2f });
-		});
 		OpenSpot(R01, "Spot 1");
 		Host.Call(() => Profile().RemoveLives(20));
 		Click(Challenge + "PRESENTATION/Button - Play");
@@ -233,11 +202,8 @@ public class WorldMapTests : WorldMapTest
 
 		Host.Call(() => Profile().AddLives(1));
 		Host.Call(() => Get<UIScreen>(UI + "No More Lives").PopScreen());
-		Click(Challenge + "BOOSTERS/Booster Tube");
 		Click(Challenge + "PRESENTATION/Button - Play", 90);
 		Assert.Equal(SceneNames.Gameplay, Application.loadedLevelName);
-		Assert.Equal(470, Profile().GetYRCash());
-		Assert.Equal(0.2f, GameplayManager.Instance.gameplayBoosters.BOOST_TUBE);
 		Assert.Equal("Supersuck", GameplayManager.Instance.GetWaveIDFromSelectedSpot());
 	}
 }

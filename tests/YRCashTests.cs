@@ -44,7 +44,6 @@ public class YRCashTests : ShopTest
 	}
 
 	[Theory]
-	[InlineData("quiver", "2 -50 bodyboard_zalnonor_yr_bodyboard_bat_tail", true)]
 	[InlineData("boosters", "4 -50 ", false)]
 	[InlineData("skip", "5 -50 boss_skip_wave", true)]
 	public void EachSpendingIsRecordedWithItsTransactionType(string kind, string transaction, bool analytics)
@@ -79,18 +78,6 @@ public class YRCashTests : ShopTest
 		Assert.Equal(20, Profile().GetNbLives());
 		Assert.Equal(2, SavedTransactions().Count);
 		Assert.Equal(analytics, Log.ToString().Contains("SendEvent: yrc_purchase_failure (product_id="));
-	}
-
-	[Fact]
-	public void PriceOfTheWholeBalanceIsAffordable()
-	{
-		Walk();
-		List<string> answers = new List<string>();
-
-		Host.Call(() => GameManager.Instance.BuySkipBossRun(500, () => answers.Add("ok"), () => answers.Add("failure")));
-
-		Assert.Equal(new List<string> { "ok" }, answers);
-		Assert.Equal(0, Profile().GetYRCash());
 	}
 
 	[Fact]

@@ -1,21 +1,18 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
-public class ZoneToolsTests : GameTest
+public class ZoneToolsTests : ToolTest
 {
 	// The whole sweep from the Player: the setZoneInfo lines that the tool logs at the end are the zone tables
 	// that its wave controller loaded (YRZonesData.InitZones*), one line for each hollow, pose and height.
 	[Theory]
-	[InlineData("tools/zones_bodyboard")]
-	[InlineData("tools/zones_surf")]
+	[InlineData("zones_bodyboard")]
+	[InlineData("zones_surf")]
 	public void ZoneToolWritesTheLinesOfItsZoneTables(string folder)
 	{
-		Player.ScenePlayer player = Player(folder);
-		player.Start();
-		player.RunFile(Path.Combine(AppContext.BaseDirectory, "Scenes", folder, "input.txt"));
+		RunTool(folder);
 
 		Assert.Contains("[Log] Finished!", Log.ToString());
 		MatchCollection lines = Regex.Matches(Log.ToString(), @"setZoneInfo\((\d), (\d), ([\d.]+)f, ([-\d.E]+)f, ([-\d.E]+)f, ([-\d.E]+)f, ([-\d.E]+)f\);");
