@@ -17,7 +17,7 @@ namespace UnityEngine
 		private static readonly List<KeyValuePair<Object, float>> s_ToDestroy = new List<KeyValuePair<Object, float>>();
 		private static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
 		private static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-		private static readonly Dictionary<string, MethodInfo> s_MethodCache = new Dictionary<string, MethodInfo>();
+		private static readonly Dictionary<(Type, string, int), MethodInfo> s_MethodCache = new Dictionary<(Type, string, int), MethodInfo>();
 		private static int s_LayoutDepth;
 		internal static string s_PendingLevel;
 		internal static readonly List<AsyncOperation> s_LevelLoads = new List<AsyncOperation>();
@@ -255,7 +255,7 @@ namespace UnityEngine
 
 		private static MethodInfo FindMethod(Type type, string name, int argCount)
 		{
-			string key = type.AssemblyQualifiedName + ":" + name + ":" + argCount;
+			(Type, string, int) key = (type, name, argCount);
 			MethodInfo found;
 			if (s_MethodCache.TryGetValue(key, out found)) return found;
 			for (Type t = type; t != null && t.Assembly != typeof(Runtime).Assembly; t = t.BaseType)
@@ -330,12 +330,8 @@ namespace UnityEngine
 			foreach (Component c in go.m_Components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb == null || mb.m_Destroyed) continue;
-				MethodInfo m = FindMethod(mb.GetType(), name, value == null ? 0 : 1);
-				if (m == null) continue;
-				received = true;
-				object result = Invoke(mb, m, value);
-				if (result is IEnumerator) StartCoroutine(mb, (IEnumerator)result, name);
+				if (mb != null && !mb.m_Destroyed)
+					received |= CallMessage(mb, name, value);
 			}
 			return received;
 		}
