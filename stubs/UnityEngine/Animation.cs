@@ -36,8 +36,6 @@ namespace UnityEngine
 		private readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
 		private string m_Playing;
 
-		public AnimationClip clip;
-
 		public AnimationState this[string name]
 		{
 			get
@@ -55,13 +53,10 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isPlaying { get { return m_Playing != null; } }
 		public bool IsPlaying(string name) { return m_Playing == name; }
 
 		public AnimationClip GetClip(string name) { return this[name].clip; }
 
-		public bool Play() { return clip != null && Play(clip.name); }
-		public bool Play(PlayMode mode) { return Play(); }
 		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 
 		public bool Play(string animation, PlayMode mode)
@@ -74,24 +69,14 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void CrossFade(string animation) { Play(animation); }
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation); }
-		public void Blend(string animation) { this[animation].weight = 1f; }
 		public void Blend(string animation, float targetWeight) { this[animation].weight = targetWeight; }
-		public void Blend(string animation, float targetWeight, float fadeLength) { this[animation].weight = targetWeight; }
 
 		public void Stop()
 		{
 			m_Playing = null;
 			foreach (AnimationState s in m_States.Values)
 				s.enabled = false;
-		}
-
-		public void Stop(string name)
-		{
-			this[name].enabled = false;
-			if (m_Playing == name) m_Playing = null;
 		}
 
 		public void Sample()
@@ -135,9 +120,6 @@ namespace UnityEngine
 	{
 		internal string m_Name;
 
-		public float normalizedTime;
-		public float length { get { return 0f; } }
-
 		public bool IsName(string name)
 		{
 			return m_Name != null && (name == m_Name || name == "Base Layer." + m_Name);
@@ -146,25 +128,14 @@ namespace UnityEngine
 
 	public struct AnimatorTransitionInfo
 	{
-		internal string m_Name;
-
-		public float normalizedTime;
-
-		public bool IsName(string name)
-		{
-			return m_Name != null && name == m_Name;
-		}
 	}
 
 	public sealed class Animator : Behaviour
 	{
 		private static readonly List<Animator> s_All = new List<Animator>();
-		private readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
+		private readonly Dictionary<string, bool> m_Parameters = new Dictionary<string, bool>();
 		private RuntimeAnimatorController m_Controller;
 		private string m_State;
-		private string m_LastTransition;
-
-		public float speed = 1f;
 
 		public Animator()
 		{
@@ -185,15 +156,8 @@ namespace UnityEngine
 		}
 
 		public void SetBool(string name, bool value) { m_Parameters[name] = value; }
-		public bool GetBool(string name) { object v; return m_Parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
+		public bool GetBool(string name) { bool v; return m_Parameters.TryGetValue(name, out v) && v; }
 		public void SetTrigger(string name) { m_Parameters[name] = true; }
-		public void SetFloat(string name, float value) { m_Parameters[name] = value; }
-		public float GetFloat(string name) { object v; return m_Parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
-
-		public void Play(string stateName)
-		{
-			m_State = stateName;
-		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
@@ -204,9 +168,7 @@ namespace UnityEngine
 
 		public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layerIndex)
 		{
-			AnimatorTransitionInfo info = new AnimatorTransitionInfo();
-			info.m_Name = m_LastTransition;
-			return info;
+			return new AnimatorTransitionInfo();
 		}
 
 		private bool Holds(string condition)
@@ -216,9 +178,8 @@ namespace UnityEngine
 		}
 
 		// Takes the first transition out of the current state (or out of Any state) whose conditions hold.
-		public void Update(float deltaTime)
+		private void Update()
 		{
-			m_LastTransition = null;
 			if (m_Controller == null || m_State == null) return;
 			foreach (string[] t in m_Controller.m_Transitions)
 			{
@@ -229,7 +190,6 @@ namespace UnityEngine
 				if (!holds) continue;
 				for (int i = 3; i < t.Length; i++)
 					if (m_Controller.m_Triggers.Contains(t[i])) m_Parameters[t[i]] = false;
-				m_LastTransition = m_State + " -> " + t[2];
 				m_State = t[2];
 				return;
 			}
@@ -240,7 +200,7 @@ namespace UnityEngine
 			s_All.RemoveAll(a => a.m_Destroyed);
 			foreach (Animator a in s_All.ToArray())
 				if (a.gameObject != null && a.isActiveAndEnabled)
-					a.Update(Time.deltaTime * a.speed);
+					a.Update();
 		}
 	}
 }

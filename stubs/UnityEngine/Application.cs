@@ -31,7 +31,6 @@ namespace UnityEngine
 		internal bool m_IsDone;
 
 		public bool allowSceneActivation = true;
-		public int priority;
 
 		public bool isDone { get { return m_IsDone; } }
 		public float progress { get { return m_Progress; } }
@@ -41,7 +40,6 @@ namespace UnityEngine
 	{
 		private static readonly List<string> s_Levels = new List<string>();
 		private static string s_LoadedLevelName = "";
-		private static int s_LoadedLevel;
 
 		public static int targetFrameRate = -1;
 
@@ -50,7 +48,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return s_Platform; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isWebPlayer { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
 
 		public static string persistentDataPath
@@ -65,18 +62,11 @@ namespace UnityEngine
 			}
 		}
 
-
 		public static string loadedLevelName { get { return s_LoadedLevelName; } }
 
 		public static void LoadLevel(string name)
 		{
 			Runtime.s_PendingLevel = name;
-		}
-
-		public static void LoadLevel(int index)
-		{
-			if (index >= 0 && index < s_Levels.Count) LoadLevel(s_Levels[index]);
-			else Debug.LogError("Level " + index + " couldn't be loaded");
 		}
 
 		public static AsyncOperation LoadLevelAsync(string name)
@@ -92,26 +82,18 @@ namespace UnityEngine
 			Debug.Log("Application.OpenURL: " + url);
 		}
 
-		public static void Quit()
-		{
-			Debug.Log("Application.Quit");
-		}
-
 		// The level's index: its place among the levels loaded so far, in order of first load.
 		internal static int SetLoadedLevel(string name)
 		{
 			if (!s_Levels.Contains(name)) s_Levels.Add(name);
 			s_LoadedLevelName = name;
-			s_LoadedLevel = s_Levels.IndexOf(name);
-			Time.LevelLoaded();
-			return s_LoadedLevel;
+			return s_Levels.IndexOf(name);
 		}
 
 		internal static void Reset()
 		{
 			s_Levels.Clear();
 			s_LoadedLevelName = "";
-			s_LoadedLevel = 0;
 			targetFrameRate = -1;
 			s_Platform = RuntimePlatform.LinuxPlayer;
 		}

@@ -7,7 +7,6 @@ namespace UnityEngine
 	public sealed class AudioClip : Object
 	{
 		public float length;
-		public int samples;
 		public int channels = 1;
 	}
 
@@ -37,11 +36,6 @@ namespace UnityEngine
 			if (!s_Playing.Contains(this)) s_Playing.Add(this);
 		}
 
-		public void Play(ulong delay)
-		{
-			Play();
-		}
-
 		public void Stop()
 		{
 			m_Playing = false;
@@ -49,19 +43,7 @@ namespace UnityEngine
 			s_Playing.Remove(this);
 		}
 
-		public void Pause()
-		{
-			m_Playing = false;
-			time = Time.time - m_StartTime;
-			s_Playing.Remove(this);
-		}
-
 		public void PlayOneShot(AudioClip clip)
-		{
-			lastOneShot = clip;
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
 			lastOneShot = clip;
 		}
@@ -79,6 +61,5 @@ namespace UnityEngine
 	public sealed class AudioListener : Behaviour
 	{
 		public static float volume = 1f;
-		public static bool pause;
 	}
 }

@@ -43,12 +43,6 @@ namespace UnityEngine
 			Runtime.Register(this);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components)
-				AddComponent(t);
-		}
-
 		public Transform transform { get { return m_Transform; } }
 		public GameObject gameObject { get { return this; } }
 
@@ -62,12 +56,6 @@ namespace UnityEngine
 				Transform parent = m_Transform.parent;
 				return parent == null ? !m_IsAsset : parent.gameObject.activeInHierarchy;
 			}
-		}
-
-		public bool active
-		{
-			get { return activeInHierarchy; }
-			set { SetActive(value); }
 		}
 
 		public void SetActive(bool value)
@@ -87,12 +75,6 @@ namespace UnityEngine
 			return (T)AddComponent(typeof(T));
 		}
 
-		public Component AddComponent(string className)
-		{
-			Type t = Runtime.FindType(className);
-			return t == null ? null : AddComponent(t);
-		}
-
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in m_Components)
@@ -104,14 +86,6 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return (T)(object)GetComponent(typeof(T));
-		}
-
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_Components)
-				if (!c.m_Destroyed && c.GetType().Name == type)
-					return c;
-			return null;
 		}
 
 		public Component[] GetComponents(Type type)
@@ -132,44 +106,27 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public Component GetComponentInChildren(Type type)
-		{
-			return m_Transform.GetComponentInChildren(type);
-		}
-
 		public T GetComponentInChildren<T>()
 		{
-			return m_Transform.GetComponentInChildren<T>();
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			return m_Transform.GetComponentsInChildren<T>(false);
+			foreach (Transform t in Transform.Walk(m_Transform, false))
+			{
+				Component c = t.gameObject.GetComponent(typeof(T));
+				if (c != null) return (T)(object)c;
+			}
+			return default(T);
 		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
-			return m_Transform.GetComponentsInChildren<T>(includeInactive);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			return m_Transform.GetComponentsInChildren(type, includeInactive);
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			return m_Transform.GetComponentInParent<T>();
+			List<T> found = new List<T>();
+			foreach (Transform t in Transform.Walk(m_Transform, includeInactive))
+				found.AddRange(t.gameObject.GetComponents<T>());
+			return found.ToArray();
 		}
 
 		public void SendMessage(string methodName)
 		{
 			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		}
 
 		public void SendMessage(string methodName, SendMessageOptions options)
@@ -184,34 +141,10 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool received = false;
-			for (Transform t = m_Transform; t != null; t = t.parent)
-				received |= Runtime.SendMessage(t.gameObject, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, null, options);
-		}
-
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
 		{
 			bool received = false;
-			foreach (Transform t in m_Transform.GetComponentsInChildren<Transform>(false))
+			foreach (Transform t in GetComponentsInChildren<Transform>(false))
 				received |= Runtime.SendMessage(t.gameObject, methodName, parameter);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
@@ -257,7 +190,5 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 	}
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class SpaceAttribute : Attribute
 	{
-		public SpaceAttribute() { }
 		public SpaceAttribute(float height) { }
 	}
 
@@ -81,7 +80,6 @@ namespace UnityEngine
 		public static void Label(Rect position, string text) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
-		public static string TextField(Rect position, string text) { return text; }
 		public static string TextField(Rect position, string text, int maxLength) { return text; }
 	}
 
@@ -89,7 +87,6 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public int fontSize;
 	}
 
 	public static class SystemInfo
@@ -99,7 +96,6 @@ namespace UnityEngine
 		public static int graphicsPixelFillrate { get { return -1; } }
 	}
 
-	// No crash was ever reported on this player.
 	public sealed class CrashReport
 	{
 		// The reports the host put there (Host.AddCrashReport); none on a fresh engine.
@@ -110,7 +106,7 @@ namespace UnityEngine
 	}
 
 	// The Android Java bridge: there is no Java side here, so calls are only recorded.
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		public static readonly List<string> s_Calls = new List<string>();
 		private readonly string m_ClassName;
@@ -125,25 +121,10 @@ namespace UnityEngine
 			s_Calls.Add(m_ClassName + "." + methodName + "(" + string.Join(", ", Array.ConvertAll(args, a => Convert.ToString(a))) + ")");
 		}
 
-		public T Call<T>(string methodName, params object[] args)
-		{
-			Call(methodName, args);
-			return default(T);
-		}
-
 		public T GetStatic<T>(string fieldName)
 		{
 			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(m_ClassName + "." + fieldName);
 			return default(T);
-		}
-
-		public void CallStatic(string methodName, params object[] args)
-		{
-			Call(methodName, args);
-		}
-
-		public void Dispose()
-		{
 		}
 	}
 

@@ -84,11 +84,6 @@ namespace UnityEngine
 			Runtime.DestroyNow(obj);
 		}
 
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			DestroyImmediate(obj);
-		}
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject;
@@ -99,18 +94,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original)
 		{
 			return Cloner.Clone(original);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object clone = Cloner.Clone(original);
-			Transform t = clone is GameObject ? ((GameObject)clone).transform : clone is Component ? ((Component)clone).transform : null;
-			if (t != null)
-			{
-				t.position = position;
-				t.rotation = rotation;
-			}
-			return clone;
 		}
 
 		public static T Instantiate<T>(T original) where T : Object

@@ -67,11 +67,6 @@ namespace UnityEngine
 			m_Particles.RemoveAll(p => p.energy <= 0f);
 		}
 
-		public void Emit()
-		{
-			Emit(1);
-		}
-
 		public void Emit(int count)
 		{
 			for (int i = 0; i < count; i++)

@@ -26,7 +26,6 @@ namespace UnityEngine
 						if (parts.Length < 3) continue;
 						string value = Unescape(parts[2]);
 						if (parts[0] == "i") s_Values[Unescape(parts[1])] = int.Parse(value, CultureInfo.InvariantCulture);
-						else if (parts[0] == "f") s_Values[Unescape(parts[1])] = float.Parse(value, CultureInfo.InvariantCulture);
 						else s_Values[Unescape(parts[1])] = value;
 					}
 				}
@@ -50,11 +49,8 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
 		public static void Save()
@@ -62,9 +58,8 @@ namespace UnityEngine
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, object> kv in Values)
 			{
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string value = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) : kv.Value.ToString();
-				lines.Add(type + "\t" + Escape(kv.Key) + "\t" + Escape(value));
+				string type = kv.Value is int ? "i" : "s";
+				lines.Add(type + "\t" + Escape(kv.Key) + "\t" + Escape(kv.Value.ToString()));
 			}
 			File.WriteAllLines(s_Path, lines);
 		}

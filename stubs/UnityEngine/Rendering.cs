@@ -1,6 +1,6 @@
 // Stand-in for Unity's rendering types (Camera, Screen, renderers, Material, Shader, Texture, Texture2D, Mesh,
 // MeshFilter, Light, LayerMask): plain holders of the values set on them. Nothing is drawn; the camera's point
-// conversions and the mesh's normals and bounds are worked out for real.
+// conversions and the mesh's normals are worked out for real.
 using System;
 using System.Collections.Generic;
 
@@ -86,12 +86,6 @@ namespace UnityEngine
 
 	public class Shader : Object
 	{
-		public static Shader Find(string name)
-		{
-			Shader s = new Shader();
-			s.name = name;
-			return s;
-		}
 	}
 
 	public class Texture : Object
@@ -124,10 +118,6 @@ namespace UnityEngine
 				height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
 			}
 			return data != null;
-		}
-
-		public void Apply()
-		{
 		}
 	}
 
@@ -179,7 +169,6 @@ namespace UnityEngine
 		public void SetTextureOffset(string propertyName, Vector2 offset) { m_Properties[propertyName + "_Offset"] = offset; }
 		public Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "_Offset", Vector2.zero); }
 		public void SetTextureScale(string propertyName, Vector2 scale) { m_Properties[propertyName + "_Scale"] = scale; }
-		public Vector2 GetTextureScale(string propertyName) { return Get(propertyName + "_Scale", Vector2.one); }
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
@@ -193,28 +182,10 @@ namespace UnityEngine
 
 		public bool enabled = true;
 
-		public bool isVisible { get { return false; } }
-
-		public Bounds bounds
-		{
-			get
-			{
-				MeshFilter mf = GetComponent<MeshFilter>();
-				Bounds b = mf != null && mf.sharedMesh != null ? mf.sharedMesh.bounds : new Bounds();
-				return new Bounds(transform.TransformPoint(b.center), Vector3.Scale(b.size, transform.lossyScale));
-			}
-		}
-
 		public Material sharedMaterial
 		{
 			get { return m_SharedMaterials.Length > 0 ? m_SharedMaterials[0] : null; }
 			set { m_SharedMaterials = new Material[] { value }; m_Instanced = false; }
-		}
-
-		public Material[] sharedMaterials
-		{
-			get { return (Material[])m_SharedMaterials.Clone(); }
-			set { m_SharedMaterials = (Material[])value.Clone(); m_Instanced = false; }
 		}
 
 		// As in Unity, the first access gives the renderer its own copies of the shared materials.
@@ -230,7 +201,6 @@ namespace UnityEngine
 				}
 				return (Material[])m_SharedMaterials.Clone();
 			}
-			set { sharedMaterials = value; m_Instanced = true; }
 		}
 
 		public Material material
@@ -250,14 +220,12 @@ namespace UnityEngine
 
 	public class SkinnedMeshRenderer : Renderer
 	{
-		public Mesh sharedMesh;
 	}
 
 	public class LineRenderer : Renderer
 	{
 		private Vector3[] m_Positions = new Vector3[0];
 
-		public bool useWorldSpace = true;
 		public float startWidth;
 		public float endWidth;
 		public Color startColor = Color.white;
@@ -265,7 +233,6 @@ namespace UnityEngine
 
 		public void SetVertexCount(int count) { Array.Resize(ref m_Positions, count); }
 		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-		public Vector3 GetPosition(int index) { return m_Positions[index]; }
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
 	}
@@ -276,10 +243,7 @@ namespace UnityEngine
 		public Vector3[] normals = new Vector3[0];
 		public Vector4[] tangents = new Vector4[0];
 		public Vector2[] uv = new Vector2[0];
-		public Vector2[] uv2 = new Vector2[0];
-		public Color[] colors = new Color[0];
 		public int[] triangles = new int[0];
-		public Bounds bounds;
 
 		internal override Object CloneAsset()
 		{
@@ -288,21 +252,8 @@ namespace UnityEngine
 			copy.normals = (Vector3[])normals.Clone();
 			copy.tangents = (Vector4[])tangents.Clone();
 			copy.uv = (Vector2[])uv.Clone();
-			copy.uv2 = (Vector2[])uv2.Clone();
-			copy.colors = (Color[])colors.Clone();
 			copy.triangles = (int[])triangles.Clone();
 			return copy;
-		}
-
-		public void Clear()
-		{
-			vertices = new Vector3[0];
-			normals = new Vector3[0];
-			tangents = new Vector4[0];
-			uv = new Vector2[0];
-			uv2 = new Vector2[0];
-			colors = new Color[0];
-			triangles = new int[0];
 		}
 
 		public void MarkDynamic()
@@ -315,15 +266,6 @@ namespace UnityEngine
 
 		public void RecalculateBounds()
 		{
-			if (vertices.Length == 0)
-			{
-				bounds = new Bounds();
-				return;
-			}
-			Bounds b = new Bounds(vertices[0], Vector3.zero);
-			foreach (Vector3 v in vertices)
-				b.Encapsulate(v);
-			bounds = b;
 		}
 
 		// Smooth normals: the normalised sum of the faces' normals around each vertex.
@@ -368,34 +310,20 @@ namespace UnityEngine
 		private bool m_Instanced;
 	}
 
-	public enum LightType
-	{
-		Spot,
-		Directional,
-		Point
-	}
-
 	public sealed class Light : Behaviour
 	{
 		public Color color = Color.white;
 		public float intensity = 1f;
-		public LightType type = LightType.Directional;
-		public float range = 10f;
 	}
 
 	public struct LayerMask
 	{
 		private static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "SkyDome", "Rider", "YRUI", "NGUI" };
 
-		public int value;
-
 		public static int NameToLayer(string layerName)
 		{
 			return Array.IndexOf(s_Names, layerName);
 		}
-
-		public static implicit operator int(LayerMask mask) { return mask.value; }
-		public static implicit operator LayerMask(int intVal) { LayerMask m; m.value = intVal; return m; }
 	}
 
 	public class Collider : Component
@@ -434,6 +362,5 @@ namespace UnityEngine
 
 	public sealed class MeshCollider : Collider
 	{
-		public Mesh sharedMesh;
 	}
 }

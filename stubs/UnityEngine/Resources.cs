@@ -25,7 +25,6 @@ namespace UnityEngine
 		}
 
 		public string text { get { return new UTF8Encoding(false).GetString(m_Bytes).TrimStart('\uFEFF'); } }
-		public byte[] bytes { get { return m_Bytes; } }
 		public override string ToString() { return text; }
 	}
 
@@ -112,24 +111,9 @@ namespace UnityEngine
 			m_Fields.Add(new KeyValuePair<string, string>(fieldName, value));
 		}
 
-		public void AddField(string fieldName, int i)
-		{
-			AddField(fieldName, i.ToString());
-		}
-
-		public byte[] data
-		{
-			get
-			{
-				List<string> parts = new List<string>();
-				foreach (KeyValuePair<string, string> f in m_Fields)
-					parts.Add(Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value ?? ""));
-				return Encoding.UTF8.GetBytes(string.Join("&", parts));
-			}
-		}
 	}
 
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
 		private readonly string m_Url;
 		private readonly byte[] m_Bytes = new byte[0];
@@ -158,19 +142,9 @@ namespace UnityEngine
 		{
 		}
 
-		public WWW(string url, byte[] postData) : this(url)
-		{
-		}
-
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url)
-		{
-		}
-
 		public string url { get { return m_Url; } }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 		public string error { get { return m_Error; } }
-		public byte[] bytes { get { return m_Bytes; } }
 		public string text { get { return m_Error != null ? "" : new UTF8Encoding(false).GetString(m_Bytes); } }
 
 		public Texture2D texture
@@ -182,10 +156,6 @@ namespace UnityEngine
 				if (m_Error == null) tex.LoadImage(m_Bytes);
 				return tex;
 			}
-		}
-
-		public void Dispose()
-		{
 		}
 	}
 }

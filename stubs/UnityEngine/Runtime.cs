@@ -90,24 +90,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Type FindType(string name)
-		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetType(name, false);
-				if (t != null) return t;
-			}
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type[] types;
-				try { types = a.GetTypes(); }
-				catch (ReflectionTypeLoadException e) { types = e.Types; }
-				foreach (Type t in types)
-					if (t != null && t.Name == name) return t;
-			}
-			return null;
-		}
-
 		// ---- activation ----
 
 		internal static void BeginLayout()
@@ -167,7 +149,7 @@ namespace UnityEngine
 					mb.m_EnableSent = false;
 					CallMessage(mb, "OnDisable", null);
 				}
-				StopCoroutines(mb, null, null);
+				StopCoroutines(mb);
 			}
 		}
 
@@ -236,7 +218,7 @@ namespace UnityEngine
 			if (mb == null) return;
 			s_Behaviours.Remove(mb);
 			CancelInvoke(mb, null);
-			StopCoroutines(mb, null, null);
+			StopCoroutines(mb);
 		}
 
 		private static void ProcessDestroys()
@@ -278,14 +260,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		// Calls a method by name as Unity's messages do; returns what it returns, or null. Exceptions are logged.
-		internal static object CallMethod(MonoBehaviour mb, string name, object value, bool hasValue)
-		{
-			MethodInfo m = FindMethod(mb.GetType(), name, hasValue ? 1 : 0);
-			if (m == null) return null;
-			return Invoke(mb, m, value);
-		}
-
 		private static object Invoke(MonoBehaviour mb, MethodInfo m, object value)
 		{
 			ParameterInfo[] ps = m.GetParameters();
@@ -319,7 +293,7 @@ namespace UnityEngine
 			MethodInfo m = FindMethod(mb.GetType(), name, value == null ? 0 : 1);
 			if (m == null) return false;
 			object result = Invoke(mb, m, value);
-			if (result is IEnumerator) StartCoroutine(mb, (IEnumerator)result, name);
+			if (result is IEnumerator) StartCoroutine(mb, (IEnumerator)result);
 			return true;
 		}
 
@@ -382,11 +356,6 @@ namespace UnityEngine
 			s_Invokes.RemoveAll(e => e.Owner == (object)mb && (method == null || e.Method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return s_Invokes.Exists(e => e.Owner == (object)mb && (method == null || e.Method == method));
-		}
-
 		private static void RunInvokes()
 		{
 			foreach (InvokeEntry e in s_Invokes.ToArray())
@@ -405,18 +374,18 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
-			Coroutine co = new Coroutine { m_Routine = routine, m_Owner = mb, m_MethodName = methodName };
+			Coroutine co = new Coroutine { m_Routine = routine, m_Owner = mb };
 			s_Coroutines.Add(co);
 			Step(co);
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, string methodName, IEnumerator routine)
+		internal static void StopCoroutines(MonoBehaviour mb)
 		{
 			foreach (Coroutine co in s_Coroutines)
-				if (co.m_Owner == (object)mb && (methodName == null || co.m_MethodName == methodName) && (routine == null || co.m_Routine == routine))
+				if (co.m_Owner == (object)mb)
 					co.m_Stopped = true;
 		}
 
@@ -445,16 +414,14 @@ namespace UnityEngine
 				co.m_Waiting = current;
 			}
 			else if (current is IEnumerator)
-				co.m_Waiting = StartCoroutine(co.m_Owner, (IEnumerator)current, null);
+				co.m_Waiting = StartCoroutine(co.m_Owner, (IEnumerator)current);
 			else
 				co.m_Waiting = current;
 		}
 
-		private static bool Ready(Coroutine co, bool endOfFrame)
+		private static bool Ready(Coroutine co)
 		{
 			object w = co.m_Waiting;
-			if (w is WaitForEndOfFrame) return endOfFrame;
-			if (endOfFrame) return false;
 			if (w is WaitForSeconds) return Time.time >= co.m_WaitUntil;
 			if (w is Coroutine) return ((Coroutine)w).m_Done || ((Coroutine)w).m_Stopped;
 			if (w is WWW) return ((WWW)w).isDone;
@@ -462,12 +429,12 @@ namespace UnityEngine
 			return true;
 		}
 
-		private static void RunCoroutines(bool endOfFrame)
+		private static void RunCoroutines()
 		{
 			foreach (Coroutine co in s_Coroutines.ToArray())
 			{
 				if (co.m_Done || co.m_Stopped || co.m_Owner.m_Destroyed) continue;
-				if (Ready(co, endOfFrame)) Step(co);
+				if (Ready(co)) Step(co);
 			}
 			s_Coroutines.RemoveAll(co => co.m_Done || co.m_Stopped || co.m_Owner.m_Destroyed);
 		}
@@ -547,13 +514,12 @@ namespace UnityEngine
 			RunUpdate("FixedUpdate");
 			RunUpdate("Update");
 			RunInvokes();
-			RunCoroutines(false);
+			RunCoroutines();
 			Animator.UpdateAll();
 			RunUpdate("LateUpdate");
 			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
 				if (mb.m_Awoken && !mb.m_Destroyed && mb.isActiveAndEnabled)
 					CallMessage(mb, "OnGUI", null);
-			RunCoroutines(true);
 			AudioSource.EndFrame();
 			ProcessDestroys();
 			if (s_PendingLevel != null)

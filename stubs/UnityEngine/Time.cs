@@ -7,7 +7,6 @@ namespace UnityEngine
 
 		private static float s_Time;
 		private static float s_UnscaledTime;
-		private static float s_LevelLoadTime;
 		private static int s_FrameCount;
 		private static float s_TimeScale = 1f;
 
@@ -30,16 +29,10 @@ namespace UnityEngine
 			s_UnscaledTime += Step;
 		}
 
-		internal static void LevelLoaded()
-		{
-			s_LevelLoadTime = s_Time;
-		}
-
 		internal static void Reset()
 		{
 			s_Time = 0f;
 			s_UnscaledTime = 0f;
-			s_LevelLoadTime = 0f;
 			s_FrameCount = 0;
 			s_TimeScale = 1f;
 		}

@@ -1,17 +1,10 @@
 // Stand-in for UnityEngine.Transform: parents and children, local and world position, rotation and scale,
 // Find by path, and the direction and point conversions.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World,
-		Self
-	}
-
 	public class Transform : Component, IEnumerable
 	{
 		private Transform m_Parent;
@@ -24,11 +17,6 @@ namespace UnityEngine
 		{
 			get { return m_Parent; }
 			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform newParent)
-		{
-			SetParent(newParent, true);
 		}
 
 		public void SetParent(Transform newParent, bool worldPositionStays)
@@ -156,13 +144,6 @@ namespace UnityEngine
 		public Vector3 right
 		{
 			get { return rotation * Vector3.right; }
-			set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
-		}
-
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
-			set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
 		}
 
 		public Vector3 forward
@@ -177,11 +158,6 @@ namespace UnityEngine
 			return p + position;
 		}
 
-		public Vector3 TransformPoint(float x, float y, float z)
-		{
-			return TransformPoint(new Vector3(x, y, z));
-		}
-
 		public Vector3 InverseTransformPoint(Vector3 point)
 		{
 			Vector3 p = Quaternion.Inverse(rotation) * (point - position);
@@ -194,126 +170,30 @@ namespace UnityEngine
 			return rotation * direction;
 		}
 
-		public Vector3 TransformDirection(float x, float y, float z)
-		{
-			return TransformDirection(new Vector3(x, y, z));
-		}
-
 		public void Translate(Vector3 translation)
 		{
-			Translate(translation, Space.Self);
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			if (relativeTo == Space.World) position += translation;
-			else position += TransformDirection(translation);
-		}
-
-		public void Translate(float x, float y, float z)
-		{
-			Translate(new Vector3(x, y, z), Space.Self);
-		}
-
-		public void Translate(float x, float y, float z, Space relativeTo)
-		{
-			Translate(new Vector3(x, y, z), relativeTo);
-		}
-
-		public void Translate(Vector3 translation, Transform relativeTo)
-		{
-			position += relativeTo != null ? relativeTo.TransformDirection(translation) : translation;
+			position += TransformDirection(translation);
 		}
 
 		public void Rotate(Vector3 eulerAngles)
 		{
-			Rotate(eulerAngles, Space.Self);
-		}
-
-		public void Rotate(Vector3 eulerAngles, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self) m_LocalRotation = m_LocalRotation * q;
-			else rotation = q * rotation;
+			m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulerAngles);
 		}
 
 		public void Rotate(float xAngle, float yAngle, float zAngle)
 		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
-		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
+			Rotate(new Vector3(xAngle, yAngle, zAngle));
 		}
 
 		public void Rotate(Vector3 axis, float angle)
 		{
-			Rotate(axis, angle, Space.Self);
-		}
-
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			if (relativeTo == Space.Self) m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position, Vector3.up);
+			m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
 		}
 
 		public void LookAt(Vector3 worldPosition)
 		{
-			LookAt(worldPosition, Vector3.up);
-		}
-
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-		{
 			Vector3 dir = worldPosition - position;
-			if (dir.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(dir, worldUp);
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			foreach (Transform t in Walk(this, false))
-			{
-				Component c = t.gameObject.GetComponent(type);
-				if (c != null) return c;
-			}
-			return null;
-		}
-
-		public new T GetComponentInChildren<T>()
-		{
-			return (T)(object)GetComponentInChildren(typeof(T));
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			List<Component> found = new List<Component>();
-			foreach (Transform t in Walk(this, includeInactive))
-				found.AddRange(t.gameObject.GetComponents(type));
-			return found.ToArray();
-		}
-
-		public new T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
-			List<T> found = new List<T>();
-			foreach (Transform t in Walk(this, includeInactive))
-				found.AddRange(t.gameObject.GetComponents<T>());
-			return found.ToArray();
-		}
-
-		public new T GetComponentInParent<T>()
-		{
-			for (Transform t = this; t != null; t = t.m_Parent)
-			{
-				if (!t.gameObject.activeInHierarchy) continue;
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
+			if (dir.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(dir, Vector3.up);
 		}
 
 		// The transform and its descendants, depth first; inactive branches left out unless asked for.
