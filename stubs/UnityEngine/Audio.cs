@@ -7,7 +7,6 @@ namespace UnityEngine
 	public sealed class AudioClip : Object
 	{
 		public float length;
-		public int channels = 1;
 	}
 
 	public sealed class AudioSource : Behaviour
@@ -25,7 +24,6 @@ namespace UnityEngine
 		public float time;
 		public int priority = 128;
 		public float minDistance = 1f;
-		public AudioClip lastOneShot;
 
 		public bool isPlaying { get { return m_Playing; } }
 
@@ -45,7 +43,6 @@ namespace UnityEngine
 
 		public void PlayOneShot(AudioClip clip)
 		{
-			lastOneShot = clip;
 		}
 
 		internal static void EndFrame()
@@ -60,6 +57,5 @@ namespace UnityEngine
 
 	public sealed class AudioListener : Behaviour
 	{
-		public static float volume = 1f;
 	}
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
 		public const float PI = 3.14159274f;
 		public const float Deg2Rad = 0.0174532924f;
 		public const float Rad2Deg = 57.29578f;
-		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
@@ -318,10 +317,7 @@ namespace UnityEngine
 
 	public struct Ray
 	{
-		private Vector3 m_Origin;
-		private Vector3 m_Direction;
-
-		public Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
+		public Ray(Vector3 origin, Vector3 direction) { }
 	}
 
 	public struct RaycastHit

@@ -96,8 +96,6 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		private byte[] m_Data;
-
 		public Texture2D()
 		{
 		}
@@ -108,10 +106,9 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		// Keeps the encoded image; reads the size of a PNG from its header.
+		// Reads the size of a PNG from its header.
 		public bool LoadImage(byte[] data)
 		{
-			m_Data = data;
 			if (data != null && data.Length >= 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
 			{
 				width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
@@ -226,15 +223,10 @@ namespace UnityEngine
 	{
 		private Vector3[] m_Positions = new Vector3[0];
 
-		public float startWidth;
-		public float endWidth;
-		public Color startColor = Color.white;
-		public Color endColor = Color.white;
-
 		public void SetVertexCount(int count) { Array.Resize(ref m_Positions, count); }
 		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+		public void SetWidth(float start, float end) { }
+		public void SetColors(Color start, Color end) { }
 	}
 
 	public sealed class Mesh : Object
@@ -356,8 +348,6 @@ namespace UnityEngine
 
 	public sealed class SphereCollider : Collider
 	{
-		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f;
 	}
 
 	public sealed class MeshCollider : Collider

@@ -104,13 +104,9 @@ namespace UnityEngine
 
 	public sealed class WWWForm
 	{
-		private readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();
-
 		public void AddField(string fieldName, string value)
 		{
-			m_Fields.Add(new KeyValuePair<string, string>(fieldName, value));
 		}
-
 	}
 
 	public sealed class WWW

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public const float Step = 1f / 60f;
+		private const float Step = 1f / 60f;
 
 		private static float s_Time;
 		private static float s_UnscaledTime;
