@@ -41,11 +41,6 @@ namespace Player
 
 		private void LayOutDefaultScene()
 		{
-			if (FindType("GameManager") == null || FindType("LoadSceneOnAwake") == null)
-			{
-				m_Out.WriteLine("[Player] GameManager or LoadSceneOnAwake isn't in the build yet: the first scene is empty.");
-				return;
-			}
 			Run("add GameManager GameManager");
 			Run("add GameManager MainThreadCallbackCaller");
 			Run("add LoadSceneOnAwake LoadSceneOnAwake");
