@@ -7,8 +7,6 @@ namespace UnityEngine
 	public sealed class AudioClip : Object
 	{
 		public float length;
-		public int samples;
-		public int channels = 1;
 	}
 
 	public sealed class AudioSource : Behaviour
@@ -26,7 +24,6 @@ namespace UnityEngine
 		public float time;
 		public int priority = 128;
 		public float minDistance = 1f;
-		public AudioClip lastOneShot;
 
 		public bool isPlaying { get { return m_Playing; } }
 
@@ -37,11 +34,6 @@ namespace UnityEngine
 			if (!s_Playing.Contains(this)) s_Playing.Add(this);
 		}
 
-		public void Play(ulong delay)
-		{
-			Play();
-		}
-
 		public void Stop()
 		{
 			m_Playing = false;
@@ -49,21 +41,8 @@ namespace UnityEngine
 			s_Playing.Remove(this);
 		}
 
-		public void Pause()
-		{
-			m_Playing = false;
-			time = Time.time - m_StartTime;
-			s_Playing.Remove(this);
-		}
-
 		public void PlayOneShot(AudioClip clip)
 		{
-			lastOneShot = clip;
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-			lastOneShot = clip;
 		}
 
 		internal static void EndFrame()
@@ -78,7 +57,5 @@ namespace UnityEngine
 
 	public sealed class AudioListener : Behaviour
 	{
-		public static float volume = 1f;
-		public static bool pause;
 	}
 }

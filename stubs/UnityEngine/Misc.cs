@@ -8,30 +8,25 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class RangeAttribute : Attribute
 	{
-		public readonly float min;
-		public readonly float max;
-		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+		public RangeAttribute(float min, float max) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class HeaderAttribute : Attribute
 	{
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
+		public HeaderAttribute(string header) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class SpaceAttribute : Attribute
 	{
-		public SpaceAttribute() { }
 		public SpaceAttribute(float height) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class TooltipAttribute : Attribute
 	{
-		public readonly string tooltip;
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+		public TooltipAttribute(string tooltip) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
@@ -81,15 +76,12 @@ namespace UnityEngine
 		public static void Label(Rect position, string text) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
-		public static string TextField(Rect position, string text) { return text; }
 		public static string TextField(Rect position, string text, int maxLength) { return text; }
 	}
 
 	public sealed class GUIText : Behaviour
 	{
 		public string text = "";
-		public Color color = Color.white;
-		public int fontSize;
 	}
 
 	public static class SystemInfo
@@ -99,7 +91,6 @@ namespace UnityEngine
 		public static int graphicsPixelFillrate { get { return -1; } }
 	}
 
-	// No crash was ever reported on this player.
 	public sealed class CrashReport
 	{
 		// The reports the host put there (Host.AddCrashReport); none on a fresh engine.
@@ -110,7 +101,7 @@ namespace UnityEngine
 	}
 
 	// The Android Java bridge: there is no Java side here, so calls are only recorded.
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		public static readonly List<string> s_Calls = new List<string>();
 		private readonly string m_ClassName;
@@ -125,25 +116,10 @@ namespace UnityEngine
 			s_Calls.Add(m_ClassName + "." + methodName + "(" + string.Join(", ", Array.ConvertAll(args, a => Convert.ToString(a))) + ")");
 		}
 
-		public T Call<T>(string methodName, params object[] args)
-		{
-			Call(methodName, args);
-			return default(T);
-		}
-
 		public T GetStatic<T>(string fieldName)
 		{
 			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(m_ClassName + "." + fieldName);
 			return default(T);
-		}
-
-		public void CallStatic(string methodName, params object[] args)
-		{
-			Call(methodName, args);
-		}
-
-		public void Dispose()
-		{
 		}
 	}
 
