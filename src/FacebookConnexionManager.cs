@@ -42,6 +42,8 @@ public class FacebookConnexionManager : Singleton<FacebookConnexionManager>
     protected bool m_APISuccess;
     protected bool m_UserReadyToTransfer;
     protected Parse.ParseUser fetchedPU;
+    // Set by GameManager.DoLogin: only its login goes on into the game once the profile is in.
+    public bool m_GameLoginWaiting;
 
     /// <summary>
     /// Counts the current attempt, starting at 1, so at most m_APIMaxTries requests go out per
@@ -183,7 +185,9 @@ public class FacebookConnexionManager : Singleton<FacebookConnexionManager>
             // assigned.
             m_APISuccess = true;
             Debug.Log("[APICallback] Set API Success to true");
-            MainThreadCallbackCaller.Instance.CallbackList.Enqueue(() => Singleton<GameManager>.Instance.DoLogin(true));
+            if (m_GameLoginWaiting)
+                MainThreadCallbackCaller.Instance.CallbackList.Enqueue(() => Singleton<GameManager>.Instance.DoLogin(true));
+            m_GameLoginWaiting = false;
         }
     }
 

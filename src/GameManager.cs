@@ -301,6 +301,7 @@ public class GameManager : Singleton<GameManager> {
 		
 		if (_useFacebook && ConnectedProfileType != (int)Enumerations.ProfileType.Facebook)
 		{
+			Singleton<FacebookConnexionManager>.Instance.m_GameLoginWaiting = true;
 			Singleton<FacebookConnexionManager>.Instance.LogIn("public_profile,user_friends");
 			return;
 		}

@@ -73,6 +73,24 @@ public class FacebookTests : SocialTest
 		Assert.Equal("Login Screen", Top());
 	}
 
+	[Fact]
+	public void LeaderboardsLoginForTheFriendsPermissionOnlyRefreshesTheFriends()
+	{
+		// A Facebook session opened without the friends permission.
+		Host.Call(() => FB.Login("public_profile", null));
+		WalkToWorldMap("Facebook");
+		Run("frames 90");
+		User user = Profile();
+		FB.AddFriendForTest(Friend, "Alice");
+
+		Host.Call(() => Singleton<LeaderboardGetter>.Instance.GetAllFriendScoresForSpot(1));
+		Run("frames 5");
+
+		Assert.Equal("Alice", ((Dictionary<string, object>)FacebookConnexionManager.friends[0])["first_name"]);
+		Assert.Same(user, Profile());
+		Assert.False(Obj(UI + "Loading Icon").activeSelf);
+	}
+
 	// ---- app requests ----
 
 	const string Badge = WMI + "TOP RIGHT/Social Requests";
