@@ -272,7 +272,7 @@ public class YREnvironment: MonoBehaviour {
                 Instance.sky.ChangeWeather(sunNode.Attributes["skybox"].Value);
             }
             if(sunNode.Attributes["skyOrientation"] != null) {
-                Instance.sky.SetSkyOrientation(float.Parse(sunNode.Attributes["skyOrientation"].Value));
+                Instance.sky.SetInitialSkyOrientation(float.Parse(sunNode.Attributes["skyOrientation"].Value));
             }
         }
     }

@@ -33,6 +33,7 @@ public class LookToolTests : ToolTest
 		Assert.Contains("Wave/Main UISprite.color = RGBA(1.000, 0.502, 0.000, 1.000)", log);
 		Assert.Equal("0.8", Printed("Sky/IntensityLabel UILabel.text")[0]);
 		Assert.Equal("FFCC88FF", Printed("YRSun.color")[1]);
+		Assert.Equal("45", Printed("YRSky.skyOrientation")[0]);
 		Assert.Equal("1 waves", Printed("LoadWave/Count UILabel.text")[0]);
 		Assert.Equal("1 sky(s) found", Printed("LoadSky/Count UILabel.text")[0]);
 		Assert.Equal("dusk", Printed("skyMaterial.mainTexture")[0]);
