@@ -14,14 +14,6 @@ public class SB_SkipTutorials : SpecialButton {
     }
 
     /// <summary>
-    /// Unlike the other buttons, a click doesn't move the tutorial on to its next step.
-    /// </summary>
-    protected override void OnClick()
-    {
-        Action();
-    }
-
-    /// <summary>
     /// The first click only highlights the button; the second click skips the tutorial.
     /// </summary>
     protected override void Action()

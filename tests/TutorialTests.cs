@@ -6,6 +6,7 @@ using Xunit;
 public class TutorialTests : MapScreenTest
 {
 	const string Right = UI + "GUI Tutorial/TOP RIGHT/";
+	const string Left = UI + "GUI Tutorial/TOP LEFT/";
 	const string Tricks = WMI + "BOTTOM LEFT/Button - Tricks";
 
 	[Fact]
@@ -61,29 +62,11 @@ public class TutorialTests : MapScreenTest
 		Assert.False(Obj(Tricks + "/Highlight").activeSelf);
 		Assert.Contains("worldmap_trick", SavedProfile());
 		Assert.Equal("Tricks", Top());
-		Assert.Equal("tutorial_trick_welcome_1", Text(UI + "GUI Tutorial/TOP LEFT/Label - Text"));
+		Assert.Equal("tutorial_trick_welcome_1", Text(Left + "Label - Text"));
 	}
 
-	[Fact]
-	public void SkipLightsUpOnTheFirstClickAndEndsTheTutorialOnTheSecond()
-	{
-		IntoTheThirdRegion();
-
-		Click(Right + "Button - Skip");
-		Assert.Equal(Color.white, Get<UISprite>(Right + "Button - Skip/Background").color);
-		Assert.True(Obj(Right).activeSelf);
-		Assert.True(Obj(Tricks + "/Highlight").activeSelf);
-		Click(Right + "Button - Skip");
-
-		Assert.False(Obj(Right).activeSelf);
-		Assert.False(Obj(Tricks + "/Highlight").activeSelf);
-		Assert.Contains("worldmap_trick", SavedProfile());
-		Click(WMI + "BOTTOM LEFT/Button - Keys");
-		Assert.Equal("Keys", Top());
-	}
-
-	[Fact]
-	public void StepOfTheLeaderboardIsPassedOver()
+	// The east coast with its fourth spot open: its challenge starts the tutorial of the stars, on the left.
+	void IntoTheFourthSpot()
 	{
 		Profile(user =>
 		{
@@ -95,8 +78,27 @@ public class TutorialTests : MapScreenTest
 		Click(R01 + "Region Pin/Unlocked/Image Button");
 		Run("frames 60");
 		Click(R01 + "Panel/Spot 4/Unlocked/Image Button");
-		const string Left = UI + "GUI Tutorial/TOP LEFT/";
 		Assert.Equal("tutorial_challenge_star_1", Text(Left + "Label - Text"));
+	}
+
+	[Fact]
+	public void SkipsFirstClickMovesTheTutorialOnAndLightsUpItsSecondEndsIt()
+	{
+		IntoTheFourthSpot();
+
+		Click(Left + "Button - Skip");
+		Assert.Equal("tutorial_challenge_star_2", Text(Left + "Label - Text"));
+		Assert.Equal(Color.white, Get<UISprite>(Left + "Button - Skip/Background").color);
+		Click(Left + "Button - Skip");
+
+		Assert.False(Obj(Left).activeSelf);
+		Assert.Contains("challenge_star", SavedProfile());
+	}
+
+	[Fact]
+	public void StepOfTheLeaderboardIsPassedOver()
+	{
+		IntoTheFourthSpot();
 
 		Ok("TOP LEFT");
 		Ok("TOP LEFT");
