@@ -122,13 +122,14 @@ public class DeepLinkManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// If already in the target scene, runs the action now and clears the target. Otherwise navigates,
-	/// and SetCurrentScene handles the action when the new scene reports in.
+	/// If already in the target scene, runs the action now and clears it and the target. Otherwise
+	/// navigates, and SetCurrentScene handles the action when the new scene reports in.
 	/// </summary>
 	public static void DeepLinkMoveToScene () {
 	//check if DL Scene is current scene
 		if (CurrentDLScene.GetSceneType () == SceneTarget) {
 			CurrentDLScene.CustomAction (PendingCustomAction);
+			PendingCustomAction = null;
 			SceneTarget = DLScene.DLSceneType.NOT_SET;
 		} else {
 			GoToScene (SceneTarget);
