@@ -136,8 +136,12 @@ public class Mission : MonoBehaviour
 			jsonChallenge.GetField(ref challenge.thresholdValue, "thresholdValue");
 			jsonChallenge.GetField(ref trick, "trickName");
 			jsonChallenge.GetField(ref challenge.exitStepName, "exitStepName");
-			System.Enum.TryParse(type, out challenge.challengeType);
-			System.Enum.TryParse(trick, out challenge.trickName);
+			challenge.challengeType = (YRChallengeType)System.Enum.Parse(typeof(YRChallengeType), type);
+			// A challenge with no trick has no trickName key, and keeps NONE.
+			if (trick != string.Empty)
+			{
+				challenge.trickName = (YRTrickName)System.Enum.Parse(typeof(YRTrickName), trick);
+			}
 			m_Challenges.Add(challenge);
 		}
 	}

@@ -236,12 +236,7 @@ public class WorldMap : MonoBehaviour
 		{
 			string regionName = string.Empty;
 			regionJson.GetField(ref regionName, "RegionUniqueID");
-			Enumerations.RegionID regionID;
-			RegionMap region = null;
-			if (System.Enum.TryParse(regionName, out regionID))
-			{
-				region = GetRegionMapFromID(regionID);
-			}
+			RegionMap region = GetRegionMapFromID((Enumerations.RegionID)System.Enum.Parse(typeof(Enumerations.RegionID), regionName));
 			if (region == null)
 			{
 				Debug.LogWarning("[WorldMap] The world map has no region " + regionName);
