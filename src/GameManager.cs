@@ -351,6 +351,11 @@ public class GameManager : Singleton<GameManager> {
 			Debug.Log("[GameManager.OnLevelWasLoaded] InWorldMap");
 			InitWorldMapScene();
 		}
+		else if (Application.loadedLevelName == SceneNames.Splashscreen)
+		{
+			// Back on the splash level (ReturnToSplashscreen): the login shows on the level's new screens.
+			UIShowLogin();
+		}
 	}
 	
 	protected void InitWorldMapScene()

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 // The start of the game from the scene folder tests/Scenes/game: boot and version check, login and profile,
 // the level flow, the screens and the settings.
@@ -98,18 +100,23 @@ public class StartTests : GameTest
 		Assert.Equal("1", ProfileAttribute("nb_sessions"));
 	}
 
+	// The splash level is laid out again without the kept managers: one GameManager shows the login, then the
+	// world map once.
 	[Fact]
-	public void GoingBackToTheSplashShowsTheLoginAndLogsInAgain()
+	public void GoingBackToTheSplashShowsTheLoginAndLogsInAgainOnce()
 	{
 		Walk();
 
 		Click(Settings + "Clipping Panel/Setting Bar/Button - Logout", 5);
 		Assert.Equal("mainScene_SplashLoading", Application.loadedLevelName);
 		Assert.Equal("Login Screen", Top());
+		Assert.Single(Object.FindObjectsOfType(typeof(GameManager)));
 
 		Click(UI + "Login Screen/Button - Offline", 5);
 		Assert.Equal("Bodyboard_WorldMap", Application.loadedLevelName);
 		Assert.Equal("2", ProfileAttribute("nb_sessions"));
+		Assert.Equal(2, Regex.Matches(Log.ToString(), "SHOWING WORLD MAP").Count);
+		Assert.DoesNotContain("already in the stack", Log.ToString());
 	}
 
 	[Fact]
