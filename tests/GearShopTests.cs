@@ -22,11 +22,15 @@ public class GearShopTests : ShopTest
 	}
 
 	[Fact]
-	public void ShopWalkBuysWearsAndTakesOffATopThenOpensTheBuyScreenWhenCashIsShort()
+	public void ShopWalkReachesTheDeepLinkWelcomesOnceBuysWearsAndTakesOffATopThenOpensTheBuyScreenWhenCashIsShort()
 	{
 		Walk("input-quiver.txt");
 
 		Assert.Equal("Bodyboard_WorldMap", Application.loadedLevelName);
+		Assert.Contains("Button - Quiver/Highlight GameObject.activeSelf = True", Log.ToString());
+		Assert.False(Obj(WMI + "BOTTOM LEFT/Button - Quiver/Highlight").activeSelf);
+		Assert.Contains("Label - Text UILabel.text = tutorial_shop_welcome_1", Log.ToString());
+		Assert.Contains("Won't show again : shop_welcome", Log.ToString());
 		Assert.Contains("SendEvent: nav_moreyrc_show", Log.ToString());
 		Assert.Equal("400", Text(WMI + "TOP LEFT/Money Widget/Label - Money Counter"));
 		User saved = null;

@@ -37,6 +37,12 @@ public class SpotMissionTests : GameplayTest
 	public void SpotsMissionIsShownBeforeDuringAndAfterTheRun()
 	{
 		WalkToWorldMap();
+		// The first run's tutorials read, so that they don't stop the run.
+		Host.Call(() =>
+		{
+			Profile().FinishTutorial("wave_welcome");
+			Profile().FinishTutorial("ingame_intro");
+		});
 		Click(R01 + "Region Pin/Unlocked/Image Button", 80);
 		Click(R01 + "Panel/Spot 1/Unlocked/Image Button", 80);
 		const string Row = Challenge + "CHALLENGES/Challenge Displayer/Challenge(Clone)/";

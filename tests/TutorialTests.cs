@@ -128,4 +128,30 @@ public class TutorialTests : MapScreenTest
 		Assert.False(Obj(Right).activeSelf);
 		Assert.Contains("challenge_fail", SavedProfile());
 	}
+
+	// A new player's first run on the east coast's first spot: the wave's welcome, then a second after the
+	// take-off the intro; each stops the run until it is read.
+	[Fact]
+	public void FirstRunShowsTheWaveWelcomeThenTheIntroAfterTheTakeOffEachPausingTheRun()
+	{
+		WalkToWorldMap();
+		Click(R01 + "Region Pin/Unlocked/Image Button", 60);
+		Click(R01 + "Panel/Spot 1/Unlocked/Image Button", 60);
+		Click(UI + "Location Challenge/PRESENTATION/Button - Play", 90);
+		Assert.Equal("tutorial_wave_welcome_1", Text(Right + "Label - Text"));
+		Assert.Equal(0f, AppParams.Instance.engineSpeed);
+		Ok();
+		Assert.False(Obj(Right).activeSelf);
+		Assert.Equal(1f, AppParams.Instance.engineSpeed);
+
+		Run("key RightArrow", "frames 30");
+		Assert.False(Obj(Right).activeSelf);
+		Run("frames 40");
+		Assert.Equal("tutorial_ingame_intro_1", Text(Right + "Label - Text"));
+		Assert.Equal(0f, AppParams.Instance.engineSpeed);
+		Ok();
+		Assert.False(Obj(Right).activeSelf);
+		Assert.Equal(1f, AppParams.Instance.engineSpeed);
+		Assert.True(Profile().IsTutorialRead("ingame_intro"));
+	}
 }
