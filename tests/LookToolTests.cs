@@ -35,13 +35,13 @@ public class LookToolTests : ToolTest
 		Assert.Equal("FFCC88FF", Printed("YRSun.color")[1]);
 		Assert.Equal("1 waves", Printed("LoadWave/Count UILabel.text")[0]);
 		Assert.Equal("1 sky(s) found", Printed("LoadSky/Count UILabel.text")[0]);
-		Assert.Equal("dusk", Printed("skyMaterial.mainTexture")[0]);
+		Assert.Equal("dawn.png", Printed("skyMaterial.mainTexture")[0]);
 		Assert.Contains("[Log] [OpenFileBrowser] " + Path.Combine(folder, "Exported") + "/", log);
 
 		string export = File.ReadAllText(Assert.Single(Directory.GetFiles(Path.Combine(folder, "Exported"), "Export_*.xml")));
 		Assert.Contains("<param type='color' name='_Color' value='264145ff'/>", export);
 		Assert.Contains("<param type='float' name='_Shininess' value='120'/>", export);
-		Assert.Contains("<sun color=\"ffcc88ff\" intensity=\"0.6\" orientation=\"(30.963758,180,0)\" skybox=\"dusk\" skyOrientation=\"179.5\"/>", export);
+		Assert.Contains("<sun color=\"ffcc88ff\" intensity=\"0.6\" orientation=\"(30.963758,180,0)\" skybox=\"dawn\" skyOrientation=\"179.5\"/>", export);
 	}
 
 	// The execution controller nearly freezes time and gives it back.
