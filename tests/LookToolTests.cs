@@ -50,9 +50,9 @@ public class LookToolTests : ToolTest
 	{
 		Scene = Player("tools/looks");
 		Scene.Start();
-		Run("active UI/Trailer true", "send UI/Trailer/Execution OnClickPause");
+		Run("active UI/Trailer true", "click UI/Trailer/Execution/OnClickPause");
 		Assert.Equal(0.0000000000001f, Time.timeScale);
-		Run("send UI/Trailer/Execution OnClickPlay");
+		Run("click UI/Trailer/Execution/OnClickPlay");
 		Assert.Equal(1f, Time.timeScale);
 	}
 
@@ -65,10 +65,10 @@ public class LookToolTests : ToolTest
 		string folder = InNewFolder(f => { }, () =>
 		{
 			Scene.Start();
-			Run("active UI/Trailer true", "active UI/Trailer/LoadWave true", "send UI/Trailer/LoadWave ClickRefreshWaveList",
-				"send UI/Trailer/LoadWave ClickOpenWavesFolder", "send UI/Trailer/LoadWave ClickRefreshWaveList",
+			Run("active UI/Trailer true", "active UI/Trailer/LoadWave true", "click UI/Trailer/LoadWave/ClickRefreshWaveList",
+				"click UI/Trailer/LoadWave/ClickOpenWavesFolder", "click UI/Trailer/LoadWave/ClickRefreshWaveList",
 				"print UI/Trailer/LoadWave/Count UILabel text", "set UI/Trailer/LoadWave/List UIPopupList selection la_piste.xml",
-				"send UI/Trailer/LoadWave OnWaveSelectionChange", "send UI/Trailer/LoadWave ClickLoadSelectedWave");
+				"click UI/Trailer/LoadWave/ClickLoadSelectedWave");
 		});
 
 		Assert.Contains("[Exception] DirectoryNotFoundException", Log.ToString());

@@ -13,23 +13,20 @@ public class StartTests : GameTest
 
 	// ---- boot and version check ----
 
+	// The server's config as the Player gives it, in JSON, before the first frame.
 	[Theory]
-	[InlineData(null, false, "Login Screen")]
-	[InlineData(107, true, "Login Screen")]
-	[InlineData(109, false, "Login Screen")]
-	[InlineData(109, true, "Update Version Screen")]
-	public void BootOpensTheLoginOrTheForcedUpdateByTheServersVersion(int? lastVersion, bool mustUpdate, string screen)
+	[InlineData(null, "Login Screen")]
+	[InlineData("{\"last_version_number\":107,\"last_version_must_update\":true}", "Login Screen")]
+	[InlineData("{\"last_version_number\":109,\"last_version_must_update\":false}", "Login Screen")]
+	[InlineData("{\"last_version_number\":109,\"last_version_must_update\":true}", "Update Version Screen")]
+	public void BootOpensTheLoginOrTheForcedUpdateByTheServersVersion(string config, string screen)
 	{
-		Dictionary<string, object> config = new Dictionary<string, object>();
-		if (lastVersion != null)
-		{
-			config["last_version_number"] = lastVersion.Value;
-			config["last_version_must_update"] = mustUpdate;
-		}
-		Boot(config).Run("frames 5");
+		Boot();
+		if (config != null) Run("call Parse.ParseConfig SetServerValuesForTest " + config);
+		Run("frames 5");
 
 		Assert.Equal(screen, Top());
-		Assert.Equal(lastVersion == null, Log.ToString().Contains("ERROR: Parse Config number -2"));
+		Assert.Equal(config == null, Log.ToString().Contains("ERROR: Parse Config number -2"));
 	}
 
 	// ---- login and profile ----

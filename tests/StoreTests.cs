@@ -83,17 +83,21 @@ public class StoreTests : ShopTest
 		Assert.Contains("---- ANALYTICS ---- SENDING IAP EVENT for product: yrc_pack_medium", Log.ToString());
 	}
 
+	// The store consumes every owned purchase as it walks the inventory; each is consumed after the call, as on
+	// the device, so the walk goes through them all.
 	[Fact]
-	public void PurchasePaidBeforeTheStoreStartsIsCreditedWhenItSetsUp()
+	public void PurchasesPaidBeforeTheStoreStartsAreAllCreditedWhenItSetsUp()
 	{
 		OnPlatform("Android");
 		Boot();
 		PayForTest("Android", "yrc_pack_small");
+		PayForTest("Android", "yrc_pack_medium");
 
 		Run("frames 5", "click \"" + UI + "Login Screen/Button - Offline\"", "frames 30");
 
-		Assert.Equal(1000, Profile().GetYRCash());
+		Assert.Equal(2200, Profile().GetYRCash());
 		Assert.Equal("Popup", Top());
+		Assert.DoesNotContain("[Exception]", Log.ToString());
 	}
 
 	[Fact]

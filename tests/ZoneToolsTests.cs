@@ -28,6 +28,21 @@ public class ZoneToolsTests : ToolTest
 		}
 	}
 
+	// The Pause button (IMGUI's, at the bottom centre: y 670 from the top is 50 from the bottom), pressed with the
+	// mouse, computes the current combination again: its line comes twice among the lines logged at the end.
+	[Fact]
+	public void PauseButtonPressedWithTheMouseAddsTheCurrentCombinationsLine()
+	{
+		Scene = Player("tools/zones_bodyboard");
+		Scene.Start();
+		Run("frames 10", "mouse 640 40 0", "frames 955");
+
+		MatchCollection lines = Regex.Matches(Log.ToString(), @"setZoneInfo\([^)]*\)");
+		Assert.Equal(6 * 5 * 32 + 1, lines.Count);
+		Assert.StartsWith("setZoneInfo(0, 1, 3f,", lines[11].Value);
+		Assert.Equal(lines[11].Value, lines[12].Value);
+	}
+
 	private static float Value(Match line, int group)
 	{
 		return float.Parse(line.Groups[group].Value, CultureInfo.InvariantCulture);

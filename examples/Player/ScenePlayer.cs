@@ -8,6 +8,7 @@ using System.IO;
 using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using System.Text.Json.Serialization.Metadata;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -112,6 +113,15 @@ namespace Player
 						t.phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[4]);
 						Host.AddTouch(t);
 						break;
+					case "mouse":
+						// The mouse at x,y (pixels from the bottom left); with a button, held for n frames (1 by default).
+						Vector3 at = new Vector3(ParseFloat(w[1]), ParseFloat(w[2]), 0f);
+						int button = w.Length > 3 ? int.Parse(w[3]) : -1;
+						Host.SetMouse(at, button, true);
+						if (button < 0) break;
+						Host.RunFrames(w.Length > 4 ? int.Parse(w[4]) : 1);
+						Host.SetMouse(at, button, false);
+						break;
 					case "click":
 						GameObject target = Find(w[1], false);
 						target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
@@ -119,6 +129,7 @@ namespace Player
 						target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 						break;
 					case "send":
+						if (Array.IndexOf(s_NguiEvents, w[2]) < 0) throw new ArgumentException("NGUI doesn't send " + w[2]);
 						object value = w.Length > 3 ? ParseLoose(Rest(line, 3)) : null;
 						Find(w[1], false).SendMessage(w[2], value, SendMessageOptions.DontRequireReceiver);
 						break;
@@ -138,6 +149,10 @@ namespace Player
 				m_Out.WriteLine("[Player] " + line + ": " + e.Message);
 			}
 		}
+
+		// The messages that NGUI sends to the object under the pointer (UICamera); a button's own function comes from
+		// its UIButtonMessage on a `click`.
+		private static readonly string[] s_NguiEvents = { "OnHover", "OnPress", "OnSelect", "OnClick", "OnDoubleClick", "OnDrag", "OnDrop", "OnInput", "OnTooltip", "OnScroll", "OnKey" };
 
 		// The end of the word that starts at or after i; a word in double quotes may hold spaces ("A B/C").
 		private static int SkipWord(string line, int i)
@@ -277,6 +292,11 @@ namespace Player
 		{
 			object target = Target(path, typeName);
 			MemberInfo m = FindMember(target.GetType(), member);
+			// What the Inspector sets: a public or [SerializeField] instance field, a public instance property.
+			FieldInfo f = m as FieldInfo;
+			MethodInfo setter = f == null ? ((PropertyInfo)m).GetSetMethod() : null;
+			if (f != null ? f.IsStatic || f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) : setter == null || setter.IsStatic)
+				throw new ArgumentException("the Inspector doesn't set " + member + " on " + target.GetType().Name);
 			Type type = m is FieldInfo ? ((FieldInfo)m).FieldType : ((PropertyInfo)m).PropertyType;
 			object value = Parse(text, type);
 			if (m is FieldInfo) ((FieldInfo)m).SetValue(target, value);
@@ -333,8 +353,8 @@ namespace Player
 				return go.GetComponent(parts.Length > 1 ? RequireType(parts[1]) : type);
 			}
 			if (type == typeof(string)) return text;
-			// A plain serialisable class (Inspector data): its fields as JSON, enums by name.
-			if (text.StartsWith("{")) return JsonSerializer.Deserialize(text, type, new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter(), new AssetConverter() } });
+			// A [Serializable] class (Inspector data): its fields as JSON, enums by name.
+			if (text.StartsWith("{")) return JsonSerializer.Deserialize(text, type, s_Json);
 			// An asset (material, texture, ...) by its resource path: a blank placeholder where the art isn't there.
 			if (typeof(Object).IsAssignableFrom(type)) return Resources.Load(text, type);
 			if (type.IsEnum) return Enum.Parse(type, text);
@@ -350,6 +370,19 @@ namespace Player
 				return new Vector4(x, y, z, f.Length > 3 ? f[3] : 0f);
 			}
 			return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+		}
+
+		private static readonly JsonSerializerOptions s_Json = new JsonSerializerOptions
+		{
+			IncludeFields = true,
+			Converters = { new JsonStringEnumConverter(), new AssetConverter() },
+			TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { OnlySerializable } }
+		};
+
+		private static void OnlySerializable(JsonTypeInfo info)
+		{
+			if (info.Kind == JsonTypeInfoKind.Object && !info.Type.IsSerializable)
+				throw new ArgumentException(info.Type.Name + " is not [Serializable]");
 		}
 
 		// An asset inside JSON (a clip, a texture, ...): its resource path, as in a value of its own.

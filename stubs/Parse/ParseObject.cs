@@ -106,7 +106,7 @@ namespace Parse
 			}
 		}
 
-		static object FromJson(JsonElement e)
+		internal static object FromJson(JsonElement e)
 		{
 			switch (e.ValueKind)
 			{

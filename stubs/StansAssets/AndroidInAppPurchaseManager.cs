@@ -1,7 +1,8 @@
 // Stand-in for Stan's Assets Android Native's AndroidInAppPurchaseManager (Google Play billing): a plain
 // service that is never paid. The store sets up, has no product and no purchase; purchase(sku) answers a failed
 // result on the next frame, as the store's answer comes back from the device after the call. Only a test's own
-// SimulatePaidPurchaseForTest call makes a successful purchase. Other answers come at once.
+// SimulatePaidPurchaseForTest call makes a successful purchase, owned until consume answers (on the next frame
+// too). Other answers come at once.
 using System;
 using System.Collections;
 
@@ -20,7 +21,9 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	public static Action<BillingResult> ActionBillingSetupFinished;
 	public static Action<BillingResult> ActionRetrieveProducsFinished;
 
-	public AndroidInventory inventory = new AndroidInventory();
+	// Read-only: what is owned comes from the store (here only from a test's own call), never from the scene.
+	readonly AndroidInventory m_Inventory = new AndroidInventory();
+	public AndroidInventory inventory { get { return m_Inventory; } }
 
 	public bool IsInventoryLoaded { get; private set; }
 
@@ -49,11 +52,17 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 
 	public void consume(string SKU)
 	{
+		StartCoroutine(AnswerConsume(SKU));
+	}
+
+	IEnumerator AnswerConsume(string SKU)
+	{
+		yield return null;
 		GooglePurchaseTemplate owned = inventory.purchases.Find(p => p.SKU == SKU);
 		if (owned == null)
 		{
 			Call(ActionProductConsumed, new BillingResult(BILLING_RESPONSE_RESULT_ITEM_NOT_OWNED, "Item not owned: " + SKU));
-			return;
+			yield break;
 		}
 		inventory.purchases.Remove(owned);
 		Call(ActionProductConsumed, new BillingResult(BILLING_RESPONSE_RESULT_OK, "Consumed.", owned));

@@ -1,5 +1,6 @@
 // Stand-in for the rest of the engine the game touches: the Inspector attributes, IMGUI (GUI, GUIStyle, GUIText),
-// SystemInfo, CrashReport and the Android Java bridge. Plain holders: nothing is drawn or sent to a device.
+// SystemInfo, CrashReport and the Android Java bridge. Plain holders: nothing is drawn or sent to a device; a
+// GUI.Button answers the mouse.
 using System;
 using System.Collections.Generic;
 
@@ -68,10 +69,17 @@ namespace UnityEngine
 		public GUIStyleState normal = new GUIStyleState();
 	}
 
-	// Immediate-mode GUI: nothing is drawn and no control is ever pressed.
+	// Immediate-mode GUI: nothing is drawn; a Button answers a mouse press, no other control is ever pressed.
 	public static class GUI
 	{
-		public static bool Button(Rect position, string text) { return false; }
+		// True in the frame that a mouse button goes down inside the rectangle (IMGUI's y runs down from the top).
+		public static bool Button(Rect position, string text)
+		{
+			float x = Input.mousePosition.x, y = Screen.height - Input.mousePosition.y;
+			if (x < position.x || x >= position.x + position.width || y < position.y || y >= position.y + position.height) return false;
+			return Input.GetKeyDown(KeyCode.Mouse0) || Input.GetKeyDown(KeyCode.Mouse1) || Input.GetKeyDown(KeyCode.Mouse2);
+		}
+
 		public static bool RepeatButton(Rect position, string text) { return false; }
 		public static void Label(Rect position, string text) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
