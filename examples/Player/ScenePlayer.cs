@@ -297,9 +297,9 @@ namespace Player
 			MethodInfo setter = f == null ? ((PropertyInfo)m).GetSetMethod() : null;
 			if (f != null ? f.IsStatic || f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) : setter == null || setter.IsStatic)
 				throw new ArgumentException("the Inspector doesn't set " + member + " on " + target.GetType().Name);
-			Type type = m is FieldInfo ? ((FieldInfo)m).FieldType : ((PropertyInfo)m).PropertyType;
+			Type type = f != null ? f.FieldType : ((PropertyInfo)m).PropertyType;
 			object value = Parse(text, type);
-			if (m is FieldInfo) ((FieldInfo)m).SetValue(target, value);
+			if (f != null) f.SetValue(target, value);
 			else ((PropertyInfo)m).SetValue(target, value, null);
 		}
 
