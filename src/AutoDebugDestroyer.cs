@@ -86,8 +86,8 @@ public class AutoDebugDestroyer : MonoBehaviour
 		appParams.ignoreLockedTricks = false;
 		DisableDebugGOs();
 
-		// Normal mode still turns the debug UI on, just as debug mode does.
-		SetActiveUI( true, true, false);
+		// Normal mode shows only the gameplay UI.
+		SetActiveUI( true, false, false);
 	}
 
 	public void SetTrailerMode()
