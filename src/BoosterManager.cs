@@ -39,10 +39,9 @@ public class BoosterManager : MonoBehaviour
 		set
 		{
 			m_CurrentlySelectedBoosters = value;
-			foreach(System.Action callback in CallbackOnSelectedBoostersChange)
+			foreach(System.Action callback in CallbackOnSelectedBoostersChange.ToArray())
 			{
-				// Removing from the list during its own foreach throws InvalidOperationException
-				// on the next step.
+				// Iterating a copy lets null entries be removed from the list inside the loop.
 				if (callback != null)
 				{
 					callback();
