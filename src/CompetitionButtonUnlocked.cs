@@ -91,10 +91,23 @@ public class CompetitionButtonUnlocked : SpecialButton
 
     public void DisplayCurrentCompetition()
     {
-        UICameraAnimator.Instance.GoToSpot(m_Competition);
-        Singleton<GameManager>.Instance.CurrentSpot = m_Competition;
-        Singleton<GameManager>.Instance.StartCompetition(m_Competition);
+        FullCompetition spot = FindOngoingCompetitionSpot();
+        UICameraAnimator.Instance.GoToSpot(spot);
+        Singleton<GameManager>.Instance.CurrentSpot = spot;
+        Singleton<GameManager>.Instance.StartCompetition(spot);
         Singleton<UIController>.Instance.ShowCompetitionHeat();
+    }
+
+    private FullCompetition FindOngoingCompetitionSpot()
+    {
+        var current = Singleton<GameManager>.Instance.CurrentCompetition;
+        if (current != null)
+        {
+            FullCompetition spot = WorldMap.Instance.GetSpotFromID(current.SpotUniqueId) as FullCompetition;
+            if (spot != null)
+                return spot;
+        }
+        return m_Competition;
     }
 
     /// <summary>
