@@ -25,6 +25,7 @@ public class CrashManager : MonoBehaviour {
 				{"time", (report.time.ToString())}, {"text", report.text},
 			};
 			Parse.ParseAnalytics.TrackEventAsync("crash", metrics);
+			report.Remove();
 		}
 	}
 

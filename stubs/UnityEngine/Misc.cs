@@ -106,6 +106,8 @@ namespace UnityEngine
 		public static CrashReport[] reports { get { return s_Reports.ToArray(); } }
 		public DateTime time;
 		public string text;
+
+		public void Remove() { s_Reports.Remove(this); }
 	}
 
 	// The Android Java bridge: there is no Java side here, so calls are only recorded.
