@@ -3,6 +3,7 @@ using UnityEngine;
 public abstract class DLScene : MonoBehaviour
 {
 
+	[SerializeField]
 	private UIScreen m_DefaultScreen;
 
     public enum DLSceneType
