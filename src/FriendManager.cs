@@ -198,16 +198,18 @@ public class FriendManager : MonoBehaviour {
 			
 			if(ParseQueries.CachedUsersPOFromParse.ContainsKey(kvp.Key))
 			{
-				ParseQueries.CachedUsersPOFromParse[kvp.Key].TryGetValue<int>("LastUnlockedRegionID", out LastUnlockedRegionID);
-				ParseQueries.CachedUsersPOFromParse[kvp.Key].TryGetValue<int>("LastUnlockedSpotID", out LastUnlockedSpotID);
+				if(!ParseQueries.CachedUsersPOFromParse[kvp.Key].TryGetValue<int>("LastUnlockedRegionID", out LastUnlockedRegionID))
+					LastUnlockedRegionID = -1;
+				if(!ParseQueries.CachedUsersPOFromParse[kvp.Key].TryGetValue<int>("LastUnlockedSpotID", out LastUnlockedSpotID))
+					LastUnlockedSpotID = -1;
 				
 				// Falls back to the last played region or spot when no unlocked one is stored; -1
 				// means none.
-				if(LastUnlockedRegionID == -1)
-					ParseQueries.CachedUsersPOFromParse[kvp.Key].TryGetValue<int>("LastPlayedRegionID", out LastUnlockedRegionID);
+				if(LastUnlockedRegionID == -1 && !ParseQueries.CachedUsersPOFromParse[kvp.Key].TryGetValue<int>("LastPlayedRegionID", out LastUnlockedRegionID))
+					LastUnlockedRegionID = -1;
 				
-				if(LastUnlockedSpotID == -1)
-					ParseQueries.CachedUsersPOFromParse[kvp.Key].TryGetValue<int>("LastPlayedSpotID", out LastUnlockedSpotID);
+				if(LastUnlockedSpotID == -1 && !ParseQueries.CachedUsersPOFromParse[kvp.Key].TryGetValue<int>("LastPlayedSpotID", out LastUnlockedSpotID))
+					LastUnlockedSpotID = -1;
 			}
 			
 			// Friends with no known region get no marker.
