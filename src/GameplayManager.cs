@@ -177,8 +177,8 @@ public class GameplayManager : MonoBehaviour
 				this.m_ThresholdStar2 = m_CurrentMission.ScoreForStar2;
 				this.m_ThresholdStar3 = m_CurrentMission.ScoreForStar3;
 			}
-			// engineMission is built only when a mission exists. StopGameplay and
-			// GetResultFromGameplay assume it is non-null.
+			// engineMission is built only when a mission exists. GetResultFromGameplay assumes it
+			// is non-null.
 			engineMission = new YRMission(m_CurrentMission);
 		}
 		else
@@ -381,11 +381,11 @@ public class GameplayManager : MonoBehaviour
     /// </summary>
     public void StopGameplay(string exitReason)
     {
-        if (engineMission.isCompetition)
+        if (engineMission != null && engineMission.isCompetition)
         {
             YRCurrentHeatSessionInfo.score = m_CurrentScore;
         }
-        else
+        else if (engineMission != null)
         {
             m_ExitReason = exitReason;
             SpotResult sr = GetResultFromGameplay();
@@ -450,7 +450,10 @@ public class GameplayManager : MonoBehaviour
         
         
         // Hide buttons
-        buttonsInputs.AddComponent<UIScreenFadeOut>();
+        if (buttonsInputs != null)
+        {
+            buttonsInputs.AddComponent<UIScreenFadeOut>();
+        }
     }   
     
     public void ShowGameOver()
