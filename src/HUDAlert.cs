@@ -36,11 +36,11 @@ public class HUDAlert : MonoBehaviour
         m_TitleLabel = transform.Find("Labels/Label - Title").GetComponent<UILabel>();
         // The subtitle label is optional, so every subtitle setter checks for null before using
         // it.
-        if(transform.Find("Labels/Label - Subtitle").GetComponent<UILabel>()!=null)
+        if(transform.Find("Labels/Label - Subtitle")!=null)
             m_SubTitleLabel = transform.Find("Labels/Label - Subtitle").GetComponent<UILabel>();
 
         m_TitleKey = transform.Find("Labels/Label - Title").GetComponent<UILocalize>(); ;
-        if (transform.Find("Labels/Label - Subtitle").GetComponent<UILabel>() != null)
+        if (transform.Find("Labels/Label - Subtitle") != null)
             m_SubTitleKey = transform.Find("Labels/Label - Subtitle").GetComponent<UILocalize>();
         
         displayTime = 0.0f;
