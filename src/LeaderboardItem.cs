@@ -110,7 +110,7 @@ public class LeaderboardItem : MonoBehaviour
     {
         ///////////////////////////////////////////////
         // Create Game Object and add script component
-        GameObject leaderboardItemGO = NGUITools.AddChild(s_Leaderboard.gameObject, Instantiate(Resources.Load("Leaderboard Item")) as GameObject );
+        GameObject leaderboardItemGO = NGUITools.AddChild(Leaderboard.gameObject, Resources.Load("Leaderboard Item") as GameObject );
         LeaderboardItem li = leaderboardItemGO.GetComponent<LeaderboardItem>();
         if (li == null)
         {
