@@ -224,7 +224,10 @@ public class QuiverManager : MonoBehaviour
     {
         // The return is run from Update, one frame after it is scheduled.
         if (m_ScheduledReturnToWorldMap)
+        {
+            m_ScheduledReturnToWorldMap = false;
             ReturnToWorldMap ();
+        }
     }    
 
     public void ScheduleReturnToWorldMap()
