@@ -76,6 +76,8 @@ public class RegionMap : MonoBehaviour
         if (m_RegionScreen == null)
         {
             Debug.LogError("[RegionMap] Error getting UIScreen. Panel is possibly disabled. Deleting the script to avoid errors");
+            Destroy(this);
+            return;
         }
         m_RegionScreenDefaultPosition = m_RegionScreen.transform.position;
         UILocalize l_regionNameLocalize = transform.Find("Panel/Label - Region Name").GetComponent<UILocalize>();
