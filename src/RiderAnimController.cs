@@ -241,10 +241,10 @@ public abstract class RiderAnimController: MonoBehaviour {
 
 		if(landed) {
 			PlayAnim(YRRiderAnimation.LATE_TAKE_OFF_OUT);
-			// Looks the clip up by its unsided name and refreshes the length on every landed
+			// Looks the clip up by its sided name and refreshes the length on every landed
 			// frame.
 			if(riderAnim != null && animationMap.ContainsKey(YRRiderAnimation.LATE_TAKE_OFF_OUT))
-				landLength = riderAnim.GetClip(animationMap[YRRiderAnimation.LATE_TAKE_OFF_OUT]).length;
+				landLength = riderAnim.GetClip(SideAnimation() + animationMap[YRRiderAnimation.LATE_TAKE_OFF_OUT]).length;
 		}
 			
 		// Leaves after 80% of the clip since landTime, e.g. a 1.0 s clip hands over at 0.8 s.
@@ -334,11 +334,13 @@ public abstract class RiderAnimController: MonoBehaviour {
 		if(landed) {
 			LaunchReception(landingTrick);
 			// Example: landLength 1.2 and receptionAnimSpeed 2 start LandingAction at 0.6 s and
-			// return to ON_WAVE after 1.2 s. LandingAction runs on every frame in between.
+			// return to ON_WAVE after 1.2 s. LandingAction runs once, then is cleared.
 			if(Time.time - landTime > landLength / animsConfigs.receptionAnimSpeed) { // Reception anim is fast
 				// Landing during wave
 				if(LandingAction!=null) {
-					LandingAction();
+					System.Action action = LandingAction;
+					LandingAction = null;
+					action();
 				}
 				if(Time.time - landTime > landLength) { // Back to glide if trick is finished
 					riderState = YRRiderState.ON_WAVE;
