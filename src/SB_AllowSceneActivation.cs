@@ -7,9 +7,10 @@ public class SB_AllowSceneActivation : MonoBehaviour {
 
     void Start()
     {
-        // Allows activation after AutoAllowDelay seconds even without a click; the flag is not
-        // read.
-        Invoke("OnClick", AutoAllowDelay);
+        // Allows activation after AutoAllowDelay seconds even without a click, when
+        // AutoAllowAfterDelay is set.
+        if (AutoAllowAfterDelay)
+            Invoke("OnClick", AutoAllowDelay);
     }
 
     void OnClick()

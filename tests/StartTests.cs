@@ -144,7 +144,7 @@ public class StartTests : GameTest
 			Add<UISprite>("Bar/End Plug/1");
 			Add<UISprite>("Bar/End Plug/2");
 			Add<UISprite>("Bar/End Plug/3");
-			Add<SB_AllowSceneActivation>("Allow");
+			Add<SB_AllowSceneActivation>("Allow").AutoAllowAfterDelay = true;
 		});
 
 		Host.RunFrames(2);
