@@ -33,6 +33,11 @@ public class SB_BuyLivesPack : SimpleButton
         UnlockButton();
     }
 
+    void OnDestroy()
+    {
+        LivesPackButtons.Remove(this);
+    }
+
     protected override void Action()
     {
         if(WaitingForUser)
