@@ -143,6 +143,7 @@ public class StickTouchInputManager : MonoBehaviour, IYRTouchInputManager
 			}
 
 			UpdateDirection(stickInitPosition, stickCurrentPosition);
+			UpdateJoystick();
 			UpdateGesture(trickInitPosition, trickCurrentPosition);
 		}
 		else
@@ -202,13 +203,13 @@ public class StickTouchInputManager : MonoBehaviour, IYRTouchInputManager
 			// the pending swipe on the trick side.
 			stickDirection = Vector2.zero;
 			gestureDirection = Vector2.zero;
-            if (stickTouch != -1)
+            if (leftTouch)
             {
                 stickTouch = -1;
                 ReleaseLeft();
             }
 
-            if (trickTouch != -1)
+            if (rightTouch)
             {
                 trickTouch = -1;
                 ReleaseRight();
