@@ -93,6 +93,7 @@ public class SwrveEventManager : MonoBehaviour {
 			iapR = new IapRewards();
 		}
 		if(Application.platform ==  RuntimePlatform.IPhonePlayer && _moreParam2 != string.Empty) {
+			SwrveComponent.Instance.SDK.Iap(1, _productId, _totalPaid, _currency, iapR);
 		} else if(Application.platform == RuntimePlatform.Android && _moreParam3 != string.Empty) {
 			// On Android with a non-empty _moreParam3, reports through Google Play, passing
 			// _moreParam3 before _moreParam2.
