@@ -100,6 +100,7 @@ public class TutorialSequence : MonoBehaviour
         }
         else
         {
+            CurrentStep = null;
             EndTutorialSequence();
         }
     }
@@ -157,6 +158,10 @@ public class TutorialSequence : MonoBehaviour
         // A skipped sequence ends its step here, so that the step's highlights go too.
         if (CurrentStep != null)
             CurrentStep.EndStep();
+        CurrentStep = null;
+
+        CancelInvoke("StartTutorialSequenceDelayed");
+        DelayedTutorialSequenceScheduled = false;
 
         // Clears the current sequence and hides the GUI before analytics and resuming the engine.
         TutorialManager.TutorialEnded();
