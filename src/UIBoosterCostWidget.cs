@@ -24,13 +24,18 @@ public class UIBoosterCostWidget : MonoBehaviour
 			Debug.LogError("[UIBoosterCostWidget] Can't find label to display total");
 		}
 
-		// UpdateWidget runs on every change of the selection. The widget is never removed from
-		// that list.
+		// UpdateWidget runs on every change of the selection. The widget is removed from
+		// that list when it is destroyed.
 		BoosterManager.CallbackOnSelectedBoostersChange.Add(UpdateWidget);
 
 		UpdateWidget();
 	}
 
+
+	void OnDestroy()
+	{
+		BoosterManager.CallbackOnSelectedBoostersChange.Remove(UpdateWidget);
+	}
 
 	/* INTERFACE */
 	
