@@ -115,8 +115,13 @@ public class UICameraAnimator : MonoBehaviour
             else
             {
                 // Step sign is reversed because ResizeCameraTouch adds minus delta; SetCameraSize
-                // may refuse a step, so the zoom can keep trying without ending.
+                // may refuse a step, which ends the zoom.
+                float sizeBefore = m_MainCamera.orthographicSize;
                 ResizeCameraTouch(-m_StepZoom);
+                if (m_MainCamera.orthographicSize == sizeBefore)
+                {
+                    m_AnimatingZoom = false;
+                }
             }
         }
     }
