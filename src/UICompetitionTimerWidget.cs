@@ -34,8 +34,9 @@ public class UICompetitionTimerWidget : SimpleButton
     
 	void OnEnable()
 	{
-		// Refreshes twice a second, starting at once. Nothing cancels this on disable, so a repeat
-		// is added each time the object is enabled again.
+		// Refreshes twice a second, starting at once. The repeat keeps running while disabled, so
+		// any earlier one is cancelled first to keep a single repeat.
+		CancelInvoke("UpdateTimerDisplay");
 		InvokeRepeating("UpdateTimerDisplay", 0f, 0.5f);
 	}
 	
