@@ -67,11 +67,12 @@ public class UILoadingProgressBarEndPLug : MonoBehaviour
 	    Vector3 pos;
 	    pos.y = transform.position.y;
 	    pos.z = transform.position.z;
-	    // X is the slider's x plus its value times the scale of the slider's first child; at value
-	    // 0.5 and child scale 400, this adds 200.
-	    pos.x = m_ProgressionSlider.transform.position.x + m_ProgressionSlider.sliderValue * m_ProgressionSlider.transform.GetChild(0).localScale.x;
-		// The whole x, slider position included, is divided by 400, so 600 becomes 1.5.
+	    // The offset is the slider's value times the scale of the slider's first child; at value
+	    // 0.5 and child scale 400, this gives 200.
+	    pos.x = m_ProgressionSlider.sliderValue * m_ProgressionSlider.transform.GetChild(0).localScale.x;
+		// Only the offset is divided by 400, so 200 becomes 0.5; the slider's x is then added.
 		pos.x /= 400.0f;
+		pos.x += m_ProgressionSlider.transform.position.x;
 	    transform.position = pos;
     }	
 }
