@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Linq;
 using System.Text;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Drives the look-tuning UI. It opens screens, routes picker results to the sun and wave shader,
@@ -203,19 +204,18 @@ public class UISceneController : MonoBehaviour {
 		sb.Append ("\t<param type='color' name='_Section1CC' value='" + ColorTool.ColorToHex(wave.GetFlatColor()).ToLower() + "'/>\n");
 		sb.Append ("\t<param type='color' name='_Section2CC' value='" + ColorTool.ColorToHex(wave.GetBottomColor()).ToLower() + "'/>\n");
 		sb.Append ("\t<param type='color' name='_Section3CC' value='" + ColorTool.ColorToHex(wave.GetLipColor()).ToLower() + "'/>\n");
-		// Floats and euler angles are concatenated with the current culture's default number
-		// formatting.
-		sb.Append ("\t<param type='float' name='_Shininess' value='" + wave.GetShininessFactor() + "'/>\n");
-		sb.Append ("\t<param type='float' name='_calmVSchoppy' value='" + wave.GetCalmVsChoppyFactor() + "'/>\n");
+		// Floats and euler angles are written with invariant culture number formatting.
+		sb.Append ("\t<param type='float' name='_Shininess' value='" + wave.GetShininessFactor().ToString(CultureInfo.InvariantCulture) + "'/>\n");
+		sb.Append ("\t<param type='float' name='_calmVSchoppy' value='" + wave.GetCalmVsChoppyFactor().ToString(CultureInfo.InvariantCulture) + "'/>\n");
 		sb.Append ("</color>\n");
 		sb.Append ("<sun ");
 		sb.Append ("color=\"" + ColorTool.ColorToHex(sun.light.color).ToLower() + "\" ");
-		sb.Append ("intensity=\"" + sun.intensity + "\" ");
+		sb.Append ("intensity=\"" + sun.intensity.ToString(CultureInfo.InvariantCulture) + "\" ");
 		// Only the x and y rotations are exported; z is written as a literal 0.
-		sb.Append ("orientation=\"" + "(" + sun.transform.rotation.eulerAngles.x + "," + sun.transform.rotation.eulerAngles.y + ",0)" + "\" ");
+		sb.Append ("orientation=\"" + "(" + sun.transform.rotation.eulerAngles.x.ToString(CultureInfo.InvariantCulture) + "," + sun.transform.rotation.eulerAngles.y.ToString(CultureInfo.InvariantCulture) + ",0)" + "\" ");
 		// The texture name is cut at its first dot, so "dusk.png" becomes "dusk".
 		sb.Append ("skybox=\"" + sky.GetTextureName ().Split('.')[0] + "\" ");
-		sb.Append ("skyOrientation=\"" + sky.transform.rotation.eulerAngles.y + "\"");
+		sb.Append ("skyOrientation=\"" + sky.transform.rotation.eulerAngles.y.ToString(CultureInfo.InvariantCulture) + "\"");
 		sb.Append ("/>\n");
 
 		Debug.Log (sb.ToString());
