@@ -65,6 +65,7 @@ public class UIScreenPopup : UIScreen
 
         Instance.m_TitleLocalize.key = titleKey;
         Instance.m_TitleLocalize.Localize();
+        Instance.m_InfoLocalize.enabled = true;
         Instance.m_InfoLocalize.key = messageKey;
         Instance.m_InfoLocalize.Localize();
 
