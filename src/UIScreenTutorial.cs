@@ -80,9 +80,10 @@ public class UIScreenTutorial : UIScreen
 
         
         // Tutorials that were already read, or all of them when HideTutorials is on, are skipped.
-        // A pending pause is dropped and nothing is pushed.
+        // A pending pause is lifted and nothing is pushed.
         if (GameManager.Instance.UserProfile.IsTutorialRead(tutoKey) || UIController.Instance.HideTutorials)
         {
+            if (m_PauseGameplay) YREngineController.Instance.PlayEngine();
             m_PauseGameplay = false;
             return;
         }
@@ -173,12 +174,17 @@ public class UIScreenTutorial : UIScreen
         m_TutorialText.Localize();
 
 
-        // If any tutorial in the chain was already read, the rest of the queue is dropped. The
-        // pause set for it is not lifted.
+        // If any tutorial in the chain was already read, the rest of the queue is dropped and the
+        // pause set for it is lifted.
         if (GameManager.Instance.UserProfile.IsTutorialRead(m_CurrentTutorialKey) || UIController.Instance.HideTutorials)
         {
             m_RemainingTutorials.Clear();
             PopScreen();
+            if (m_PauseGameplay)
+            {
+                m_PauseGameplay = false;
+                YREngineController.Instance.PlayEngine();
+            }
             return;
         }
 
