@@ -54,6 +54,19 @@ public class UITrailerLoadSkyScreen : UITrailerWindow {
 			skyFileList = new Dictionary<string, string>();
 		} else {
 			skyFileList.Clear();
+			foreach (GameObject go in folderSkiesGO) {
+				if (go != null) {
+					go.transform.parent = null;
+					Destroy(go);
+				}
+			}
+			folderSkiesGO.Clear();
+			foreach (Texture2D tex in folderSkies) {
+				if (tex != null && (testSkyMaterial == null || testSkyMaterial.mainTexture != tex)) {
+					Destroy(tex);
+				}
+			}
+			folderSkies.Clear();
 		}
 		
 		// Every file in the folder is loaded whatever its extension. Each loaded file reports back
@@ -73,6 +86,13 @@ public class UITrailerLoadSkyScreen : UITrailerWindow {
 	
 	public void FillSkyList () {
 		Texture2D[] skies = Resources.LoadAll<Texture2D>("SkyBoxesTextures");
+		foreach (GameObject go in builtInSkiesGO) {
+			if (go != null) {
+				go.transform.parent = null;
+				Destroy(go);
+			}
+		}
+		builtInSkiesGO.Clear();
 		
 		foreach (Texture2D sky in skies) {
 			
