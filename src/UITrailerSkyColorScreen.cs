@@ -107,9 +107,12 @@ public class UITrailerSkyColorScreen : MonoBehaviour {
 
         shunt = true;
 
-        // Maps x from -1..1 onto 0..1; z is inverted, so z = 1 gives slider 0.
-        sunOrientationXSlider.sliderValue = (newforward.x + 1f) / 2f;
-        sunOrientationZSlider.sliderValue = 1f - ((newforward.z + 1f) / 2f);
+        // The X slider shows z and the Z slider shows x, using the same ranges as their setters.
+        target.x = newforward.x;
+        target.y = targetH;
+        target.z = newforward.z;
+        sunOrientationXSlider.sliderValue = Mathf.InverseLerp(minAngleZ, maxAngleZ, newforward.z);
+        sunOrientationZSlider.sliderValue = Mathf.InverseLerp(minAngleX, maxAngleX, newforward.x);
 
         shunt = false;
     }

@@ -42,7 +42,7 @@ public class LookToolTests : ToolTest
 		string export = File.ReadAllText(Assert.Single(Directory.GetFiles(Path.Combine(folder, "Exported"), "Export_*.xml")));
 		Assert.Contains("<param type='color' name='_Color' value='264145ff'/>", export);
 		Assert.Contains("<param type='float' name='_Shininess' value='120'/>", export);
-		Assert.Contains("<sun color=\"ffcc88ff\" intensity=\"0.6\" orientation=\"(30.963758,180,0)\" skybox=\"dawn\" skyOrientation=\"179.5\"/>", export);
+		Assert.Contains("<sun color=\"ffcc88ff\" intensity=\"0.6\" orientation=\"(24.035751,138.01279,0)\" skybox=\"dawn\" skyOrientation=\"179.5\"/>", export);
 	}
 
 	// The execution controller nearly freezes time and gives it back.
