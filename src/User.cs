@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.IO;
 using System.Xml.Serialization;
+using System.Globalization;
 
 /// <summary>
 /// User. Stores static information about the current user.
@@ -658,6 +659,14 @@ public class User : IXmlSerializable
 		return null;
 	}
 	
+	public static DateTime ParseSavedDate(string _text)
+	{
+		DateTime date;
+		if(DateTime.TryParse(_text, out date))
+			return date;
+		return DateTime.Parse(_text, CultureInfo.InvariantCulture);
+	}
+	
 	/// <summary>
 	/// ReadXml must consume elements in exactly the order WriteXml emits them: attributes,
 	/// customization, QuiverItems wrapper, progression, Transactions wrapper, then the optional
@@ -669,16 +678,17 @@ public class User : IXmlSerializable
 		
 		// Read attributes.
 		__version				= int.Parse(_reader.GetAttribute("version"));
-		// Dates are parsed with the current culture and were written with DateTime.ToString() in
-		// the current culture, so a save written under one locale may fail to parse under another.
+		// Dates were written with DateTime.ToString() in the current culture. They are read through
+		// the current culture, then the invariant one, so a save written under another locale whose
+		// text the invariant culture reads is kept.
 		// Any parse failure throws, and CreateFromXML then logs it and returns null.
-		__lastModified			= DateTime.Parse(_reader.GetAttribute("last_modified"));
-		__dateFirstSession		= DateTime.Parse(_reader.GetAttribute("date_first_session"));
-		__dateLastSession		= DateTime.Parse(_reader.GetAttribute("date_last_session"));
+		__lastModified			= ParseSavedDate(_reader.GetAttribute("last_modified"));
+		__dateFirstSession		= ParseSavedDate(_reader.GetAttribute("date_first_session"));
+		__dateLastSession		= ParseSavedDate(_reader.GetAttribute("date_last_session"));
 		__nbSessions			= int.Parse(_reader.GetAttribute("nb_sessions"));
 		__lifetime				= int.Parse(_reader.GetAttribute("lifetime"));
 		__nbLives				= int.Parse(_reader.GetAttribute("nb_lives"));
-		m_TimeSinceLastLife		= DateTime.Parse(_reader.GetAttribute("time_since_last_life"));
+		m_TimeSinceLastLife		= ParseSavedDate(_reader.GetAttribute("time_since_last_life"));
 		__yrCash				= int.Parse(_reader.GetAttribute("nb_yrcash"));
 		__nbYRCOrders			= int.Parse(_reader.GetAttribute("nb_yrc_orders"));
 		
