@@ -165,7 +165,7 @@ public class YRAnalogInputsController : MonoBehaviour {
 	
 		if(standardSide){
 			
-			if(touch.position.x < Screen.width * 0.8f ){
+			if(leftFingerId == -1 && touch.position.x < Screen.width * 0.8f ){
 				
 				inTrickZone = true;
 				StartTrick(touch);
