@@ -35,19 +35,19 @@ public class YRBoneData {
     public YRBoneData(string _clob) {
         string[] stringData = _clob.Split(';');
 
-        quaternionX = (float) System.Convert.ToDouble(stringData[0]);
-        quaternionY = (float) System.Convert.ToDouble(stringData[1]);
-        quaternionZ = (float) System.Convert.ToDouble(stringData[2]);
-        quaternionW = (float) System.Convert.ToDouble(stringData[3]);
+        quaternionX = (float) System.Convert.ToDouble(stringData[0], System.Globalization.CultureInfo.InvariantCulture);
+        quaternionY = (float) System.Convert.ToDouble(stringData[1], System.Globalization.CultureInfo.InvariantCulture);
+        quaternionZ = (float) System.Convert.ToDouble(stringData[2], System.Globalization.CultureInfo.InvariantCulture);
+        quaternionW = (float) System.Convert.ToDouble(stringData[3], System.Globalization.CultureInfo.InvariantCulture);
 
         quaternion.Set(quaternionX, quaternionY, quaternionZ, quaternionW);
 
         // The translation is read only when there are at least seven fields; with fewer it stays
         // at zero.
         if(stringData.Length > 6) {
-            translationX = (float) System.Convert.ToDouble(stringData[4]);
-            translationY = (float) System.Convert.ToDouble(stringData[5]);
-            translationZ = (float) System.Convert.ToDouble(stringData[6]);
+            translationX = (float) System.Convert.ToDouble(stringData[4], System.Globalization.CultureInfo.InvariantCulture);
+            translationY = (float) System.Convert.ToDouble(stringData[5], System.Globalization.CultureInfo.InvariantCulture);
+            translationZ = (float) System.Convert.ToDouble(stringData[6], System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
