@@ -108,8 +108,8 @@ public class YRCameraCtrl
 	    
         if (camerasRootGO == null)
         {
-            // A root created here has no children, so the camera lookups that follow log errors
-            // and leave their fields unset.
+            // A root created here holds bare camera objects, which the camera lookups that follow
+            // complete with their components.
             camerasRootGO = CreateCamerasRoot();
         }
         
@@ -133,6 +133,10 @@ public class YRCameraCtrl
 
         
         GameObject camerasRootGO = new GameObject("CamerasRoot");
+        camerasRootGO.transform.parent = gameGO.transform;
+        new GameObject("cam_main").transform.parent = camerasRootGO.transform;
+        new GameObject("cam_goPro").transform.parent = camerasRootGO.transform;
+        new GameObject("cam_sky").transform.parent = camerasRootGO.transform;
 
         return camerasRootGO;
     }
