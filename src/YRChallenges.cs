@@ -32,7 +32,7 @@ public class YRBarrelDepthChallenge : YROneShotChallenge
 	}
 	public override string	GetTempFailText()
 	{
-		return Localization.Localize("ingame_challenge_barrel_depth_fail").Replace("$V", depthName);
+		return Localization.Localize("ingame_challenge_barrel_depth_fail").Replace("$V", depthName).Replace("$G", depthName);
 	}
 	public override string	GetFailedText()
 	{
