@@ -118,8 +118,15 @@ public class YRContestHeat : IXmlSerializable  {
 
 	public void ReadXml(XmlReader reader){
 		reader.ReadStartElement();
-		// This calls itself with no exit, so it recurses until the stack overflows.
-		ReadXml(reader);
+		id = int.Parse(reader.ReadElementString("id"));
+		nbPlayers = int.Parse(reader.ReadElementString("nbPlayers"));
+		InitPlayerResults();
+		while(reader.MoveToContent() == XmlNodeType.Element && reader.LocalName == "Result"){
+			// The heat's XML holds no max score, so raw scores are not restored, only the scaled ones.
+			YRHeatSessionResults result = new YRHeatSessionResults(0, id, 0, 0f);
+			result.ReadXml(reader);
+			SetResults(result);
+		}
 		reader.ReadEndElement();
 	}
 	
