@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -102,7 +103,7 @@ public class YRDecorManager
                 go.name = "Beach_Style";
                 // Beach coordinates are used as given and, unlike items, are not converted with
                 // WORLD_TO_METERS; a missing posX, posY or posZ throws here.
-                go.transform.position = new Vector3(float.Parse(beach.Attributes["posX"].Value), float.Parse(beach.Attributes["posY"].Value), float.Parse(beach.Attributes["posZ"].Value));
+                go.transform.position = new Vector3(float.Parse(beach.Attributes["posX"].Value, CultureInfo.InvariantCulture), float.Parse(beach.Attributes["posY"].Value, CultureInfo.InvariantCulture), float.Parse(beach.Attributes["posZ"].Value, CultureInfo.InvariantCulture));
                 go.transform.rotation = Quaternion.Euler(Vector3.zero);
                 go.transform.localScale = Vector3.one;
                 go.transform.parent = __decorMainGO.transform;
@@ -129,8 +130,8 @@ public class YRDecorManager
 
                     Vector3 pos = Vector3.zero;
                     Quaternion rots = Quaternion.Euler(Vector3.zero);
-                    // Scale defaults to zero when any scale attribute is missing.
-                    Vector3 scale = Vector3.zero;
+                    // Scale defaults to 100 (no change) when any scale attribute is missing.
+                    Vector3 scale = Vector3.one * 100;
 
                     //Centimeters => meters
                     if (decorItem.Attributes["posX"] != null && decorItem.Attributes["posY"] != null &&
@@ -138,26 +139,26 @@ public class YRDecorManager
                     {
                         // Position is applied only when all three attributes exist; otherwise the
                         // item stays at the origin.
-                        pos = new Vector3(float.Parse(decorItem.Attributes["posX"].Value),
-                        float.Parse(decorItem.Attributes["posY"].Value),
-                        float.Parse(decorItem.Attributes["posZ"].Value)) * YRWaveDisplay.WORLD_TO_METERS;
+                        pos = new Vector3(float.Parse(decorItem.Attributes["posX"].Value, CultureInfo.InvariantCulture),
+                        float.Parse(decorItem.Attributes["posY"].Value, CultureInfo.InvariantCulture),
+                        float.Parse(decorItem.Attributes["posZ"].Value, CultureInfo.InvariantCulture)) * YRWaveDisplay.WORLD_TO_METERS;
                     }
 
                     if (decorItem.Attributes["rotX"] != null && decorItem.Attributes["rotY"] != null &&
                         decorItem.Attributes["rotZ"] != null)
                     {
-                        rots = Quaternion.Euler(new Vector3(float.Parse(decorItem.Attributes["rotX"].Value),
-                            float.Parse(decorItem.Attributes["rotY"].Value),
-                            float.Parse(decorItem.Attributes["rotZ"].Value)));
+                        rots = Quaternion.Euler(new Vector3(float.Parse(decorItem.Attributes["rotX"].Value, CultureInfo.InvariantCulture),
+                            float.Parse(decorItem.Attributes["rotY"].Value, CultureInfo.InvariantCulture),
+                            float.Parse(decorItem.Attributes["rotZ"].Value, CultureInfo.InvariantCulture)));
                     }
 
 
                     if (decorItem.Attributes["scaleX"] != null && decorItem.Attributes["scaleY"] != null &&
                         decorItem.Attributes["scaleZ"] != null)
                     {
-                        scale = new Vector3(float.Parse(decorItem.Attributes["scaleX"].Value),
-                            float.Parse(decorItem.Attributes["scaleY"].Value),
-                            float.Parse(decorItem.Attributes["scaleZ"].Value));
+                        scale = new Vector3(float.Parse(decorItem.Attributes["scaleX"].Value, CultureInfo.InvariantCulture),
+                            float.Parse(decorItem.Attributes["scaleY"].Value, CultureInfo.InvariantCulture),
+                            float.Parse(decorItem.Attributes["scaleZ"].Value, CultureInfo.InvariantCulture));
                     }
 
 
@@ -169,12 +170,12 @@ public class YRDecorManager
                     }
                     else
                     {
-                        // The Rotate amount is rots.y, a quaternion component, converted with
-                        // Deg2Rad; it is used only when the x and z components are zero.
-                        go.transform.Rotate(Vector3.up, rots.y * Mathf.Deg2Rad);
+                        // The Rotate amount is the Y euler angle of rots, in degrees; it is used
+                        // only when the x and z components are zero.
+                        go.transform.Rotate(Vector3.up, rots.eulerAngles.y);
                     }
 
-                    go.transform.localScale.Scale(new Vector3(scale.x / 100, scale.y / 100, scale.z / 100));
+                    go.transform.localScale = Vector3.Scale(go.transform.localScale, new Vector3(scale.x / 100, scale.y / 100, scale.z / 100));
                     go.transform.parent = __decorMainGO.transform;
                     __decorObjects.Add(go);
                 }
@@ -197,7 +198,7 @@ public class YRDecorManager
 
                 if (sunNode.Attributes["intensity"] != null)
                 {
-                    YREnvironment.Instance.sun.SetSunIntensity(float.Parse(sunNode.Attributes["intensity"].Value));
+                    YREnvironment.Instance.sun.SetSunIntensity(float.Parse(sunNode.Attributes["intensity"].Value, CultureInfo.InvariantCulture));
                 }
 
                 if (sunNode.Attributes["orientation"] != null)
@@ -209,9 +210,9 @@ public class YRDecorManager
 
                     if (coords != null && coords.Length >= 3)
                     {
-                        YREnvironment.Instance.sun.SetSunOrientation(new Vector3(float.Parse(coords[0]),
-                                                            float.Parse(coords[1]),
-                                                            float.Parse(coords[2])));
+                        YREnvironment.Instance.sun.SetSunOrientation(new Vector3(float.Parse(coords[0], CultureInfo.InvariantCulture),
+                                                            float.Parse(coords[1], CultureInfo.InvariantCulture),
+                                                            float.Parse(coords[2], CultureInfo.InvariantCulture)));
                     }
                 }
 
@@ -222,7 +223,7 @@ public class YRDecorManager
 
                 if (sunNode.Attributes["skyOrientation"] != null)
                 {
-                    YREnvironment.Instance.sky.SetSkyOrientation(float.Parse(sunNode.Attributes["skyOrientation"].Value));
+                    YREnvironment.Instance.sky.SetSkyOrientation(float.Parse(sunNode.Attributes["skyOrientation"].Value, CultureInfo.InvariantCulture));
                 }
             }
             catch (System.Exception)
@@ -266,8 +267,11 @@ public class YRDecorManager
                                             _waveCtrl.getYDeferlement() *
                                             YRWaveDisplay.METERS_TO_WORLD;
 
-        // This line needs the camera found above; if it is still missing, __camera is null here.
-        scrollingValue += __decorMainGO.transform.forward.normalized * 1 * (__camera.transform.position.z - __cameraStartZ);
+        // This line needs the camera found above; it is skipped while the camera is still missing.
+        if (__camera != null)
+        {
+            scrollingValue += __decorMainGO.transform.forward.normalized * 1 * (__camera.transform.position.z - __cameraStartZ);
+        }
 
         // Position is rebuilt from zero every frame rather than added to, so the offsets never
         // pile up.
