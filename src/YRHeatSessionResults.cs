@@ -67,8 +67,10 @@ public class YRHeatSessionResults : IXmlSerializable {
             Debug.LogError("Error rewriting score");
             return -1;
         }
-        // Only the replaced slot is rescaled; the best-two heat score is not recomputed here.
+        // Only the replaced slot is rescaled, then the best-two heat score is recomputed.
         OverwriteSessionBase10Score(replacedIndex, GetBase10ScoreFromScore(score));
+        heatScoreIds.Clear();
+        ProcessScore();
         return nextSession;
     }
 
@@ -154,6 +156,7 @@ public class YRHeatSessionResults : IXmlSerializable {
 
 	public int SetMultipleScores(List<float> newScores) {
         scores.Clear();
+        heatScoreIds.Clear();
 		base10scores.Clear();
 		nextSession = 0;
 
@@ -168,6 +171,7 @@ public class YRHeatSessionResults : IXmlSerializable {
 
 	public int SetMultipleBase10Scores(List<float> newBase10Scores) {
 		scores.Clear();
+		heatScoreIds.Clear();
 		base10scores.Clear();
 		nextSession = 0;
 
@@ -314,7 +318,16 @@ public class YRHeatSessionResults : IXmlSerializable {
     public void ReadXml(XmlReader reader)
     {
 		reader.ReadStartElement();
-        (this as IXmlSerializable).ReadXml(reader);
+        playerId = int.Parse(reader.ReadElementString("playerId"));
+        List<float> loaded = new List<float>();
+        while (reader.IsStartElement("Score"))
+        {
+            reader.ReadStartElement("Score");
+            reader.ReadElementString("session");
+            loaded.Add(float.Parse(reader.ReadElementString("value")));
+            reader.ReadEndElement();
+        }
+        SetMultipleBase10Scores(loaded);
         reader.ReadEndElement();
     }
 
