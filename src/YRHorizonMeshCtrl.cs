@@ -289,7 +289,7 @@ public class YRHorizonMeshCtrl : MonoBehaviour {
 		
 		Vector3 v;
 		v = new Vector3 ();
-		for (int ki = 1; ki < __nbColumns - 2; ki++) {
+		for (int ki = 1; ki < __nbColumns - 1; ki++) {
 			for (int kj = 1; kj < __nbLines -1; kj++) {
 				v.Set (0, 0, 0);
 				int kV = (ki * __nbLines) + kj;
@@ -385,11 +385,11 @@ public class YRHorizonMeshCtrl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Treats x as row and y as triangle within the row; e.g. with 4 points, (1, 3) gives 1 × 4 × 2
-	/// + 3 = 11.
+	/// Treats x as row and y as triangle within the row; e.g. with 4 points, (1, 3) gives 1 × 3 × 2
+	/// + 3 = 9.
 	/// </summary>
 	public int getTriangleId(ref Vector2 _triangle) {
-		return (int)(_triangle.x * __nbLines * 2 + _triangle.y);
+		return (int)(_triangle.x * (__nbLines - 1) * 2 + _triangle.y);
 	}
 
 	public void getTriangleNormal(Vector2 _triangle, ref Vector3 _normal) {
@@ -400,8 +400,8 @@ public class YRHorizonMeshCtrl : MonoBehaviour {
 			int id0 = __triangles [id * 3];
 			
 			Vector3 n0 = __mesh.normals [id0];
-			Vector3 n1 = __mesh.normals [id0 + 1];
-			Vector3 n2 = __mesh.normals [id0 + 2];
+			Vector3 n1 = __mesh.normals [__triangles [id * 3 + 1]];
+			Vector3 n2 = __mesh.normals [__triangles [id * 3 + 2]];
 			
 			
 			_normal.x = n0.x + n1.x + n2.x;
@@ -455,7 +455,7 @@ public class YRHorizonMeshCtrl : MonoBehaviour {
 		
 		Vector3 _origin = new Vector3(-transform.position.x, 0, transform.localScale.z * __nbColumns + transform.position.z);
 		
-		int i = Mathf.FloorToInt( (-worldPosition.z + _origin.z) * 1f / transform.localScale.z);
+		int i = Mathf.Min(Mathf.FloorToInt( (-worldPosition.z + _origin.z) * 1f / transform.localScale.z), __nbColumns - 2);
 		
 		int j = 0;
 		
@@ -465,9 +465,8 @@ public class YRHorizonMeshCtrl : MonoBehaviour {
 			
 			float currentVerticeX = __vertices[__nbLines * i].x * transform.localScale.x;
 		
-			// j can reach __nbLines, which reads into the next row, and the last row has no next
-			// row.
-			while(currentVerticeX < currentX && j <= __nbLines) {
+			// j stops at the row's last point, so reads stay within the row.
+			while(currentVerticeX < currentX && j < __nbLines - 1) {
 				j++;
 				currentVerticeX = __vertices[i * __nbLines + j].x * transform.localScale.x;
 			}
@@ -488,7 +487,7 @@ public class YRHorizonMeshCtrl : MonoBehaviour {
 		
 		Vector3 _origin = new Vector3(-transform.position.x, 0, transform.localScale.z * __nbColumns + transform.position.z);
 		
-    	int i = Mathf.FloorToInt( (-worldPosition.z + _origin.z) * 1f / transform.localScale.z);
+    	int i = Mathf.Min(Mathf.FloorToInt( (-worldPosition.z + _origin.z) * 1f / transform.localScale.z), __nbColumns - 2);
 		
 		int j = 0;
 		
@@ -498,7 +497,7 @@ public class YRHorizonMeshCtrl : MonoBehaviour {
 			
 			float currentVerticeY = __vertices[__nbLines * i].y * transform.localScale.y;
 		
-			while(currentVerticeY < currentY && j <= __nbLines) {
+			while(currentVerticeY < currentY && j < __nbLines - 1) {
 				j++;
 				float verticeY = __vertices[i * __nbLines + j].y * transform.localScale.y;
 				
