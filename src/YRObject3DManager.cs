@@ -314,9 +314,14 @@ public class YRObject3DManager
     /// <param name="_length">Length of the transition (in seconds)</param>
     public void interpoToCalculatedPose(string _poseName1, string _poseName2, float _coef, float _length, System.Action _callback = null)
     {
-        // _length and _callback are not used; this works the same as goToCalculatedPose.
+        // _length is not used; this works the same as goToCalculatedPose, then calls _callback.
         BlendAnim(_poseName1, 1.0f);
         BlendAnim(_poseName2, _coef);
+
+        if (_callback != null)
+        {
+            _callback();
+        }
     }
 
     /// <summary>
