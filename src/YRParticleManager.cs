@@ -142,7 +142,7 @@ public class YRParticleManager
         GameObject emitter = __emittersTab[__nextEmitter];
 
         // This overload turns emit on, but the others only activate the GameObject; disableEmitter
-        // skips emitters whose emit flag is already false.
+        // skips only idle emitters.
         emitter.particleEmitter.emit = true;
         emitter.transform.position = _worldCoords;
         emitter.transform.eulerAngles = _faceRots;
@@ -289,9 +289,8 @@ public class YRParticleManager
     /// <param name="_index"> Index of the emitter to disable</param>
     public void disableEmitter(int _index)
     {
-        // Slots whose emit flag is off are left alone, including ones activated only through
-        // SetActive.
-        if (!__emittersTab[_index].particleEmitter.emit)
+        // Idle slots (emit flag off and no emission running) are left alone.
+        if (!__emittersTab[_index].particleEmitter.emit && __currentTime[_index] == -1f)
         {
             return;
         }
