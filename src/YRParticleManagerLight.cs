@@ -97,6 +97,9 @@ public class YRParticleManagerLight
 				}
 
 				p.position = new Vector3 (x, y, z) ;
+				Particle[] updated = __particlesEmitter.particles ;
+				updated [ i ] = p ;
+				__particlesEmitter.particles = updated ;
 
 				__currentTime [ i ] += _dt ;
 				if (__currentTime [ i ] >= __emitterLifetime)
@@ -124,7 +127,13 @@ public class YRParticleManagerLight
 		p = new Particle() ;
 		p.position = _worldCoords;
 
-		__particlesEmitter.particles [ emitterId ] = p ;
+		Particle[] particles = __particlesEmitter.particles ;
+		if (emitterId >= particles.Length)
+		{
+			System.Array.Resize(ref particles, emitterId + 1);
+		}
+		particles [ emitterId ] = p ;
+		__particlesEmitter.particles = particles ;
 		 
 		__currentTime[__nextEmitter] = 0;
 		__nextEmitter++;
