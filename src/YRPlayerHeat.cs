@@ -17,6 +17,7 @@ public class YRPlayerHeat : IXmlSerializable
 	public YRPlayerHeat(bool human)
     {
         isHuman = human;
+        InitHeats ();
     }
 
 	public YRPlayerHeat(int id, bool human)
