@@ -85,9 +85,9 @@ public class YRQuadFace3D {
 		float Z = pt1ToWorldPos.z / pt1ToPt3.z;
 
 
-			// Adds a lift along the x director scaled by the world height, dividing by its y,
-			// which is zero for a flat director.
-			resPos = pt1ToPt2 * X + pt1ToPt3 * Z + (worldPosition.y / __xDirector.y * __xDirector);
+			// Adds a lift along the x director scaled by the world height, dividing by its y; a
+			// flat director (zero y) adds none.
+			resPos = pt1ToPt2 * X + pt1ToPt3 * Z + (__xDirector.y != 0f ? worldPosition.y / __xDirector.y * __xDirector : Vector3.zero);
 		
 		return resPos;
 	}
