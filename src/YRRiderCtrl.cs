@@ -1491,7 +1491,7 @@ public class YRRiderCtrl
         // The take-off cost is four times the skill-based speed_loss_at_take_off.
         speed = speed - 4f * getParam("speed_loss_at_take_off");
 
-        speed = Mathf.Min(1f, speed);
+        speed = Mathf.Max(1f, speed);
 
         // Starts the clock used by getTravelingCoef.
         __takeOffTime = Time.realtimeSinceStartup;
@@ -1979,6 +1979,12 @@ public class YRRiderCtrl
             }
 
             YRTrick newTrick = getTrick(_idTrick);
+
+            if (newTrick == null)
+            {
+                Debug.LogWarning("Trick null " + _idTrick);
+                return;
+            }
 
             newTrick.ProcessTiming(this);
 
