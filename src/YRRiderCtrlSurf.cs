@@ -282,12 +282,12 @@ public class YRRiderCtrlSurf : YRRiderCtrl
         string _ret = "cutback_2";
         if (__isRegular)
         {
-            if (!isGoingLeft) _ret = "R_BS_" + _ret;
+            if (isGoingLeft) _ret = "R_BS_" + _ret;
             else _ret = "R_FS_" + _ret;
         }
         else
         {
-            if (!isGoingLeft) _ret = "G_FS_" + _ret;
+            if (isGoingLeft) _ret = "G_FS_" + _ret;
             else _ret = "G_BS_" + _ret;
         }
         return _ret;
