@@ -454,7 +454,7 @@ public class YRScoreManager
 	{
 		__score += _pts;
 		// Both totals must change together or getScore will report 0.
-		__score1000 += _pts;
+		__score1000 = __score + 1000;
 		gameplayManager.AddToCurrentScore(_pts);
 	}
 
