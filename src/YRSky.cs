@@ -114,6 +114,8 @@ public class YRSky : MonoBehaviour {
 		skyPosition = initialPosition;
 		skyOrientation = 0f;
 		InitParams();
+		skyPositionNeedsUpdate = true;
+		skyOrientationNeedsUpdate = true;
 		initSkyRequested = false;
 	}
 	
