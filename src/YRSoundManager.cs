@@ -207,6 +207,8 @@ public class YRSoundManager : MonoBehaviour
 
     public static AudioSource GetEmitter(string _key)
     {
+        Instance.soundEmitters.RemoveAll(e => e.emitter == null);
+
         foreach (YRSoundEmitter e in Instance.soundEmitters)
         {
             if (e.key.Equals(_key))
@@ -369,7 +371,9 @@ public class YRSoundManager : MonoBehaviour
     // As new Emitter with Parent
     public static AudioSource PlayEvent(string _eventGroup, string _eventKey, Transform _parent, Hashtable _parameters = null)
     {
-        return PlayEvent(GetEvent(_eventGroup, _eventKey), _parent, _parameters);
+        AudioClip clip = GetEvent(_eventGroup, _eventKey);
+        if (clip == null) return null;
+        return PlayEvent(clip, _parent, _parameters);
     }
 
     public static AudioSource PlayEvent(AudioClip _eventClip, Transform _parent, Hashtable _parameters = null)
@@ -425,14 +429,14 @@ public class YRSoundManager : MonoBehaviour
     {
         foreach(YRSoundEmitter emitter in soundEmitters)
         {
-            emitter.emitter.mute = true;
+            if (emitter.emitter != null) emitter.emitter.mute = true;
         }
     }
     void UnmuteAll()
     {
         foreach (YRSoundEmitter emitter in soundEmitters)
         {
-            emitter.emitter.mute = false;
+            if (emitter.emitter != null) emitter.emitter.mute = false;
         }
     }
 
