@@ -150,6 +150,8 @@ public class YRStepTrickScore : YRTrickScore
 
         if (logScore) Debug.Log("[SSS] - StepTrick final step : " + stepName);
 
+        step = stepTrickStepConfig.step;
+
         // Kept before ProcessFinalScore, which reads it as the exponent of the repeat penalty.
         this.repeatMalus = repeatMalus;
 
