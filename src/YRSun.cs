@@ -33,6 +33,8 @@ public class YRSun : MonoBehaviour
 	public List<YRSunColor> colorsOverDay = new List<YRSunColor> ();
 	public int currentSky = 0;
 	
+	private YRSkyInfos currentSkyInfos = null;
+	
 	protected float hourPercentage = 0;
 	
 	public GameObject guizmo;
@@ -166,6 +168,7 @@ public class YRSun : MonoBehaviour
 				currentSky = matchedSky.skies != null && matchedSky.skies.Count > 0 ? Random.Range (0, matchedSky.skies.Count) : -1;
 				
 				if (currentSky >= 0) {
+					currentSkyInfos = matchedSky.skies [currentSky];
 					YREnvironment.Instance.sky.ChangeWeather (matchedSky.skies [currentSky].skybox);
 					
 					Light sun = GetComponent<Light> ();
@@ -192,7 +195,7 @@ public class YRSun : MonoBehaviour
 	
 	public Color getCurrentColor ()
 	{
-		return getCurrentSkyTime().skies[currentSky].color;
+		return currentSkyInfos != null ? currentSkyInfos.color : GetComponent<Light> ().color;
 	}
 	
 	/// <summary>
