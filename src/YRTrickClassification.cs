@@ -10,7 +10,8 @@ public static class YRTrickClassification {
 	/// <summary>
 	/// Inserts the timing into a copy of the sorted thresholds and returns the label of the band
 	/// just below it. With thresholds 0, 0.5 and 1, a timing of 0.7 sorts to index 2 and gets label
-	/// 1. A timing equal to a threshold lands in the lower band. A timing below every threshold
+	/// 1. A timing equal to a threshold lands in the lower band, except the lowest threshold, which
+	/// gets the lowest label. A timing below every threshold
 	/// gives index -1, which the list indexer rejects.
 	/// </summary>
 	public static string GetTrickClassificationName(float timing){
@@ -20,7 +21,11 @@ public static class YRTrickClassification {
 		List<float> tmpTimings = new List<float>(YRTrickClassification.timings);
 		tmpTimings.Add(timing);
 		tmpTimings.Sort();
-        return classifications[tmpTimings.IndexOf(timing) - 1];
+        int index = tmpTimings.IndexOf(timing);
+        if(index == 0 && timing == timings[0]){
+            index = 1;
+        }
+        return classifications[index - 1];
 	}
 
     /// <summary>
