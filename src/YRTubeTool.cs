@@ -83,6 +83,10 @@ public class YRTubeTool : MonoBehaviour
         {
             Setup();
         }
+        if (waveCtrl == null)
+        {
+            return;
+        }
 
 		int tubeStart = 0;
         string tubeDeepness = string.Empty;
