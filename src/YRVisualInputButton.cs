@@ -28,8 +28,7 @@ public class YRVisualInputButton : MonoBehaviour {
 
 
 		// The first UIButtonMessage found becomes the press message and the second the release
-		// message. With only one, indexing [1] throws and is caught here, leaving releaseMessage
-		// null.
+		// message. With only one, releaseMessage stays null.
 		try{
 			UIButtonMessage[] uiMessages = new UIButtonMessage[2];
 			uiMessages = GetComponentsInChildren<UIButtonMessage>();
@@ -37,7 +36,7 @@ public class YRVisualInputButton : MonoBehaviour {
 			pushMessage = uiMessages[0];
 			pushMessage.trigger = UIButtonMessage.Trigger.OnPress;
 			
-			if(uiMessages[1]!=null){
+			if(uiMessages.Length > 1){
 				releaseMessage = uiMessages[1];
 				releaseMessage.trigger = UIButtonMessage.Trigger.OnRelease;
 			}
@@ -53,7 +52,7 @@ public class YRVisualInputButton : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Both messages must exist here, or the release setup throws.
+	/// The press message must exist here; the release setup is skipped when there is no release message.
 	/// </summary>
 	public void SetParameters(GameObject functionReceiver, string pushAction, string releaseAction){
 		ConfigPressMessage(functionReceiver,	pushAction);
@@ -66,13 +65,16 @@ public class YRVisualInputButton : MonoBehaviour {
 	}
 
 	private void ConfigReleaseMessage(GameObject target, string action){
+		if ( releaseMessage == null ){
+			return;
+		}
 		releaseMessage.target 		= target;
 		releaseMessage.functionName = action;
 	}
 	
 	/// <summary>
-	/// Enable, SetParameters and Disable assume the press message, the release message and the
-	/// collider were all found in Awake.
+	/// Enable, SetParameters and Disable assume the press message and the collider were found in
+	/// Awake; the release message may be missing.
 	/// </summary>
 	public void Enable(){
 		if ( iconSprite != null ){
@@ -87,7 +89,9 @@ public class YRVisualInputButton : MonoBehaviour {
 			}			
 		}
 		pushMessage.enabled 	= true;
-		releaseMessage.enabled 	= true;
+		if ( releaseMessage != null ){
+			releaseMessage.enabled 	= true;
+		}
 		collider.enabled 		= true;
 	}
 	
@@ -105,7 +109,9 @@ public class YRVisualInputButton : MonoBehaviour {
 			}			
 		}		
 		pushMessage.enabled 	= false;
-		releaseMessage.enabled 	= false;
+		if ( releaseMessage != null ){
+			releaseMessage.enabled 	= false;
+		}
 		collider.enabled 		= false;
 	}
 }
