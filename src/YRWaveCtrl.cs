@@ -284,7 +284,7 @@ public class YRWaveCtrl {
       } else if(nP >= 0) {
         eP=nP+1;
 
-        minIpoalpha=poseAndTime-nP;
+        minIpoalpha=Mathf.Max(0.0f,poseAndTime-nP);
         minEpoalpha=1.0f-minIpoalpha;
 
         float timesCoef =  poseAndTime / 3.0f;
@@ -708,10 +708,10 @@ public class YRWaveCtrl {
 
     int maxBones;
 
-    // Blends the bone limits of the two nearest hollow levels. The weight alpha goes to the lower
-    // index, so a hollow of 1.25 gives 0.25 * 21 + 0.75 * 20 + 0.5 = 20.75, truncated to 20.
+    // Blends the bone limits of the two nearest hollow levels. The weight alpha goes to the upper
+    // index, so a hollow of 1.25 gives 0.75 * 21 + 0.25 * 20 + 0.5 = 21.25, truncated to 21.
     if (hollowInt < YRWaveData.NB_HOLLOW - 1)
-      maxBones = (int)(alpha * BONES_HOLLOW[hollowInt] + ( 1.0f - alpha ) * BONES_HOLLOW[hollowInt+1] + 0.5f );
+      maxBones = (int)(( 1.0f - alpha ) * BONES_HOLLOW[hollowInt] + alpha * BONES_HOLLOW[hollowInt+1] + 0.5f );
     else
       maxBones = (int)(BONES_HOLLOW[hollowInt] + 0.5f );
 
