@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class YRWaveCtrlZones_Bodyboard : YRWaveCtrl
 {
@@ -310,8 +311,8 @@ public class YRWaveCtrlZones_Bodyboard : YRWaveCtrl
 			z1.y=goB0.transform.position.y;
 			
 		// The output is C# source text, one call per column, built to be pasted back in as data.
-		// Floats use the current culture's ToString.
-		__buffer+="setZoneInfo("+_hollow+", "+_pose+", "+_height+"f, "+goB0.transform.position.y+"f, "+z1.y+"f, "+z2.y+"f, "+goNeededBone.transform.position.y+"f);\n";
+		// Floats use the invariant culture's ToString.
+		__buffer+="setZoneInfo("+_hollow.ToString(CultureInfo.InvariantCulture)+", "+_pose.ToString(CultureInfo.InvariantCulture)+", "+_height.ToString(CultureInfo.InvariantCulture)+"f, "+goB0.transform.position.y.ToString(CultureInfo.InvariantCulture)+"f, "+z1.y.ToString(CultureInfo.InvariantCulture)+"f, "+z2.y.ToString(CultureInfo.InvariantCulture)+"f, "+goNeededBone.transform.position.y.ToString(CultureInfo.InvariantCulture)+"f);\n";
 		
 		return;
 	}
