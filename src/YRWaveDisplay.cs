@@ -307,7 +307,7 @@ public class YRWaveDisplay {
 	public int getHighestBone( float _hollow ) {
 		int numBone;
 		// The integer part selects the hollow table entry and the fraction blends with the next
-		// entry. The weighting puts coeffHollow on the lower entry, and adding 0.5 before
+		// entry. The weighting puts coeffHollow on the next entry, and adding 0.5 before
 		// truncating rounds to the nearest bone.
 		int numHollow = (int)_hollow;
 		float coeffHollow = _hollow - numHollow;
@@ -315,8 +315,8 @@ public class YRWaveDisplay {
 		// requires _hollow < NB_HOLLOW.
 		if ( numHollow < YRWaveData.NB_HOLLOW - 1 ) {
 			numBone = (int) ( 
-				coeffHollow * YRWaveCtrl.BONES_HOLLOW[numHollow] 
-				+ ( 1f - coeffHollow ) * YRWaveCtrl.BONES_HOLLOW[numHollow + 1] 
+				( 1f - coeffHollow ) * YRWaveCtrl.BONES_HOLLOW[numHollow] 
+				+ coeffHollow * YRWaveCtrl.BONES_HOLLOW[numHollow + 1] 
 				+ 0.5f
 			);
 		} else {
