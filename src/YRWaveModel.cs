@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Modèle de vague : appelé depuis le Mono de la vague  pour générer celle-ci
@@ -37,7 +38,7 @@ public class YRWaveModel
 
     protected static int SAND_BOTTOM = 0;
 
-    protected static int REEF_BOTTOM;
+    protected static int REEF_BOTTOM = 1;
 
     protected static float MAX_RANDOM = 5f;
 
@@ -164,15 +165,15 @@ public class YRWaveModel
             __attribs = __nodes.Item(i).Attributes;
             __keyPoints[i + 3] = new YRKeyPoint(__random, 0, 0, 0, 0, 0);
             // An x of 12 in the XML becomes 2012 here.
-            __keyPoints[i + 3].x = float.Parse(__attribs.GetNamedItem("x").InnerText) + HACK_OFFSET_X;
-            __keyPoints[i + 3].y = (float.Parse(__attribs.GetNamedItem("y").InnerText) + HACK_OFFSET_Y);
+            __keyPoints[i + 3].x = float.Parse(__attribs.GetNamedItem("x").InnerText, CultureInfo.InvariantCulture) + HACK_OFFSET_X;
+            __keyPoints[i + 3].y = (float.Parse(__attribs.GetNamedItem("y").InnerText, CultureInfo.InvariantCulture) + HACK_OFFSET_Y);
             
             if (__keyPoints[i+3].y > yMax)
             {
                 yMax = __keyPoints[i+3].y;	
             }
 
-            __keyPoints[i + 3].height = (float.Parse(__attribs.GetNamedItem("h").InnerText));
+            __keyPoints[i + 3].height = (float.Parse(__attribs.GetNamedItem("h").InnerText, CultureInfo.InvariantCulture));
             // Uses >= so that a run of equal heights keeps the maximum. With all heights at zero
             // or below, __maxHeight stays 0.
             if (__keyPoints[i + 3].height >= __maxHeight)
@@ -180,10 +181,10 @@ public class YRWaveModel
                 __maxHeight = __keyPoints[i + 3].height;
             }
             
-            __keyPoints[i + 3].hollow = (float.Parse(__attribs.GetNamedItem("hollow").InnerText));
+            __keyPoints[i + 3].hollow = (float.Parse(__attribs.GetNamedItem("hollow").InnerText, CultureInfo.InvariantCulture));
             if (__attribs.GetNamedItem("lip") !=null)
             {
-                __keyPoints[i + 3].lipThickness = float.Parse(__attribs.GetNamedItem("lip").InnerText);
+                __keyPoints[i + 3].lipThickness = float.Parse(__attribs.GetNamedItem("lip").InnerText, CultureInfo.InvariantCulture);
             }
             else
             {
@@ -203,20 +204,20 @@ public class YRWaveModel
         int last = __nodes.Count - 1;
         __attribs = __nodes.Item(last).Attributes;
         __keyPoints[last + 4] = new YRKeyPoint(__random, 0, 0, 0, 0, 0);
-        __keyPoints[last + 4].x = float.Parse(__attribs.GetNamedItem("x").InnerText) + HACK_OFFSET_X*2f;
-        __keyPoints[last + 4].y = (float.Parse(__attribs.GetNamedItem("y").InnerText) + HACK_OFFSET_Y);
-        __keyPoints[last + 4].height = (float.Parse(__attribs.GetNamedItem("h").InnerText));
-        __keyPoints[last + 4].hollow = (float.Parse(__attribs.GetNamedItem("hollow").InnerText));
+        __keyPoints[last + 4].x = float.Parse(__attribs.GetNamedItem("x").InnerText, CultureInfo.InvariantCulture) + HACK_OFFSET_X*2f;
+        __keyPoints[last + 4].y = (float.Parse(__attribs.GetNamedItem("y").InnerText, CultureInfo.InvariantCulture) + HACK_OFFSET_Y);
+        __keyPoints[last + 4].height = (float.Parse(__attribs.GetNamedItem("h").InnerText, CultureInfo.InvariantCulture));
+        __keyPoints[last + 4].hollow = (float.Parse(__attribs.GetNamedItem("hollow").InnerText, CultureInfo.InvariantCulture));
         if (__attribs.GetNamedItem("lip") != null)
         {
-            __keyPoints[last + 4].lipThickness = float.Parse(__attribs.GetNamedItem("lip").InnerText);
+            __keyPoints[last + 4].lipThickness = float.Parse(__attribs.GetNamedItem("lip").InnerText, CultureInfo.InvariantCulture);
         }
         else
         {
             __keyPoints[last + 4].lipThickness = 1;
         }
 
-        __waveWidth = float.Parse(__attribs.GetNamedItem("x").InnerText) + HACK_OFFSET_X*2f;
+        __waveWidth = float.Parse(__attribs.GetNamedItem("x").InnerText, CultureInfo.InvariantCulture) + HACK_OFFSET_X*2f;
         
         __yMax = yMax;
 
@@ -519,23 +520,23 @@ public class YRWaveModel
 
             __attribs = __nodes.Item(i).Attributes;
             __keyPoints[i] = new YRKeyPoint(__random, 0, 0, 0, 0, 0);
-            __keyPoints[i].x = float.Parse(__attribs.GetNamedItem("x").InnerText);
-            __keyPoints[i].y = (float.Parse(__attribs.GetNamedItem("y").InnerText) + HACK_OFFSET_Y);
+            __keyPoints[i].x = float.Parse(__attribs.GetNamedItem("x").InnerText, CultureInfo.InvariantCulture);
+            __keyPoints[i].y = (float.Parse(__attribs.GetNamedItem("y").InnerText, CultureInfo.InvariantCulture) + HACK_OFFSET_Y);
 
             if (__keyPoints[i].y > yMax)
             {
                 yMax = __keyPoints[i].y;
             }
 
-            __keyPoints[i].height = (float.Parse(__attribs.GetNamedItem("h").InnerText));
+            __keyPoints[i].height = (float.Parse(__attribs.GetNamedItem("h").InnerText, CultureInfo.InvariantCulture));
             if (__keyPoints[i].height >= __maxHeight)
             {
                 __maxHeight = __keyPoints[i].height;
             }
-            __keyPoints[i].hollow = (float.Parse(__attribs.GetNamedItem("hollow").InnerText));
+            __keyPoints[i].hollow = (float.Parse(__attribs.GetNamedItem("hollow").InnerText, CultureInfo.InvariantCulture));
             if (__attribs.GetNamedItem("lip") != null)
             {
-                __keyPoints[i].lipThickness = float.Parse(__attribs.GetNamedItem("lip").InnerText);
+                __keyPoints[i].lipThickness = float.Parse(__attribs.GetNamedItem("lip").InnerText, CultureInfo.InvariantCulture);
             }
             else
             {
@@ -548,7 +549,7 @@ public class YRWaveModel
             }
         }
         // __attribs still holds the last key_point here, provided the key_point list is not empty.
-        __waveWidth = float.Parse(__attribs.GetNamedItem("x").InnerText);
+        __waveWidth = float.Parse(__attribs.GetNamedItem("x").InnerText, CultureInfo.InvariantCulture);
         __yMax = yMax;
 
         // on parcourt les paramètres des couleurs

@@ -100,7 +100,7 @@ public class BoosterTests : GameplayTest
 		if (tube)
 		{
 			RunUntil(() => Rider.currentArea == YRWaveArea.TUBE_AREA, 300, "S");
-			Run("key S 75");
+			Run("key S 90");
 		}
 		else
 			Run("key E", "frames 1", "key R", "frames 1");
