@@ -81,6 +81,7 @@ public class YRWaveShaderPilot : MonoBehaviour
 	public void SetWaveTexScale(Vector2 scale)
 	{
 		calmChoppyTexScale = scale;
+		UpdateWaveTexScale();
 	}
 
 	private void UpdateCalmVsChoppy()
