@@ -46,8 +46,8 @@ public partial class YRZonesData {
 	                                   float _zFinTube,
 	                                   float _yMax) {
 		float d = _height/YRWaveData.HEIGHT_RESOL;
-		// Stored heights round to the nearest step, but the getters truncate. A height of 1.9
-		// steps is written to step 2 and read from step 1.
+		// Stored heights round to the nearest step, and the getters round the same way. A height
+		// of 1.9 steps is written to and read from step 2.
 		int height_step = Mathf.RoundToInt(d);
 		// Pose 0 has no slot, so pose 1 takes offset 0. Hollow varies fastest, then pose, then
 		// height.
@@ -67,7 +67,7 @@ public partial class YRZonesData {
 		if (_pose-2<0) {
 			return 0;
 		}
-		int height_step = (int)(_height / YRWaveData.HEIGHT_RESOL);
+		int height_step = Mathf.RoundToInt(_height / YRWaveData.HEIGHT_RESOL);
 		int key = YRWaveData.NB_HOLLOW*(YRWaveData.NB_POSES-1)*height_step + YRWaveData.NB_HOLLOW*(_pose-1) + _hollow;
 		return Z_IMPACT[key];
 	}
@@ -79,7 +79,7 @@ public partial class YRZonesData {
 		if (_pose-2<0) {
 			return 0;
 		}
-		int height_step = (int)(_height / YRWaveData.HEIGHT_RESOL);
+		int height_step = Mathf.RoundToInt(_height / YRWaveData.HEIGHT_RESOL);
 		int key = YRWaveData.NB_HOLLOW*(YRWaveData.NB_POSES-1)*height_step + YRWaveData.NB_HOLLOW*(_pose-1) + _hollow;
 		return Z_FIN_IMPACT[key];
 	}
@@ -93,7 +93,7 @@ public partial class YRZonesData {
 		if (_pose==0) {
 			_pose = 1;
 		}
-		int height_step = (int)(_height / YRWaveData.HEIGHT_RESOL);
+		int height_step = Mathf.RoundToInt(_height / YRWaveData.HEIGHT_RESOL);
 		int key = YRWaveData.NB_HOLLOW*(YRWaveData.NB_POSES-1)*height_step + YRWaveData.NB_HOLLOW*(_pose-1) + _hollow;
 		if (_pose-2<0) {
 			return Z_IMPACT[key];
@@ -105,7 +105,7 @@ public partial class YRZonesData {
 	 * Get for the given hollow, pose and height the y max of the tube (may not be on the tajectory)
 	 */
 	public static float getYMax (int _hollow, int _pose, float _height) {
-		int height_step = (int)(_height / YRWaveData.HEIGHT_RESOL);
+		int height_step = Mathf.RoundToInt(_height / YRWaveData.HEIGHT_RESOL);
 		// Only pose 0 is short-circuited. Pose 1 reads its stored value, unlike in the impact
 		// getters.
 		if (_pose==0) {
