@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Wave controller for the zone tool: every column takes the same hollow, height and pose, and
@@ -367,7 +368,7 @@ public class YRWaveCtrlZones_Surf : YRWaveCtrl
         }
 
         //ecriture dans le buffer
-        __buffer += "setZoneInfo(" + _hollow + ", " + _pose + ", " + _height + "f, " + firstBone.transform.position.y + "f, " + leftPoint.y + "f, " + rightPoint.y + "f, " + enabledBone.transform.position.y + "f);\n";
+        __buffer += "setZoneInfo(" + _hollow.ToString(CultureInfo.InvariantCulture) + ", " + _pose.ToString(CultureInfo.InvariantCulture) + ", " + _height.ToString(CultureInfo.InvariantCulture) + "f, " + firstBone.transform.position.y.ToString(CultureInfo.InvariantCulture) + "f, " + leftPoint.y.ToString(CultureInfo.InvariantCulture) + "f, " + rightPoint.y.ToString(CultureInfo.InvariantCulture) + "f, " + enabledBone.transform.position.y.ToString(CultureInfo.InvariantCulture) + "f);\n";
     }
 
     //**************************** GETTERS AND SETTERS ******************************
