@@ -303,7 +303,7 @@ public class YRWaveMeshCtrl : MonoBehaviour {
 		Vector3 normal = new Vector3();
 		// Border vertices are skipped and keep a zero normal, since the array is reallocated on
 		// each call.
-		for (int i = 1; i < __nbColumns - 2 ; i++)
+		for (int i = 1; i < __nbColumns - 1 ; i++)
 		{
 			for (int j = 1; j < __nbLines-1; j++)
 			{
@@ -399,8 +399,8 @@ public class YRWaveMeshCtrl : MonoBehaviour {
 	}
 
 	public int getTriangleId(ref Vector2 _triangle){
-		// The triangle id is the row times twice the line count, plus the offset within the row.
-		return (int)(	_triangle.x*__nbLines*2 +
+		// The triangle id is the row times twice the cells of a row, plus the offset within the row.
+		return (int)(	_triangle.x*(__nbLines-1)*2 +
 				_triangle.y);
 	}
 
@@ -411,8 +411,8 @@ public class YRWaveMeshCtrl : MonoBehaviour {
 			Debug.Log("Triangle id : "+id);
 			int idMeshTri = __triangles[id*3];
 			Vector3 normal1 = __mesh.normals[idMeshTri];
-			Vector3 normal2 = __mesh.normals[idMeshTri+1];
-			Vector3 normal3 = __mesh.normals[idMeshTri+2];
+			Vector3 normal2 = __mesh.normals[__triangles[id*3+1]];
+			Vector3 normal3 = __mesh.normals[__triangles[id*3+2]];
 			_normal.x = normal1.x + normal2.x + normal3.x;
 			_normal.y = normal1.y + normal2.y + normal3.y;
 			_normal.z = normal1.z + normal2.z + normal3.z;
@@ -475,7 +475,7 @@ public class YRWaveMeshCtrl : MonoBehaviour {
 		
 			// Walks along the column until the scaled vertex x passes px. The first vertex sits at
 			// -2000, so the walk always takes at least one step.
-			while( px_vert < px && lineId <= __nbLines )
+			while( px_vert < px && lineId < __nbLines-1 )
 			{
 				lineId ++;
 				px_vert =  __vertices[columnId*__nbLines+lineId].x * cachedTransform.localScale.x;
