@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 using UnityEngine;
@@ -199,11 +200,9 @@ public class YREnvironment: MonoBehaviour {
 
             // A param without a name or value attribute throws here.
             if (param.Attributes["name"].Value.Equals("_calmVSchoppy")) {
-                // float.Parse uses the current culture, so a comma decimal locale reads "0.5"
-                // differently.
-                calmVsChoppy = float.Parse(param.Attributes["value"].Value);
+                calmVsChoppy = float.Parse(param.Attributes["value"].Value, CultureInfo.InvariantCulture);
             } else if (param.Attributes["name"].Value.Equals("_Shininess")) {
-                shininess = float.Parse(param.Attributes["value"].Value);
+                shininess = float.Parse(param.Attributes["value"].Value, CultureInfo.InvariantCulture);
             }
         }
         if(calmVsChoppy > -1) {
@@ -239,9 +238,9 @@ public class YREnvironment: MonoBehaviour {
             if (param.Attributes["type"].Value.Equals("color")) {
                 SetColor(param.Attributes["name"].Value, param.Attributes["value"].Value);
             } else if (param.Attributes["name"].Value.Equals("_calmVSchoppy")) {
-                calmVsChoppy = float.Parse(param.Attributes["value"].Value);
+                calmVsChoppy = float.Parse(param.Attributes["value"].Value, CultureInfo.InvariantCulture);
             } else if (param.Attributes["name"].Value.Equals("_Shininess")) {
-                shininess = float.Parse(param.Attributes["value"].Value);
+                shininess = float.Parse(param.Attributes["value"].Value, CultureInfo.InvariantCulture);
             }
         }
         if (calmVsChoppy > -1) {
@@ -257,7 +256,7 @@ public class YREnvironment: MonoBehaviour {
                 Instance.sun.SetSunColor(sunNode.Attributes["color"].Value);
             }
             if (sunNode.Attributes["intensity"] != null) {
-                Instance.sun.SetSunIntensity(float.Parse(sunNode.Attributes["intensity"].Value));
+                Instance.sun.SetSunIntensity(float.Parse(sunNode.Attributes["intensity"].Value, CultureInfo.InvariantCulture));
             }
             if (sunNode.Attributes["orientation"] != null) {
                 char[] delimiters = new char[] { ',' };
@@ -265,14 +264,14 @@ public class YREnvironment: MonoBehaviour {
                 // fewer than three skip the orientation.
                 string[] orientationStr = sunNode.Attributes["orientation"].Value.Replace("(", string.Empty).Replace(")",string.Empty).Split(delimiters);
                 if(orientationStr != null && orientationStr.Length >= 3) {
-                    Instance.sun.SetSunOrientation(new Vector3(float.Parse(orientationStr[0]), float.Parse(orientationStr[1]), float.Parse(orientationStr[2])));
+                    Instance.sun.SetSunOrientation(new Vector3(float.Parse(orientationStr[0], CultureInfo.InvariantCulture), float.Parse(orientationStr[1], CultureInfo.InvariantCulture), float.Parse(orientationStr[2], CultureInfo.InvariantCulture)));
                 }
             }
             if(sunNode.Attributes["skybox"] != null) {
                 Instance.sky.ChangeWeather(sunNode.Attributes["skybox"].Value);
             }
             if(sunNode.Attributes["skyOrientation"] != null) {
-                Instance.sky.SetInitialSkyOrientation(float.Parse(sunNode.Attributes["skyOrientation"].Value));
+                Instance.sky.SetInitialSkyOrientation(float.Parse(sunNode.Attributes["skyOrientation"].Value, CultureInfo.InvariantCulture));
             }
         }
     }
