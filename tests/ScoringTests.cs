@@ -105,4 +105,14 @@ public class ScoringTests : GameplayTest
 		Assert.False(restart.show);
 		Assert.True(RunUntil(() => restart.show, 30, "DownArrow"));
 	}
+
+	// Riding points come each frame: after a trick and half a minute of riding the run's total is still there.
+	[Fact]
+	public void LongRideAfterATrickKeepsTheRunsTotalScore()
+	{
+		StartScene("run");
+		TakeOff();
+		Run("key E", "frames 1", "key R", "frames 2040", "key Y", "frames 1");
+		Assert.True(Controller.run.totalScore > 4000f, "total " + Controller.run.totalScore);
+	}
 }
