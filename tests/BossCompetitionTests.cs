@@ -136,6 +136,19 @@ public class BossCompetitionTests : WorldMapTest
 	}
 
 	[Fact]
+	public void RetriedWaveAboveTheBestTwoCountsInTheHeatScore()
+	{
+		YRFullCompetition competition = Create(2, 1000f, 60);
+		Host.Call(() =>
+		{
+			for (int wave = 0; wave < 10; wave++)
+				competition.SubmitScore(500f);
+			competition.OverwriteLowestScore(900f);
+		});
+		Assert.Equal(14f, Results(competition, competition.GetHumanPlayerId()).heatScore, 3);
+	}
+
+	[Fact]
 	public void BotWavesComeWithTimeAndSkipsUpToTen()
 	{
 		YRFullCompetition competition = Create(2, 1000f, 60);
