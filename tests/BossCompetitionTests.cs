@@ -244,6 +244,25 @@ public class BossCompetitionTests : WorldMapTest
 	}
 
 	[Fact]
+	public void ResumingFromAnotherBossShowsTheHeatAtItsOwnSpot()
+	{
+		Profile(user =>
+		{
+			user.UnlockRegion(Enumerations.RegionID.r03_usa_norcal);
+			user.UnlockSpot(215);
+			user.CurrentCompetition = Create(2, 10000f, 3600);
+			user.CurrentCompetition.SpotUniqueId = 115;
+		});
+		WalkToWorldMap();
+		Click("World Map/r03_usa_norcal/Region Pin/Unlocked/Image Button");
+		Click("World Map/r03_usa_norcal/Panel/Spot Competition/Unlocked/Image Button");
+		Assert.Equal("boss_heat_popup_inprogress_title", PopupTitle());
+		Click(UI + "Popup/Buttons/Button - 3");
+		Assert.Equal("Competition", Top());
+		Assert.Equal(115, Singleton<GameManager>.Instance.CurrentSpot.SpotUniqueID);
+	}
+
+	[Fact]
 	public void RetriedWaveReplacesTheLowestOfTheTen()
 	{
 		BossOpen(100f, 9000f, 9000f, 9000f, 9000f, 9000f, 9000f, 9000f, 9000f, 9000f);
