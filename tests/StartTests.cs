@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -84,6 +85,21 @@ public class StartTests : GameTest
 		Assert.Contains("[GameManager.InitUser] new USER", Log.ToString());
 		Assert.Equal("1", ProfileAttribute("nb_sessions"));
 		Assert.Equal("Bodyboard_WorldMap", Application.loadedLevelName);
+	}
+
+	// A profile saved under an English locale ("12/14/2026") is read back on a device now set to a German one.
+	[Fact]
+	public void ProfileSavedUnderAnotherLocaleIsReadBack()
+	{
+		Profile(user => user.SetTimeSinceLastLifeManually(new System.DateTime(2026, 12, 14, 13, 5, 0)));
+		CultureInfo german = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		german.DateTimeFormat.ShortDatePattern = "dd.MM.yyyy";
+		german.DateTimeFormat.DateSeparator = ".";
+		CultureInfo.CurrentCulture = german;
+		try { Walk(); }
+		finally { CultureInfo.CurrentCulture = CultureInfo.InvariantCulture; }
+
+		Assert.Equal("2", ProfileAttribute("nb_sessions"));
 	}
 
 	[Fact]
