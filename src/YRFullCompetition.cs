@@ -152,7 +152,7 @@ public class YRFullCompetition : IXmlSerializable
         reader.ReadEndElement();
 
         reader.ReadStartElement("startingDate");
-        startingDate = System.DateTime.Parse(reader.ReadString()); ;
+        startingDate = User.ParseSavedDate(reader.ReadString()); ;
         reader.ReadEndElement();
 
         reader.ReadStartElement("timeBetweenWaves");
