@@ -10,6 +10,7 @@ public class BodyboardRunTests : GameplayTest
 		Assert.Equal(YRRiderState.PADDLING, Rider.GetState());
 		TakeOff();
 		Assert.Equal(YRRiderState.ON_WAVE, Rider.GetState());
+		Assert.True(Rider.getSpeed() > 1f);
 
 		float rotation = Rider.rotationY;
 		Run("key UpArrow 20");
