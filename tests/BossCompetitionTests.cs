@@ -136,6 +136,19 @@ public class BossCompetitionTests : WorldMapTest
 	}
 
 	[Fact]
+	public void RetriedWaveAboveTheBestTwoCountsInTheHeatScore()
+	{
+		YRFullCompetition competition = Create(2, 1000f, 60);
+		Host.Call(() =>
+		{
+			for (int wave = 0; wave < 10; wave++)
+				competition.SubmitScore(500f);
+			competition.OverwriteLowestScore(900f);
+		});
+		Assert.Equal(14f, Results(competition, competition.GetHumanPlayerId()).heatScore, 3);
+	}
+
+	[Fact]
 	public void BotWavesComeWithTimeAndSkipsUpToTen()
 	{
 		YRFullCompetition competition = Create(2, 1000f, 60);
@@ -228,6 +241,25 @@ public class BossCompetitionTests : WorldMapTest
 		Assert.Equal(0, Profile().GetStarsInSpot(115));
 		Assert.DoesNotContain("<Competition>", SavedProfile());
 		Assert.Contains("Won't show again : boss_fail", Log.ToString());
+	}
+
+	[Fact]
+	public void ResumingFromAnotherBossShowsTheHeatAtItsOwnSpot()
+	{
+		Profile(user =>
+		{
+			user.UnlockRegion(Enumerations.RegionID.r03_usa_norcal);
+			user.UnlockSpot(215);
+			user.CurrentCompetition = Create(2, 10000f, 3600);
+			user.CurrentCompetition.SpotUniqueId = 115;
+		});
+		WalkToWorldMap();
+		Click("World Map/r03_usa_norcal/Region Pin/Unlocked/Image Button");
+		Click("World Map/r03_usa_norcal/Panel/Spot Competition/Unlocked/Image Button");
+		Assert.Equal("boss_heat_popup_inprogress_title", PopupTitle());
+		Click(UI + "Popup/Buttons/Button - 3");
+		Assert.Equal("Competition", Top());
+		Assert.Equal(115, Singleton<GameManager>.Instance.CurrentSpot.SpotUniqueID);
 	}
 
 	[Fact]
