@@ -1,5 +1,5 @@
 // Plays the host's part that Unity plays for the game: lays out objects and scripts as a scene would, runs the
-// frame loop and hands the scripts a player's input, one command a line (see README.md and shared/design.md).
+// frame loop and hands the scripts a player's input, one command a line (see README.md).
 using System;
 using System.Collections;
 using System.Collections.Generic;
