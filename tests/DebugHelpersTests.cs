@@ -136,9 +136,9 @@ public class DebugHelpersTests : ToolTest
 		RunTool("wave_mesh_debug");
 		Assert.Contains("[Log] YRWaveMeshDebug - normal : 0, 0.70710677, -0.70710677", Log.ToString());
 		YRWaveMeshCtrl mesh = GameObject.Find("WaveMesh").GetComponent<YRWaveMeshCtrl>();
-		Assert.Equal(4f, mesh.__vertices[18 * 50 + 7].y);
-		Assert.Equal(6f, mesh.__vertices[20 * 50 + 7].y);
-		Assert.Equal(2f, mesh.__vertices[22 * 50 + 7].y);
+		Assert.Equal(4f, mesh.__vertices[18 * mesh.__nbLines + 7].y);
+		Assert.Equal(6f, mesh.__vertices[20 * mesh.__nbLines + 7].y);
+		Assert.Equal(2f, mesh.__vertices[22 * mesh.__nbLines + 7].y);
 		Assert.Contains("[Log] YRWaveMeshDebug - collision : False", Log.ToString());
 	}
 
