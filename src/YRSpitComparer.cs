@@ -11,12 +11,10 @@ public class YRSpitComparer : IComparer<YRSpit> {
 	/// </summary>
 	public int Compare (YRSpit x, YRSpit y) {
 		
-		YRSpit spitX = (YRSpit)x;
-		YRSpit spitY = (YRSpit)y;
-		if(spitX.y < spitY.y) {
+		if(x.y < y.y) {
 			return 1;
 		}
-		else if(spitX.y > spitY.y) {
+		else if(x.y > y.y) {
 			return -1;
 		}
 		else {
