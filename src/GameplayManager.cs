@@ -29,7 +29,7 @@ public class GameplayManager : MonoBehaviour
                         singleton = new GameObject();
                         singleton.name = objectName;
                     }
-                    mInstance = (GameplayManager)singleton.AddComponent<GameplayManager>();
+                    mInstance = singleton.AddComponent<GameplayManager>();
                 }
             }
             return mInstance;
