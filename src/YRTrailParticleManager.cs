@@ -79,7 +79,7 @@ public class YRTrailParticleManager {
 				// Early in a state, the cap is the wave crest height under the rider; later it is
 				// the rider height.
 				if (_rider.getStateAndTime() <= 2) {
-				__maxY[emitterId] = (float) _waveCtrl.getPtHigh(_rider.x).y * YRWaveDisplay.WORLD_TO_METERS ;
+				__maxY[emitterId] = _waveCtrl.getPtHigh(_rider.x).y * YRWaveDisplay.WORLD_TO_METERS ;
 				}
 				else
 				{
@@ -117,7 +117,7 @@ public class YRTrailParticleManager {
 				{
 					float waveY = 1000;
 					if (pos.x != 0) {
-						waveY = (float) _waveCtrl.getPtHigh(pos.x).y * YRWaveDisplay.WORLD_TO_METERS;
+						waveY = _waveCtrl.getPtHigh(pos.x).y * YRWaveDisplay.WORLD_TO_METERS;
 					}
 					if (newY <waveY) {
 						YRFace3D face =_waveCtrl.getFace (x, newY*YRWaveDisplay.METERS_TO_WORLD) ;
