@@ -84,7 +84,7 @@ public class YRRiderOutfitHandler : MonoBehaviour {
         foreach(Material material in bodyMats) {
             // A missing or empty texture name gives null, which clears the body texture rather
             // than keeping the old one.
-            material.mainTexture = SelectTexture(bodyTex) as Texture;
+            material.mainTexture = SelectTexture(bodyTex);
         }
         // Picking a body texture always hides the boardshort; only a later SelectBoardshort or
         // ShowBoardshort brings it back.
@@ -93,7 +93,7 @@ public class YRRiderOutfitHandler : MonoBehaviour {
     
     public void ShowDefaultBody() {
         foreach(Material material in bodyMats) {
-            material.mainTexture = defaultBodyTex as Texture;
+            material.mainTexture = defaultBodyTex;
         }
     }
 
@@ -101,7 +101,7 @@ public class YRRiderOutfitHandler : MonoBehaviour {
     public void SelectShirt(string shirtTex) {
         ShowShirt();
         foreach(Material material in tshirtMats) {
-            material.mainTexture = SelectTexture(shirtTex) as Texture;
+            material.mainTexture = SelectTexture(shirtTex);
         }
     }
 
@@ -126,7 +126,7 @@ public class YRRiderOutfitHandler : MonoBehaviour {
         ShowDefaultBody();
         ShowBoardshort();
         foreach(Material material in boardshortMats) {
-            material.mainTexture = SelectTexture(boardshortTex) as Texture;
+            material.mainTexture = SelectTexture(boardshortTex);
         }
     }
 
@@ -158,7 +158,7 @@ public class YRRiderOutfitHandler : MonoBehaviour {
             boardMeshFilter.mesh = boardDefaultMesh;
         }
         foreach(Material material in boardMats) {
-            material.mainTexture = SelectTexture(boardTex) as Texture;
+            material.mainTexture = SelectTexture(boardTex);
         }
     }
 
@@ -185,7 +185,7 @@ public class YRRiderOutfitHandler : MonoBehaviour {
             rightFinsMeshFilter.mesh = rightFinsDefaultMesh;
         }
         foreach(Material material in finsMats) {
-            material.mainTexture = SelectTexture(finsTex) as Texture;
+            material.mainTexture = SelectTexture(finsTex);
         }
     }
 
