@@ -1995,12 +1995,6 @@ public class YRRiderCtrl
                 Debug.Log("Start launch " + newTrick.getScreenName());
             }
 
-            if (newTrick == null)
-            {
-                Debug.LogWarning("Trick null " + _idTrick);
-                return;
-            }
-
             // AIR TRICK
             if (newTrick.isAirTrick())
             {
