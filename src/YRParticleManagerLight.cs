@@ -74,11 +74,12 @@ public class YRParticleManagerLight
 	/// </summary>
 	public void update(YRWaveCtrl _waveCtrl, float _dt, float _cutbackPercent = 0)
 	{
+		Particle[] particles = __particlesEmitter.particles ;
 		for (int i = 0 ; i < __nbEmitters; i++)
 		{
 			if (__currentTime [ i ] != -1f)
 			{
-				Particle p = __particlesEmitter.particles [ i ] ;
+				Particle p = particles [ i ] ;
 				float x = p.position.x ;
 				float y = p.position.y ;
 				float z ;
@@ -97,9 +98,7 @@ public class YRParticleManagerLight
 				}
 
 				p.position = new Vector3 (x, y, z) ;
-				Particle[] updated = __particlesEmitter.particles ;
-				updated [ i ] = p ;
-				__particlesEmitter.particles = updated ;
+				particles [ i ] = p ;
 
 				__currentTime [ i ] += _dt ;
 				if (__currentTime [ i ] >= __emitterLifetime)
@@ -108,6 +107,7 @@ public class YRParticleManagerLight
 				}
 			}
 		}
+		__particlesEmitter.particles = particles ;
 	}
 
 
