@@ -48,19 +48,24 @@ public class UITrailerLoadSkyScreen : UITrailerWindow {
 		base.Open ();
 	}
 
+	// Takes the tiles out of their grid before destroying them, and empties the list.
+	private void DestroyTiles (List<GameObject> tiles) {
+		foreach (GameObject go in tiles) {
+			if (go != null) {
+				go.transform.parent = null;
+				Destroy(go);
+			}
+		}
+		tiles.Clear();
+	}
+
 	public void Refresh () {
 		Debug.Log ("Refresh");
 		if (skyFileList == null) {
 			skyFileList = new Dictionary<string, string>();
 		} else {
 			skyFileList.Clear();
-			foreach (GameObject go in folderSkiesGO) {
-				if (go != null) {
-					go.transform.parent = null;
-					Destroy(go);
-				}
-			}
-			folderSkiesGO.Clear();
+			DestroyTiles(folderSkiesGO);
 			foreach (Texture2D tex in folderSkies) {
 				if (tex != null && (testSkyMaterial == null || testSkyMaterial.mainTexture != tex)) {
 					Destroy(tex);
@@ -86,13 +91,7 @@ public class UITrailerLoadSkyScreen : UITrailerWindow {
 	
 	public void FillSkyList () {
 		Texture2D[] skies = Resources.LoadAll<Texture2D>("SkyBoxesTextures");
-		foreach (GameObject go in builtInSkiesGO) {
-			if (go != null) {
-				go.transform.parent = null;
-				Destroy(go);
-			}
-		}
-		builtInSkiesGO.Clear();
+		DestroyTiles(builtInSkiesGO);
 		
 		foreach (Texture2D sky in skies) {
 			
