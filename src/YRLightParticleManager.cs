@@ -76,7 +76,7 @@ public class YRLightParticleManager
     /// <param name="_dt">delta T in secondes since last frame</param>
     public void update(YRWaveCtrl _waveCtrl, float _dt, float _cutbackPercent = 0)
     {
-        for (int i = 0; i < __nbEmitters && i < 1; i++)
+        if (__nbEmitters > 0)
         {
             if (__currentTime != -1)
             {
