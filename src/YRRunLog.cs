@@ -88,9 +88,8 @@ public class YRRun : IYRLogabble {
 
 	public void FinishRun(string reason){
 		exitReason = reason;
-		// This calls the string overload again, not the YRRunLog one, so it recurses until the
-		// stack overflows.
-		FinishRun(reason);
+		endTime = Time.time;
+		duration = endTime - startTime;
 	}
 	
 	public void SetWaveName(string waveName){
