@@ -455,7 +455,7 @@ public class YRHorizonMeshCtrl : MonoBehaviour {
 		
 		Vector3 _origin = new Vector3(-transform.position.x, 0, transform.localScale.z * __nbColumns + transform.position.z);
 		
-		int i = Mathf.Min(Mathf.FloorToInt( (-worldPosition.z + _origin.z) * 1f / transform.localScale.z), __nbColumns - 2);
+		int i = Mathf.Clamp(Mathf.FloorToInt( (-worldPosition.z + _origin.z) * 1f / transform.localScale.z), 0, __nbColumns - 2);
 		
 		int j = 0;
 		
@@ -487,7 +487,7 @@ public class YRHorizonMeshCtrl : MonoBehaviour {
 		
 		Vector3 _origin = new Vector3(-transform.position.x, 0, transform.localScale.z * __nbColumns + transform.position.z);
 		
-    	int i = Mathf.Min(Mathf.FloorToInt( (-worldPosition.z + _origin.z) * 1f / transform.localScale.z), __nbColumns - 2);
+    	int i = Mathf.Clamp(Mathf.FloorToInt( (-worldPosition.z + _origin.z) * 1f / transform.localScale.z), 0, __nbColumns - 2);
 		
 		int j = 0;
 		

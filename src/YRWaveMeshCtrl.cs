@@ -456,16 +456,15 @@ public class YRWaveMeshCtrl : MonoBehaviour {
 	private int GetClosestVerticeIndex( Vector3 worldPosition )
 	{
 		// World-space reference for column 0: the grid runs towards -z from __nbColumns * scale.z,
-		// so a column index is the z distance from there divided by scale.z.
+		// so a column index is the z distance from there divided by scale.z, kept to the columns
+		// that have a next one, as the face also reads the next column.
 		Vector3 globalOrigin = new Vector3( -cachedTransform.position.x, 0.0f, __nbColumns * cachedTransform.localScale.z + cachedTransform.position.z );
-		int columnId = Mathf.FloorToInt( ( -worldPosition.z + globalOrigin.z) * (1.0F/cachedTransform.localScale.z));
+		int columnId = Mathf.Clamp(Mathf.FloorToInt( ( -worldPosition.z + globalOrigin.z) * (1.0F/cachedTransform.localScale.z)), 0, __nbColumns-2);
 		int lineId = 0;
 		float px = worldPosition.x + globalOrigin.x;
 
 		if( px >= 0 )
 		{
-            // Only stops a column that starts past the array's end. A column equal to __nbColumns
-            // still passes, and so does a negative column.
             if( __vertices.Length < __nbLines * columnId )
 			{
 				Debug.LogError("[YRWaveMeshCtrl] About to look in an empty space in array. Returning 0.");

@@ -40,6 +40,9 @@ public class WaveTests : GameplayTest
 		// past the last column, and above the top of the last column: no face
 		Assert.Null(wave.GetProjectedFace(new Vector3(0.4f, 0.5f, -5.7f)));
 		Assert.Null(wave.GetProjectedFace(new Vector3(0.4f, 100f, -5.2f)));
+		// just past the last column or in front of the first one: the edge's face
+		Assert.True(wave.GetFace(new Vector3(10f, 0.2f, -5.5f)).getCenter().z < -4.9f);
+		Assert.True(wave.GetFace(new Vector3(10f, 0.2f, 5.6f)).getCenter().z > 5.1f);
 		Assert.DoesNotContain("empty space", Log.ToString());
 	}
 
