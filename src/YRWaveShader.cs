@@ -319,6 +319,7 @@ public class YRWaveShader : MonoBehaviour
 	public void UpdateWaveShader(Vector2 decal, Vector2 scale)
 	{
 		__waveShader.SetCausticTexture(ref causticsTexture);
+		__waveShader.SetWaveTexScale(scale);
 		// Takes samples 0, 13, 26 and 39, so the array must hold at least 40 values.
 		tmpBreakTime.Set(__breakingTime[0], __breakingTime[13], __breakingTime[26], __breakingTime[39]);
 		__waveShader.SetWaveBreakingTimes(tmpBreakTime);
