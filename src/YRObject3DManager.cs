@@ -334,8 +334,11 @@ public class YRObject3DManager
     /// <param name="_length">Length of the transition (in seconds)</param>
     public void interpoToCalculatedPoseFrom(string _poseDeb, string _poseName1, string _poseName2, float _coef, float _length, System.Action _callback = null)
     {
-        // Only the starting pose is passed on; the two target poses and _coef are not used.
+        // The starting pose is played, then the two target poses are blended as in
+        // interpoToCalculatedPose.
         playAnim(_poseDeb,_length,_callback);
+        BlendAnim(_poseName1, 1.0f);
+        BlendAnim(_poseName2, _coef);
     }
     #endregion
 
