@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Requires scene objects "rider_light", "falseRider", "socle" and "origine"; the visible rider is
-/// rider_light.
+/// Requires scene objects "rider_light", "falseRider", "socle" and "origine", and "allRailPE" with its
+/// ParticleEmitter for emitRecepParticules; the visible rider is rider_light.
 /// </summary>
 public abstract class YRRiderDisplay : YRObject3DManager
 {
@@ -38,6 +38,7 @@ public abstract class YRRiderDisplay : YRObject3DManager
 		__socle = GameObject.Find ("socle") ;
 		
 		__origine = GameObject.Find ("origine") ;
+		__allRailPE = GameObject.Find ("allRailPE") ;
 
 
 		__hidden = false;
