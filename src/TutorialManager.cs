@@ -170,8 +170,8 @@ public class TutorialManager : MonoBehaviour
             {
                 Debug.LogWarning("STARTING TUTORIAL SEQUENCE : " + tutorialKey);
 
-                // Set before StartTutorialSequence, so the sequence is current even if its start
-                // fails on screen or steps checks.
+                // Set before StartTutorialSequence, which clears it again if its start fails on
+                // screen or steps checks.
                 CurrentSequence = tuto;
                 tuto.StartTutorialSequence();
                 return;
@@ -179,6 +179,15 @@ public class TutorialManager : MonoBehaviour
         }
 
         Debug.LogError("[TutorialManager] There is no Tutorial Sequence available with id : " + tutorialKey);
+    }
+
+    /// <summary>
+    /// Called by a sequence whose start failed, so that it is not left current with no step.
+    /// </summary>
+    static public void TutorialStartFailed(TutorialSequence sequence)
+    {
+        if (CurrentSequence == sequence)
+            CurrentSequence = null;
     }
 
     static public void GameplayPostTakeOff()

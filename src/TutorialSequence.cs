@@ -125,12 +125,14 @@ public class TutorialSequence : MonoBehaviour
         if (TutorialSteps.Count == 0)
         {
             Debug.LogError("[TutorialSequence] This tutorial has no steps.");
+            TutorialManager.TutorialStartFailed(this);
             return;
         }
 
         if (RequiredScreenToStart != null && Singleton<UIController>.Instance.GetCurrentScreen() != RequiredScreenToStart)
         {
             Debug.LogError("[TutorialSequence] This tutorial can not be started on this screen : " + Singleton<UIController>.Instance.GetCurrentScreen().name);
+            TutorialManager.TutorialStartFailed(this);
             return;
         }
 

@@ -33,6 +33,21 @@ public class TutorialTests : MapScreenTest
 		Assert.Contains("Won't show again : world_welcome", Log.ToString());
 	}
 
+	// A sequence that can't start (here with no steps) is not left under way: the region's spots still answer.
+	[Fact]
+	public void SequenceThatFailsToStartIsNotLeftUnderWay()
+	{
+		Walk();
+		Run("set Tutorials/region_welcome TutorialSequence TutorialSteps");
+		Click(R01 + "Region Pin/Unlocked/Image Button");
+		Run("frames 60");
+		Assert.Contains("This tutorial has no steps", Log.ToString());
+
+		Click(R01 + "Panel/Spot 1/Unlocked/Image Button");
+
+		Assert.Equal("Location Challenge", Top());
+	}
+
 	// The third region with its first spot open: going into it starts the tutorial of the tricks button.
 	void IntoTheThirdRegion()
 	{
