@@ -472,6 +472,7 @@ public class RegionMap : MonoBehaviour
 
         string regionID = System.Enum.GetName(typeof(RegionID), Enumerations.RegionID.undefined);
         regionJson.GetField(ref regionID, "RegionUniqueID");
+        RegionUniqueID = (RegionID)System.Enum.Parse(typeof(RegionID), regionID);
 
         Transform panel = transform.FindChild("Panel");
 
