@@ -123,9 +123,12 @@ public class DeepLinkManager : MonoBehaviour {
 	
 	/// <summary>
 	/// If already in the target scene, runs the action now and clears it and the target. Otherwise
-	/// navigates, and SetCurrentScene handles the action when the new scene reports in.
+	/// navigates, and SetCurrentScene handles the action when the new scene reports in. A scene
+	/// with no Deep Link Node leaves the action pending until the next scene reports in.
 	/// </summary>
 	public static void DeepLinkMoveToScene () {
+		if (CurrentDLScene == null)
+			return;
 	//check if DL Scene is current scene
 		if (CurrentDLScene.GetSceneType () == SceneTarget) {
 			CurrentDLScene.CustomAction (PendingCustomAction);

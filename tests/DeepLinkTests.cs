@@ -106,4 +106,22 @@ public class DeepLinkTests : SocialTest
 		Assert.True(Shown("Back"));
 		Assert.Equal(DLScene.DLSceneType.QUIVER, DeepLinkManager.Current);
 	}
+
+	[Fact]
+	public void DeepLinkInALevelWithNoNodeWaitsForTheNextLevel()
+	{
+		Player();
+		Host.StartScene(SceneNames.Gameplay, () => Add<Camera>("Camera"));
+		Host.RunFrames(1);
+
+		Host.Call(() => DeepLinkManager.DeepLinkStart("WorldMap.show_tricks"));
+		Host.StartScene("Bodyboard_Quiver", () =>
+		{
+			Add<DLQuiver>("Deep Link Node");
+			Add<DeepLinkHighlight>("Back/Highlight").ParentedElement = DeepLinkHighlight.Element.WorldMap_To_Quiver;
+		});
+		Host.RunFrames(1);
+
+		Assert.True(Shown("Back"));
+	}
 }
