@@ -60,9 +60,9 @@ public class HUDAlert : MonoBehaviour
 
     public void ShowAlertIfPossible(string titleKey, string subTitleKey, Color color)
     {
-        // This only goes on once displayTime reaches one second. displayTime grows only while an
-        // alert is showing and is reset to zero on show and dismiss.
-        if (displayTime<1.0f)
+        // An alert that is showing is replaced only once it has shown for one second. displayTime
+        // grows only while an alert is showing and is reset to zero on show and dismiss.
+        if (m_IsShowing && displayTime<1.0f)
         {
             return;
         }
