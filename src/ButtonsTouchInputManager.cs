@@ -46,6 +46,9 @@ public class ButtonsTouchInputManager : MonoBehaviour, IYRTouchInputManager {
 					GameObject instanceGO = GameObject.Find(instanceName);
 					if (instanceGO == null)
 						instanceGO = new GameObject(instanceName);
+					// With no buttons to attach, the one made here stays inactive (no Awake nor
+					// Update) and its direction stays zero.
+					instanceGO.SetActive(false);
 					mInstance = instanceGO.AddComponent<ButtonsTouchInputManager>();
 				}
 			}
