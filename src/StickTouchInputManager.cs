@@ -36,6 +36,9 @@ public class StickTouchInputManager : MonoBehaviour, IYRTouchInputManager
 						obj.name = className;
 					}
 
+					// With no joystick to move, the one made here stays inactive (no Start nor
+					// Update) and its values stay zero.
+					obj.SetActive(false);
 					mInstance = obj.AddComponent<StickTouchInputManager>();
 				}
 			}
