@@ -34,8 +34,8 @@ public class CameraRatioEnforcer : MonoBehaviour {
 		
 		if(cachedCam == null) {
 			Debug.Log("[CameraRatioEnforcer] - Unable to find any Camera on gameObject : " + gameObject.name);
+			Destroy(this);
 		}
-		Destroy(this);
 	}
 	
 	// Update is called once per frame
