@@ -19,6 +19,8 @@ public class ParseQueries : MonoBehaviour {
     /// </summary>
     public static void GetUsersPOFromParse (List<string> friendsID, Action callback) {
         ParseQuery<ParseObject> queryUsers = new ParseQuery<ParseObject> ("User");
+        // Read here on the main thread, as Unity's time API throws in the continuation below.
+        float askedAt = Time.realtimeSinceStartup;
         // Runs as a task continuation, so the callback may run off Unity's main thread.
         Task task = queryUsers.WhereContainedIn ("facebookId", friendsID).FindAsync ().ContinueWith (t => {
             IEnumerable<ParseObject> users = t.Result;
@@ -28,8 +30,9 @@ public class ParseQueries : MonoBehaviour {
                 CachedUsersPOFromParse [fbId] = user;
             }
             
-            // Time at which the cache was last filled, on the realtimeSinceStartup clock.
-            CachedUsersPOAt = Time.realtimeSinceStartup;
+            // Time at which the cache was last filled, on the realtimeSinceStartup clock (when the
+            // query was sent).
+            CachedUsersPOAt = askedAt;
             callback ();
         });
     }
