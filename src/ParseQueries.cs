@@ -23,6 +23,11 @@ public class ParseQueries : MonoBehaviour {
         float askedAt = Time.realtimeSinceStartup;
         // Runs as a task continuation, so the callback may run off Unity's main thread.
         Task task = queryUsers.WhereContainedIn ("facebookId", friendsID).FindAsync ().ContinueWith (t => {
+            // A failed or cancelled query leaves the cache and its time as they were.
+            if (t.IsFaulted || t.IsCanceled) {
+                callback ();
+                return;
+            }
             IEnumerable<ParseObject> users = t.Result;
             
             foreach (ParseObject user in users) {
