@@ -98,6 +98,12 @@ public class UserBalance
 
 	private static ParseObject LastPO;
 
+	// A query that matched no record fails with ObjectNotFound; a network error, a timeout or a cancel fails otherwise.
+	private static bool FoundNothing(System.Threading.Tasks.Task t)
+	{
+		ParseException e = t.IsFaulted ? t.Exception.InnerException as ParseException : null;
+		return e != null && e.Code == ParseException.ErrorCode.ObjectNotFound;
+	}
 
 	/// <summary>
 	/// Retrieves the user balance from parse.
@@ -223,7 +229,7 @@ public class UserBalance
 					if (t.IsFaulted || t.IsCanceled)
 					{
 						Debug.LogWarning("No User Balance Found for Device ID : " + DeviceUniqueId);
-						if (t.IsCompleted && QuerySecondTry)
+						if (FoundNothing(t) && QuerySecondTry)
 						{
 							LastPO = tmpBalance.ToParseObject();
 							if (FB.IsLoggedIn)
@@ -322,7 +328,7 @@ public class UserBalance
 					if (t.IsFaulted || t.IsCanceled)
 					{
 						//No uniqueBalance found.
-						if (t.IsCompleted)
+						if (FoundNothing(t))
 						{
 							if (LastPO == null)
 							{

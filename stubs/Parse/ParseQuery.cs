@@ -62,7 +62,7 @@ namespace Parse
 		{
 			List<T> found = Run();
 			if (found.Count == 0)
-				return Task.FromException<T>(new InvalidOperationException("No results matched the query."));
+				return Task.FromException<T>(new ParseException(ParseException.ErrorCode.ObjectNotFound, "No results matched the query."));
 			return Task.FromResult(found[0]);
 		}
 
