@@ -429,8 +429,8 @@ public class UserBalance
 							Debug.Log("WARNING IS : " + e.GetType().ToString() + " with text : " + e.Message + "and more : ");
 						}
 
-						if (!t.IsCompleted)
-							return;
+						// The cached balance is kept, not replaced by a default one.
+						return;
 					}
 					else
 					{

@@ -33,6 +33,20 @@ public class ServerBalanceTests : SocialTest
 	}
 
 	[Fact]
+	public void FailedRefreshKeepsTheCachedBalance()
+	{
+		Walk();
+		Host.Call(() => UserBalance.GetUserBalanceObjectId());
+		Run("frames 30");
+
+		ParseObject.ResetStoreForTest();
+		Host.Call(() => UserBalance.UpdateUserBalanceFromParseWithoutLocking());
+		Run("frames 5");
+
+		Assert.Equal(UserBalance.ObjectId, UserBalance.CachedUserBalance.ParseObjectID);
+	}
+
+	[Fact]
 	public void FacebookBalanceKeepsItsAmountWhenTheDeviceLinksToItAgain()
 	{
 		Walk();
