@@ -279,6 +279,8 @@ public class UserBalance
 
 						RedirectedFacebookId = LastPO.TryGetValue<string>("FacebookID", out RedirectionFacebookId);
 						QueryObjectType = "UserBalance";
+						// Found: the query is not tried again.
+						QuerySecondTry = false;
 					}
 				})
 				.ContinueWith(x =>

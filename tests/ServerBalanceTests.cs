@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Parse;
 using UnityEngine;
 using Xunit;
@@ -30,6 +31,24 @@ public class ServerBalanceTests : SocialTest
 		Assert.Equal(500, UserBalance.CachedUserBalance.CurrentBalance);
 		Assert.Equal(UserBalanceManager.s_DefaultPurchases, UserBalance.CachedUserBalance.Purchases);
 		Assert.Contains("[AdManager] InitAdvertisers for user '" + saved.ObjectId + "'", Log.ToString());
+	}
+
+	[Fact]
+	public void ReturningDeviceBalanceIsReadAtTheGamesStart()
+	{
+		Walk();
+		Host.Call(() => UserBalance.GetUserBalanceObjectId());
+		Run("frames 30");
+		ParseObject saved = Saved("UserBalance", "DeviceID", UserBalance.DeviceUniqueId);
+		saved["CurrentBalance"] = 800;
+		Host.Call(() => saved.SaveAsync());
+
+		// The game starts again: QuerySecondTry is true, as at its start.
+		typeof(UserBalance).GetField("QuerySecondTry", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+		Host.Call(() => UserBalance.GetUserBalanceObjectId());
+		Run("frames 30");
+
+		Assert.Equal(800, UserBalance.CachedUserBalance.CurrentBalance);
 	}
 
 	[Fact]
