@@ -99,16 +99,14 @@ public class FullCompetition : Competition {
 		
 		status = YRCompetitionStatus.INACTIVE;
 	
-		// This code reads m_Mission even when it is still null after this line, so the two
-		// GetField calls below need a Mission component.
+		// A spot with no Mission component skips the mission's fields and reads the rest.
 		if(m_Mission == null) {m_Mission = this.gameObject.GetComponent<Mission>();}
 
 		if(m_Mission != null) {
 			m_Mission.InitFromJson(spotCompetJson);
+			spotCompetJson.GetField(ref m_Mission.m_WaveID, "waveID");
+			spotCompetJson.GetField(ref m_Mission.TipRiderID, "RiderID");
 		}
-		
-		spotCompetJson.GetField(ref m_Mission.m_WaveID, "waveID");
-		spotCompetJson.GetField(ref m_Mission.TipRiderID, "RiderID");
 
 		// The JSON key "ScoreFor10" is stored in scoreForMaxPoints; other keys keep their existing
 		// value when they are absent.

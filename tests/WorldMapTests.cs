@@ -191,6 +191,21 @@ public class WorldMapTests : WorldMapTest
 	}
 
 	[Fact]
+	public void CompetitionSpotWithNoMissionReadsItsSettingsFromJson()
+	{
+		WalkToWorldMap();
+		FullCompetition boss = Get<FullCompetition>(R02 + "Panel/Spot Competition");
+		Host.Call(() =>
+		{
+			UnityEngine.Object.DestroyImmediate(boss.GetComponent<Mission>());
+			boss.Mission = null;
+			boss.InitFromJson(JSONObject.Create("{\"SpotGOName\": \"Spot Competition\", \"Position\": {\"x\": 640, \"y\": 160}, \"PositionReal\": {\"x\": 640, \"y\": 160}, \"ScoreFor10\": 20000, \"WaveFrequency\": 600}"), new WorldmapImportHelper());
+		});
+		Assert.Equal(20000f, boss.scoreForMaxPoints);
+		Assert.Equal(600, boss.timeBetweenWaves);
+	}
+
+	[Fact]
 	public void PlayChecksTheLivesThenLoadsTheSpotsWave()
 	{
 		WalkToWorldMap();
