@@ -788,8 +788,8 @@ public class YRFullCompetition : IXmlSerializable
             Debug.LogError("NO HUMAN PLAYER IN COMPETITION.");
             return null;
         }
-        // Looks only in the first current heat, so the human must be in it.
-        return currentHeats[0].playerResults[id];
+        // The human's own current heat, wherever the shuffle placed it.
+        return currentHeats[heatPositions[players[id].currentHeat]].playerResults[id];
     }
 
     public DateTime startingDate;

@@ -115,6 +115,18 @@ public class BossCompetitionTests : WorldMapTest
 	}
 
 	[Fact]
+	public void HumanResultComesFromTheHumansOwnHeat()
+	{
+		YRFullCompetition competition;
+		do competition = Create(4, 1000f, 60);
+		while (competition.GetHumanPlayer().currentHeat == competition.currentHeats[0].id);
+		Host.Call(() => competition.SubmitScore(700f));
+
+		Assert.Same(Results(competition, competition.GetHumanPlayerId()), competition.GetHumanHeatSessionResult());
+		Assert.Equal(new List<float> { 7f }, competition.GetHumanHeatSessionResult().base10scores);
+	}
+
+	[Fact]
 	public void WavesAreScaledToTenAndTheBestTwoMakeTheHeatScore()
 	{
 		YRFullCompetition competition = Create(2, 1000f, 60);
