@@ -258,6 +258,8 @@ public class YRFullCompetition : IXmlSerializable
             // ordered by id.
             YRPlayerHeat player = this.players[result.playerId];
             player.results.Add(resultId, result);
+            // Heats are saved round by round, so the last one read is the player's current heat.
+            player.currentHeat = resultId;
             players.Add(player);
         }
         reader.ReadEndElement();

@@ -124,6 +124,10 @@ public class BossCompetitionTests : WorldMapTest
 
 		Assert.Same(Results(competition, competition.GetHumanPlayerId()), competition.GetHumanHeatSessionResult());
 		Assert.Equal(new List<float> { 7f }, competition.GetHumanHeatSessionResult().base10scores);
+
+		YRFullCompetition loaded = YRCompetitionLoader.LoadCompetitionFromString(YRCompetitionLoader.CompetitionToString(competition));
+		Host.Call(() => loaded.SubmitScore(900f));
+		Assert.Equal(new List<float> { 7f, 9f }, loaded.GetHumanHeatSessionResult().base10scores);
 	}
 
 	[Fact]
