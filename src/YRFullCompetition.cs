@@ -258,6 +258,8 @@ public class YRFullCompetition : IXmlSerializable
             // ordered by id.
             YRPlayerHeat player = this.players[result.playerId];
             player.results.Add(resultId, result);
+            // Heats are saved round by round, so the last one read is the player's current heat.
+            player.currentHeat = resultId;
             players.Add(player);
         }
         reader.ReadEndElement();
@@ -788,8 +790,8 @@ public class YRFullCompetition : IXmlSerializable
             Debug.LogError("NO HUMAN PLAYER IN COMPETITION.");
             return null;
         }
-        // Looks only in the first current heat, so the human must be in it.
-        return currentHeats[0].playerResults[id];
+        // The human's own current heat, wherever the shuffle placed it.
+        return currentHeats[heatPositions[players[id].currentHeat]].playerResults[id];
     }
 
     public DateTime startingDate;
