@@ -485,8 +485,8 @@ public class YRWaveMeshCtrl : MonoBehaviour {
 		// within the same column.
 		int tmp = columnId*__nbLines + Mathf.Clamp(lineId-1, 0, __nbLines-2);
 		
-		// 2000 matches the default 40 x 50 grid size and is only logged here.
-		if( tmp < 0 || tmp > 2000 )
+		// An index outside the grid is only logged here.
+		if( tmp < 0 || tmp >= __vertices.Length )
 		{
 			Debug.LogError("ERRRRR : " + tmp );
 		}
@@ -527,7 +527,7 @@ public class YRWaveMeshCtrl : MonoBehaviour {
 
 		int tmp2 = columnId*__nbLines + Mathf.Clamp(lineId-1, 0, __nbLines-2);
 		
-		if( tmp2 < 0 || tmp2 > 2000 )
+		if( tmp2 < 0 || tmp2 >= __vertices.Length )
 		{
 			Debug.LogError("ERRRRR : " + tmp2 );
 		}
@@ -543,9 +543,8 @@ public class YRWaveMeshCtrl : MonoBehaviour {
 		int verticeIndex = GetClosestProjectedVerticeIndex( worldPosition );
 		if( verticeIndex == -1 )
 			return null;
-		// Again assumes a grid of 2000 vertices, so that the opposite corner stays inside the
-		// array.
-		if( verticeIndex+1+__nbLines > 2000 )
+		// The opposite corner has to stay inside the array.
+		if( verticeIndex+1+__nbLines >= __vertices.Length )
 			return null;
 
 		// Skips the far vertex at x = -2000, so the face does not span the stretched edge.

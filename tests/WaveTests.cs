@@ -46,6 +46,29 @@ public class WaveTests : GameplayTest
 		Assert.DoesNotContain("empty space", Log.ToString());
 	}
 
+	// Grids of other sizes than 40 x 50, as the inspector may set them: faces up to the last column but one, none
+	// in the last.
+	[Fact]
+	public void FacesOfGridsOfOtherSizesStayInsideTheirMesh()
+	{
+		Scene = Player();
+		Host.StartScene("wave", () =>
+		{
+			foreach (string grid in new[] { "Wide 60", "Narrow 20" })
+			{
+				string[] w = grid.Split(' ');
+				Run("add " + w[0] + " MeshFilter", "add " + w[0] + "Decoy MeshFilter", "add " + w[0] + " YRWaveMeshCtrl",
+					"set " + w[0] + " YRWaveMeshCtrl meshDecoyFilter @" + w[0] + "Decoy", "set " + w[0] + " YRWaveMeshCtrl __nbColumns " + w[1]);
+			}
+		});
+		foreach (string name in new[] { "Wide", "Narrow" })
+		{
+			YRWaveMeshCtrl mesh = GameObject.Find(name).GetComponent<YRWaveMeshCtrl>();
+			Assert.NotNull(mesh.WorldToProjectedFace(new Vector3(3f, 0f, 1.5f)));
+			Assert.Null(mesh.WorldToProjectedFace(new Vector3(3f, 0f, 0.5f)));
+		}
+	}
+
 	[Fact]
 	public void WaveComesFromItsResourceFileElseSuperSuck()
 	{
