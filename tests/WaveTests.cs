@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -51,19 +52,20 @@ public class WaveTests : GameplayTest
 	[Fact]
 	public void FacesOfGridsOfOtherSizesStayInsideTheirMesh()
 	{
-		Scene = Player();
+		List<YRWaveMeshCtrl> meshes = new List<YRWaveMeshCtrl>();
 		Host.StartScene("wave", () =>
 		{
-			foreach (string grid in new[] { "Wide 60", "Narrow 20" })
+			foreach (int columns in new[] { 60, 20 })
 			{
-				string[] w = grid.Split(' ');
-				Run("add " + w[0] + " MeshFilter", "add " + w[0] + "Decoy MeshFilter", "add " + w[0] + " YRWaveMeshCtrl",
-					"set " + w[0] + " YRWaveMeshCtrl meshDecoyFilter @" + w[0] + "Decoy", "set " + w[0] + " YRWaveMeshCtrl __nbColumns " + w[1]);
+				Add<MeshFilter>("Grid" + columns);
+				YRWaveMeshCtrl mesh = Add<YRWaveMeshCtrl>("Grid" + columns);
+				mesh.meshDecoyFilter = Add<MeshFilter>("Decoy" + columns);
+				mesh.__nbColumns = columns;
+				meshes.Add(mesh);
 			}
 		});
-		foreach (string name in new[] { "Wide", "Narrow" })
+		foreach (YRWaveMeshCtrl mesh in meshes)
 		{
-			YRWaveMeshCtrl mesh = GameObject.Find(name).GetComponent<YRWaveMeshCtrl>();
 			Assert.NotNull(mesh.WorldToProjectedFace(new Vector3(3f, 0f, 1.5f)));
 			Assert.Null(mesh.WorldToProjectedFace(new Vector3(3f, 0f, 0.5f)));
 		}
